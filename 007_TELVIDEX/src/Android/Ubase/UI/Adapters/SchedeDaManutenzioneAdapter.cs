@@ -1,0 +1,79 @@
+namespace TELVIDEX.Android.Ubase.UI.Adapters
+{
+	using System;
+	using System.Collections.Generic;
+
+	using global::Android.App;
+	using global::Android.Graphics;
+	using global::Android.Views;
+	using global::Android.Widget;
+
+	using TELVIDEX.Ubase.Entita;
+	using TELVIDEX.Ubase.Utility;
+
+	/// <summary>
+	/// Board list coloured by the days left until service.
+	/// </summary>
+	public class SchedeDaManutenzioneAdapter : BaseListAdapter<Scheda>
+	{
+		public SchedeDaManutenzioneAdapter(Activity context, List<Scheda> items)
+			: base(context, items)
+		{
+			this.NotifyDataSetChanged();
+		}
+		public override Scheda this[int position]
+		{
+			get { return this.items[position]; }
+		}
+		public override View GetView(int position, View convertView, ViewGroup parent)
+		{
+			var item = this[position];
+			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.ManutenzioniRigaElenco, parent, false) as LinearLayout;
+			TextView giorni = view.FindViewById<TextView>(Resource.Id.TxtGiorni);
+			var nome = view.FindViewById<TextView>(Resource.Id.TxtImpianto);
+			var scheda = view.FindViewById<TextView>(Resource.Id.TxtScheda);
+			var data = view.FindViewById<TextView>(Resource.Id.TxtDataDiManutenzione);
+			var datap = view.FindViewById<TextView>(Resource.Id.TxtDataPrevista);
+			nome.Text = item.Centrale.Scheda.Impianto.Descrizione;
+			scheda.Text = item.Centrale.Scheda.Nome + " " + item.Centrale.Scheda.ToString();
+			data.Text = Funzioni.GetDataStringa(item.Centrale.DataManutenzione);
+			datap.Text = Funzioni.GetDataStringa(item.Centrale.DataManutenzioneProssima);
+			giorni.Text = item.Centrale.DataManutenzioneGiorni.ToString();
+			// Colour bands by days left: 8–15, 1–7, below 0 overdue, exactly 0 its own colour;
+			// more than 15 stays white.
+			int giorniRestanti = Convert.ToInt32(item.Centrale.DataManutenzioneGiorni.ToString());
+			// The variables are named r, b, g but are passed to Rgb in that order, so b is the
+			// green channel and g the blue; for example 0, 148, 255 is blue.
+			int r = 255, b = 255, g = 255;
+			if ((giorniRestanti <= 15) && (giorniRestanti > 7))
+			{
+				r = 255;
+				b = 239;
+				g = 140;
+			}
+			else
+				if ((giorniRestanti <= 7) && (giorniRestanti >= 1))
+				{
+					r = 255;
+					b = 147;
+					g = 76;
+				}
+				else
+					if (giorniRestanti < 0)
+					{
+						r = 255;
+						b = 99;
+						g = 99;
+					}
+			// Checked separately because 0 falls in none of the earlier bands.
+			if(giorniRestanti == 0)
+			{
+				r = 0;
+				b = 148;
+				g = 255;
+			}
+			giorni.SetBackgroundColor(Color.Rgb(r, b, g));
+			return view;
+		}
+	}
+}

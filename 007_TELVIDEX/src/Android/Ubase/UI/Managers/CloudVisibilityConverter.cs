@@ -1,0 +1,85 @@
+using System;
+using Android.Views;
+using Android.Widget;
+using TELVIDEX.Android.Managers;
+
+namespace TELVIDEX.Android.Ubase.UI.Managers
+{
+    /// <summary>
+    /// Decides whether a cloud-related control is shown for a value and a parameter naming the
+    /// action.
+    /// </summary>
+    public class CloudVisibilityConverter
+    {
+        public static ViewStates Convert(object value, object parameter)
+        {
+            var result = ViewStates.Gone;
+
+            bool cloudOperative = false;
+
+            // A null value always gives Gone, even with "Nega".
+            if (value == null)
+            {
+                return result;
+            }
+
+            var impostazioni = ImpostazioniManager.Impostazioni;
+
+            cloudOperative = impostazioni != null && impostazioni.Cloud;
+
+         
+
+            if (cloudOperative && value is TELVIDEX.Ubase.Entita.Sito)
+            {
+                var sito = value as TELVIDEX.Ubase.Entita.Sito;
+
+                // Archivia and NuovoImpianto are shown only for synced sites, Estrai only for
+                // sites that are not synced, and Elimina only when cloud is off. It is inside the
+                // cloud-on branch, so Elimina always ends up hidden.
+                if (parameter.ToString() == "Archivia")
+                {
+                    cloudOperative = sito.CloudStato == TELVIDEX.Ubase.Entita.CloudStatoSync.SyncOn;
+                }
+                if (parameter.ToString() == "Estrai")
+                {
+                    cloudOperative = sito.CloudStato != TELVIDEX.Ubase.Entita.CloudStatoSync.SyncOn;
+                }
+
+                if (parameter.ToString() == "NuovoImpianto")
+                {
+                    cloudOperative = sito.CloudStato == TELVIDEX.Ubase.Entita.CloudStatoSync.SyncOn;
+                }
+                if (parameter.ToString() == "Elimina")
+                {
+                    cloudOperative = !impostazioni.Cloud;
+                }
+                // Archived sites hide every action, whatever the parameter was.
+                if (sito.CloudStato == TELVIDEX.Ubase.Entita.CloudStatoSync.Archived)
+                {
+                    cloudOperative = false;
+                }
+            }
+
+            // Nega inverts the final result, so it shows a control exactly when the cloud control
+            // would be hidden.
+            if (parameter.ToString() == "Nega")
+            {
+                cloudOperative = !cloudOperative;
+            }
+            
+            var stato = (cloudOperative) ? ViewStates.Visible : ViewStates.Gone;
+            result = stato;
+            return stato;
+
+        }
+
+        public static object ConvertBack(object value, object parameter)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            return value;
+        }
+    }
+}
