@@ -4,7 +4,7 @@ using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.IConnector;
 
 namespace TELVIDEX.Ubase.IConnector {
-    public class EEpromParser {
+    public partial class EEpromParser {
         /// <summary>
         /// Builds a fresh list of parameter descriptors for the requested board mapping. Each call
         /// creates new objects, so changing a Valore or Locazione in one returned list does not
