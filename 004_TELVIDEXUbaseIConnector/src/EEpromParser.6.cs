@@ -39,7 +39,7 @@ namespace TELVIDEX.Ubase.IConnector
                     // 0x35C is 860, so this range is 860 to 863.
                     schema.Centrale.ManovreAllaUltimaManutenzione = new EEpromRange(0x35C, 863);
                     schema.Centrale.NumeroSerie = new EEpromRange(864, 865);
-                    schema.Allarmi = new Entita.EEpromRange(903, 1023);
+                    schema.Allarmi = new EEpromRange(903, 1023);
                    
                     // The ID range is 8 bytes, 832 to 840, between Descrizione and Nome.
                     var startID = 832;
@@ -154,7 +154,7 @@ namespace TELVIDEX.Ubase.IConnector
                     schema.Centrale.Manovre = new EEpromRange(transXisml + 870, transXisml + 873);
                     schema.Centrale.ManovreAllaUltimaManutenzione = new EEpromRange(transXisml + 0x35C, transXisml + 863);
                     schema.Centrale.NumeroSerie = new EEpromRange(transXisml + 864, transXisml+ 865);
-                    schema.Allarmi = new Entita.EEpromRange(transXisml + 903, transXisml + 1023);
+                    schema.Allarmi = new EEpromRange(transXisml + 903, transXisml + 1023);
                    
                     startID = transXisml + 832;
                     endID = startID + 8;

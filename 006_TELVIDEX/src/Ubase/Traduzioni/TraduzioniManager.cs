@@ -10,7 +10,7 @@ using TELVIDEX.Ubase.Entita;
 
 namespace TELVIDEX.Ubase.Traduzioni
 {
-    public class TraduzioniManager
+    public static class TraduzioniManager
     {
         private static ResourceManager manTesti;
         private static ResourceManager manIngressiUscite;
@@ -152,7 +152,7 @@ namespace TELVIDEX.Ubase.Traduzioni
             return string.Empty;
         }
 
-        public static string Traduci(string chiave)
+        public static string Traduci(this string chiave)
         {
             return Traduci(chiave, TELVIDEX.Ubase.Entita.TipoOggetto.Testo);
         }

@@ -6,12 +6,12 @@ namespace TELVIDEX.Android.TCP
 	using System.Security.Cryptography;
 	using System.Linq;
 	using System.Threading;
-	using Ubase.ConnectorBase;
-	using Ubase.Entita;
-	using Ubase.IConnector;
-	using Ubase.Traduzioni;
-	using Ubase.Utility;
-	using Ubase.Connector.TCP;
+	using TELVIDEX.Ubase.ConnectorBase;
+	using TELVIDEX.Ubase.Entita;
+	using TELVIDEX.Ubase.IConnector;
+	using TELVIDEX.Ubase.Traduzioni;
+	using TELVIDEX.Ubase.Utility;
+	using TELVIDEX.Ubase.Connector.TCP;
 	
 	/// <summary>
 	/// Connettore TCP

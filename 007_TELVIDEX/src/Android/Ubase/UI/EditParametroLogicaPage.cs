@@ -16,7 +16,7 @@ using Android.App;
 using TELVIDEX.Android.Ubase.UI.Managers;
 using TELVIDEX.Ubase.UI.Controls.Managers;
 
-using TELVIDEX.Ubase.Utility.Funzioni;
+using static TELVIDEX.Ubase.Utility.Funzioni;
 
 namespace TELVIDEX.Android.Ubase.UI
 {

@@ -16,7 +16,7 @@ using TELVIDEX.Ubase.Manager;
 using TELVIDEX.Ubase.UI.ViewModel;
 using TELVIDEX.Ubase.Utility;
 using TELVIDEX.Ubase.Utility.Entita;
-using TELVIDEX.Ubase.Utility.Funzioni;
+using static TELVIDEX.Ubase.Utility.Funzioni;
 
 namespace TELVIDEX.Android.Ubase.UI
 {

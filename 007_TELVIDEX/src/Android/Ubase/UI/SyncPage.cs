@@ -19,7 +19,7 @@ using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.Manager;
 using TELVIDEX.Ubase.UI.ViewModel;
 using TELVIDEX.Ubase.Utility;
-using TELVIDEX.Ubase.Utility.Funzioni;
+using static TELVIDEX.Ubase.Utility.Funzioni;
 
 using Android.Content;
 using Android.Content.PM;
