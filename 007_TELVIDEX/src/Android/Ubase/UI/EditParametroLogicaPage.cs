@@ -5,11 +5,9 @@ using Android.Widget;
 using TELVIDEX.Android.Ubase.UI.Adapters;
 using TELVIDEX.Android.Ubase.UI.Controlli;
 using TELVIDEX.Android.Ubase.UI.Entita;
-using TELVIDEX.Ubase.Comandi.Standard;
 using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.Manager;
 using TELVIDEX.Ubase.UI.ViewModel;
-using TELVIDEX.Ubase.Utility.Entita;
 
 using Timers = System.Timers;
 using Android.App;

@@ -2,17 +2,17 @@ namespace TELVIDEX.Android.Ubase.UI
 {
 using System;
 using System.Collections.Generic;
-using Android.App;
-using Android.Content;
-using Android.OS;
-using Android.Runtime;
-using Android.Views;
-using Android.Widget;
+using global::Android.App;
+using global::Android.Content;
+using global::Android.OS;
+using global::Android.Runtime;
+using global::Android.Views;
+using global::Android.Widget;
 
 using TELVIDEX.Android.Ubase.UI.Controlli;
 using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.UI.ViewModel;
-using TELVIDEX.Android.Manager;
+using TELVIDEX.Android.Managers;
 using TELVIDEX.Android.Ubase.UI.Entita;
 using TELVIDEX.Android.Ubase.UI.Managers;
 using TELVIDEX.Ubase.UI.Controls.Managers;

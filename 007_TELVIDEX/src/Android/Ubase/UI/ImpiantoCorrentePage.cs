@@ -8,7 +8,6 @@ using Android.Widget;
 using TELVIDEX.Android.Ubase.UI.Adapters;
 using TELVIDEX.Android.Ubase.UI.Controlli;
 using TELVIDEX.Android.Ubase.UI.Entita;
-using TELVIDEX.Android.Ubase.UI.Extensions;
 using TELVIDEX.Android.Ubase.UI.Managers;
 using TELVIDEX.Andorid.Ubase.UI.ViewModel;
 using TELVIDEX.Ubase.Entita;

@@ -13,7 +13,6 @@ using TELVIDEX.Android.Ubase.UI.Managers;
 using System.Collections.Generic;
 using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Andorid.Ubase.UI.ViewModel;
-using TELVIDEX.Android.Ubase.UI.Utilita;
 using TELVIDEX.Ubase.Manager;
 using TELVIDEX.Ubase.Utility;
 using TELVIDEX.Android.Cloud.Client;

@@ -10,6 +10,7 @@ using TELVIDEX.Android.Managers;
 using TELVIDEX.Ubase.Manager;
 using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.UI.Controls.Managers;
+using TELVIDEX.Ubase.UI.ViewModel;
 using Android.Graphics;
 using Android.Text;
 

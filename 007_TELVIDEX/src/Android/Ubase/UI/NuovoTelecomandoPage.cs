@@ -15,7 +15,6 @@ using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.Manager;
 using TELVIDEX.Ubase.UI.ViewModel;
 using TELVIDEX.Ubase.Utility;
-using TELVIDEX.Ubase.Utility.Entita;
 using static TELVIDEX.Ubase.Utility.Funzioni;
 
 namespace TELVIDEX.Android.Ubase.UI

@@ -8,7 +8,6 @@ using TELVIDEX.Android.Ubase.UI.Managers;
 using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.UI.Controls.Managers;
 
-using Log;
 
 namespace TELVIDEX.Android.Ubase.UI
 {

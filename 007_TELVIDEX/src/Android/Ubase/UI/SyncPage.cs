@@ -10,11 +10,9 @@ using Android.Views;
 using Android.Widget;
 
 using TELVIDEX.Andorid.Ubase.UI.ViewModel;
-using TELVIDEX.Android.Resources;
 using TELVIDEX.Android.Ubase.UI.Controlli;
 using TELVIDEX.Android.Ubase.UI.Entita;
 using TELVIDEX.Android.Ubase.UI.Managers;
-using TELVIDEX.Ubase.Comandi.Standard;
 using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.Manager;
 using TELVIDEX.Ubase.UI.ViewModel;
@@ -30,12 +28,9 @@ using Android.Support.V7.App;
 
 using TELVIDEX.Andorid.Ubase.UI;
 using TELVIDEX.Android.Traduzioni;
-using TELVIDEX.Ubase.Utility.Entita;
 using TELVIDEX.Ubase.UI.Controls.Managers;
 
-using Log;
 
-using StreamImaging;
 
 namespace TELVIDEX.Android.Ubase.UI
 {

@@ -5,5 +5,11 @@ namespace System.Windows.Controls
 	/// </summary>
 	public class StampaPage
 	{
+		/// <summary>
+		/// The app has no print page: the print commands that call this are bound to no view.
+		/// </summary>
+		public static void Mostra(TELVIDEX.Ubase.Entita.TipoOggetto tipo)
+		{
+		}
 	}
 }

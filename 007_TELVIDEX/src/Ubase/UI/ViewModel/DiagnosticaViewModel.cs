@@ -6,7 +6,6 @@ using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.Manager;
 using TELVIDEX.Ubase.Traduzioni;
 using TELVIDEX.Ubase.UI.Controls.Models;
-using TELVIDEX.Ubase.UI.Controls.Utility;
 using TELVIDEX.Ubase.Utility;
 
 

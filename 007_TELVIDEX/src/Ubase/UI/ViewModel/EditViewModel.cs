@@ -1,5 +1,4 @@
 using TELVIDEX.Ubase.Entita;
-using TELVIDEX.Ubase.Entita.Xml;
 using TELVIDEX.Ubase.UI.Controls.Models;
 using System;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.Manager;
 using TELVIDEX.Ubase.UI.Controls.Models;
-using TELVIDEX.Ubase.UI.Controls.Utility;
 using TELVIDEX.Ubase.Utility;
 using TELVIDEX.Ubase.Traduzioni;
 

@@ -24,7 +24,6 @@ using TELVIDEX.Ubase.Manager;
 using TELVIDEX.Android.Managers;
 using System.Threading;
 using TELVIDEX.Ubase.Traduzioni;
-using TELVIDEX.Ubase.IConnector.Utility;
 
 namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 {

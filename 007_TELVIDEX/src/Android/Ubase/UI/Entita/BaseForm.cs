@@ -8,8 +8,6 @@ using Android.Widget;
 using TELVIDEX.Android.Ubase.UI.Managers;
 using TELVIDEX.Andorid.Ubase.UI.ViewModel;
 using TELVIDEX.Android.Cloud.Client.CloudServiceReference;
-using TELVIDEX.Android.Entita;
-using TELVIDEX.Android.Manager;
 using TELVIDEX.Android.Managers;
 using TELVIDEX.Android.Utility;
 using TELVIDEX.Ubase.Cloud.Client;

@@ -65,10 +65,10 @@ namespace TELVIDEX.Android.Ubase.UI.Managers
         {
             Parametro = parametro;
             Type current = ProgramManagerBase.ActivityCorrente.GetType();
-            Type nuova = typeof(Entita.SitiPage);
-            if (current == typeof(Entita.SitoCorrentePage))
+            Type nuova = typeof(SitiPage);
+            if (current == typeof(SitoCorrentePage))
             {
-                nuova = typeof(Entita.SitiPage);
+                nuova = typeof(SitiPage);
             }
             if (current == typeof(LoginPage))
             {
@@ -76,15 +76,15 @@ namespace TELVIDEX.Android.Ubase.UI.Managers
             }
             // A logged-in user going back from the login page is sent to the current site rather
             // than staying on login.
-            if (current == typeof(Entita.ImpiantoCorrentePage) || (current == typeof(LoginPage) && ProgramManager.IsLoggedIn))
+            if (current == typeof(ImpiantoCorrentePage) || (current == typeof(LoginPage) && ProgramManager.IsLoggedIn))
             {
                 nuova = typeof(SitoCorrentePage);
             }
-            if (current == typeof(Entita.ImpostazioniPage))
+            if (current == typeof(ImpostazioniPage))
             {
                 if (ProgramManager.IsLoggedIn || ProgramManager.IsDemo)
                 {
-                    nuova = typeof(Entita.SitiPage);
+                    nuova = typeof(SitiPage);
                 }
                 else
                 {
@@ -118,17 +118,17 @@ namespace TELVIDEX.Android.Ubase.UI.Managers
                     nuova = typeof(LoginPage);
                 }
             }
-            if (current == typeof(Entita.SyncPage))
+            if (current == typeof(SyncPage))
             {
-                nuova = typeof(Entita.ImpiantoCorrentePage);
+                nuova = typeof(ImpiantoCorrentePage);
             }
-            if (current == typeof(Entita.UProgBottoniPage))
+            if (current == typeof(UProgBottoniPage))
             {
-                nuova = typeof(Entita.SitiPage);
+                nuova = typeof(SitiPage);
             }
-            if (current == typeof(Entita.UProgPage))
+            if (current == typeof(UProgPage))
             {
-                nuova = typeof(Entita.UProgBottoniPage);
+                nuova = typeof(UProgBottoniPage);
                 // UProgPage returns to the receiver only when it was given typeof(RiceventePage)
                 // as its parameter; OldPage is cleared at that point.
                 if (parametro == typeof(RiceventePage))
@@ -146,7 +146,7 @@ namespace TELVIDEX.Android.Ubase.UI.Managers
             {
                 nuova = typeof(EulaPage);
             }
-            if (current == typeof(TELVIDEX.Android.Ubase.UI.Entita.CloudImportaPage))
+            if (current == typeof(CloudImportaPage))
             {
                 nuova = typeof(CloudLoginPage);
             }

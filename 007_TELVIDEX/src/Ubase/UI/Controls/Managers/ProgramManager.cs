@@ -19,7 +19,6 @@ using TELVIDEX.Ubase.Traduzioni;
 using TELVIDEX.Ubase.UI.ViewModel;
 using TELVIDEX.Ubase.Utility;
 using TELVIDEX.Andorid.Ubase.UI.ViewModel;
-using TELVIDEX.Ubase.Entita.Xml;
 
 namespace TELVIDEX.Ubase.UI.Controls.Managers
 {
