@@ -9,6 +9,8 @@ using TELVIDEX.Ubase.Cloud.Client;
 using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.Manager;
 using TELVIDEX.Ubase.UI.Controls.Models;
+using SitoHeader = TELVIDEX.Ubase.Entita.SitoHeader;
+using CloudStatoSync = TELVIDEX.Ubase.Entita.CloudStatoSync;
 
 namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 {

@@ -12,6 +12,8 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
     using TELVIDEX.Ubase.Manager;
     using TELVIDEX.Android.Cloud.Client;
     using TELVIDEX.Android.Cloud.Client.CloudServiceReference;
+    using SitoHeader = TELVIDEX.Ubase.Entita.SitoHeader;
+    using CloudStatoSync = TELVIDEX.Ubase.Entita.CloudStatoSync;
 
     public class CloudViewModel : ViewModelBase<OggettoBase>
     {

@@ -21,6 +21,7 @@ using TELVIDEX.Android.Traduzioni;
 using TELVIDEX.Ubase.UI.Controls.Managers;
 using TELVIDEX.Andorid.Ubase.UI.ViewModel;
 using TELVIDEX.Android.BlueTooth;
+using CloudStatoSync = TELVIDEX.Ubase.Entita.CloudStatoSync;
 
 
 namespace TELVIDEX.Android.Ubase.UI.Entita

@@ -7,6 +7,7 @@ using TELVIDEX.Ubase.UI.ViewModel;
 using TELVIDEX.Android.Managers;
 using TELVIDEX.Android.Cloud.Client.CloudServiceReference;
 using TELVIDEX.Ubase.Utility;
+using CloudStatoSync = TELVIDEX.Ubase.Entita.CloudStatoSync;
 
 namespace TELVIDEX.Android.Ubase.UI.Managers
 {
