@@ -123,7 +123,7 @@ namespace TELVIDEX.Android.Ubase.UI
 
         public override int ContentView
         {
-            get { return Resource.Layout.CentraleLayout; }
+            get { return Resource.Layout.CentralePage; }
         }
 
         public override void OnBackPressed()

@@ -51,7 +51,7 @@ public class EditTelecomandoPage : BaseForm
     {
         get
         {
-            return Resource.Layout.EditTelecomandoLayout;
+            return Resource.Layout.EditTelecomandoPage;
         }
     }
 

@@ -24,7 +24,7 @@ namespace TELVIDEX.Android.Ubase.UI
 	{
 		public override int ContentView
 		{
-			get { return Resource.Layout.impiantopage; }
+			get { return Resource.Layout.ImpiantoCorrentePage; }
 		}
 
 		private ImpiantoViewModel modelImpianto = ModelsManager.SitoModel.ImpiantoModel;

@@ -56,7 +56,7 @@ namespace TELVIDEX.Android.Ubase.UI
 
         public override int ContentView
         {
-            get { return Resource.Layout.ImpostazioniPagina; }
+            get { return Resource.Layout.ImpostazioniPage; }
         }
 
         public override void OnBackPressed()

@@ -1604,11 +1604,15 @@ namespace TELVIDEX.Android.Ubase.UI {
 			
 			public const int barra = 2130837512;
 			
+			public const int bftwifi = 2130837624;
+			
 			public const int telvidex = 2130837513;
 			
 			public const int telvidex_grande = 2130837514;
 			
 			public const int Bluetooth = 2130837515;
+			
+			public const int bluetooth = 2130837625;
 			
 			public const int bollard = 2130837516;
 			
@@ -1617,6 +1621,8 @@ namespace TELVIDEX.Android.Ubase.UI {
 			public const int bordo = 2130837518;
 			
 			public const int bordoimp = 2130837519;
+			
+			public const int bt_spp = 2130837626;
 			
 			public const int buttoncerca = 2130837520;
 			
@@ -1636,27 +1642,79 @@ namespace TELVIDEX.Android.Ubase.UI {
 			
 			public const int CloudAggiornato = 2130837528;
 			
+			public const int cloudaggiornato = 2130837627;
+			
 			public const int CloudAnnulla = 2130837529;
+			
+			public const int cloudarchived = 2130837628;
 			
 			public const int Cloudarchivia = 2130837530;
 			
+			public const int cloudarchiviato = 2130837629;
+			
 			public const int CloudAttenzione = 2130837531;
+			
+			public const int cloudattenzione = 2130837630;
+			
+			public const int cloudbackup_eliminato = 2130837631;
 			
 			public const int CloudBloccato = 2130837532;
 			
+			public const int cloudbloccato = 2130837632;
+			
+			public const int cloudconflicted = 2130837633;
+			
+			public const int clouddeleting = 2130837634;
+			
 			public const int CloudEliminato = 2130837533;
+			
+			public const int cloudeliminato = 2130837635;
+			
+			public const int clouderrore = 2130837636;
 			
 			public const int Cloudestrai = 2130837534;
 			
 			public const int CloudEstratto = 2130837535;
 			
+			public const int cloudestratto = 2130837637;
+			
 			public const int CloudExit = 2130837536;
 			
 			public const int CloudInDownload = 2130837537;
 			
+			public const int cloudindownload = 2130837638;
+			
 			public const int CloudInUpload = 2130837538;
 			
+			public const int cloudinupload = 2130837639;
+			
+			public const int cloudlocked = 2130837640;
+			
+			public const int cloudlocking = 2130837641;
+			
 			public const int CloudLogin = 2130837539;
+			
+			public const int cloudmodificato_estratto = 2130837642;
+			
+			public const int cloudmodificato_nonestratto = 2130837643;
+			
+			public const int cloudnonpresenteincloud = 2130837644;
+			
+			public const int cloudnullo = 2130837645;
+			
+			public const int cloudnuovo = 2130837646;
+			
+			public const int cloudoperazione = 2130837647;
+			
+			public const int cloudsyncon = 2130837648;
+			
+			public const int cloudunlocked = 2130837649;
+			
+			public const int cloudunlocking = 2130837650;
+			
+			public const int coneikhm_edit = 2130837651;
+			
+			public const int coneikhm_uprog = 2130837652;
 			
 			public const int conferma = 2130837540;
 			
@@ -1667,6 +1725,8 @@ namespace TELVIDEX.Android.Ubase.UI {
 			public const int discovery = 2130837543;
 			
 			public const int edit = 2130837544;
+			
+			public const int ee_link = 2130837653;
 			
 			public const int elimina = 2130837545;
 			
@@ -1702,11 +1762,25 @@ namespace TELVIDEX.Android.Ubase.UI {
 			
 			public const int header_sfondo3 = 2130837561;
 			
+			public const int hid = 2130837654;
+			
 			public const int homepage = 2130837562;
 			
 			public const int horizbar = 2130837563;
 			
 			public const int ic_action_overflow = 2130837564;
+			
+			public const int icona = 2130837655;
+			
+			public const int icona_cerca_white_48 = 2130837656;
+			
+			public const int icona_conferma = 2130837657;
+			
+			public const int icona_edit_small = 2130837658;
+			
+			public const int icona_wifi_48 = 2130837659;
+			
+			public const int IconaScrivi48 = 2130837660;
 			
 			public const int icone_impianti = 2130837565;
 			
@@ -1730,7 +1804,11 @@ namespace TELVIDEX.Android.Ubase.UI {
 			
 			public const int leggi = 2130837575;
 			
+			public const int lente = 2130837661;
+			
 			public const int logoStampe = 2130837576;
+			
+			public const int none = 2130837662;
 			
 			public const int nuovo = 2130837577;
 			
@@ -1752,7 +1830,15 @@ namespace TELVIDEX.Android.Ubase.UI {
 			
 			public const int ricevente_gray = 2130837586;
 			
+			public const int rs485 = 2130837663;
+			
+			public const int sacs = 2130837664;
+			
 			public const int salva = 2130837587;
+			
+			public const int scheda = 2130837665;
+			
+			public const int scheda_gray = 2130837666;
 			
 			public const int scrivi = 2130837588;
 			
@@ -1786,43 +1872,77 @@ namespace TELVIDEX.Android.Ubase.UI {
 			
 			public const int telecomando_trova = 2130837603;
 			
+			public const int u_link = 2130837667;
+			
 			public const int unibase2 = 2130837604;
 			
 			public const int uprog = 2130837605;
 			
 			public const int uprog_CavoRadio = 2130837606;
 			
+			public const int uprog_cavoradio = 2130837668;
+			
 			public const int uprog_ClonaCavo = 2130837607;
+			
+			public const int uprog_clonacavo = 2130837669;
 			
 			public const int uprog_CodiceRicevitore = 2130837608;
 			
+			public const int uprog_codicericevitore = 2130837670;
+			
 			public const int uprog_CollegaRicevente = 2130837609;
+			
+			public const int uprog_collegaricevente = 2130837671;
 			
 			public const int uprog_con_filo = 2130837610;
 			
 			public const int uprog_con_replay = 2130837611;
 			
+			public const int uprog_disabled = 2130837672;
+			
 			public const int uprog_Errore = 2130837612;
+			
+			public const int uprog_errore = 2130837673;
 			
 			public const int uprog_Info = 2130837613;
 			
+			public const int uprog_info = 2130837674;
+			
 			public const int uprog_Ok = 2130837614;
+			
+			public const int uprog_ok = 2130837675;
 			
 			public const int uprog_PremiDesiderato = 2130837615;
 			
+			public const int uprog_premidesiderato = 2130837676;
+			
 			public const int uprog_PremiNascosto = 2130837616;
+			
+			public const int uprog_preminascosto = 2130837677;
 			
 			public const int uprog_Programmazione = 2130837617;
 			
+			public const int uprog_programmazione = 2130837678;
+			
 			public const int uprog_Rilascia = 2130837618;
+			
+			public const int uprog_rilascia = 2130837679;
 			
 			public const int uprog_TreTasti = 2130837619;
 			
+			public const int uprog_tretasti = 2130837680;
+			
 			public const int uprog_Warning = 2130837620;
+			
+			public const int uprog_warning = 2130837681;
 			
 			public const int usb = 2130837621;
 			
 			public const int uservice = 2130837622;
+			
+			public const int wan = 2130837682;
+			
+			public const int warning = 2130837683;
 			
 			public const int wifi = 2130837623;
 			
@@ -1836,15 +1956,663 @@ namespace TELVIDEX.Android.Ubase.UI {
 		
 		public class Id {
 			
+			public const int accettoCheckBox = 2131165189;
+			
+			public const int allarmiLayout = 2131165190;
+			
+			public const int allarmiListView = 2131165191;
+			
+			public const int ArchiviaButton = 2131165192;
+			
+			public const int attivaButton = 2131165193;
+			
+			public const int bottoni = 2131165194;
+			
+			public const int btnApertura1 = 2131165195;
+			
+			public const int btnApertura2 = 2131165196;
+			
+			public const int btnApriPedonale = 2131165197;
+			
+			public const int btnArresto = 2131165198;
+			
+			public const int btnChiusura1 = 2131165199;
+			
+			public const int btnChiusura2 = 2131165200;
+			
+			public const int btnClearDiagnostica = 2131165201;
+			
+			public const int btnDiscovery = 2131165202;
+			
+			public const int btnEdit = 2131165203;
+			
+			public const int btnLeggi = 2131165204;
+			
+			public const int btnScrivi = 2131165205;
+			
+			public const int butDiscoveryID = 2131165206;
+			
+			public const int butLoginCloud = 2131165207;
+			
+			public const int butLogOutCloud = 2131165208;
+			
+			public const int buttonaddip = 2131165209;
+			
+			public const int buttonCancel = 2131165210;
+			
+			public const int buttoneula = 2131165211;
+			
+			public const int buttonImpRefresh = 2131165212;
+			
+			public const int buttonOk = 2131165213;
+			
+			public const int ButtonPanel = 2131165214;
+			
+			public const int buttonpass = 2131165215;
+			
+			public const int buttonSavePref = 2131165216;
+			
+			public const int Cancel = 2131165217;
+			
+			public const int centrale_btn = 2131165218;
+			
+			public const int CercaButton = 2131165219;
+			
+			public const int cercaButton = 2131165220;
+			
+			public const int cercaLabel = 2131165221;
+			
+			public const int CercaTextBox = 2131165222;
+			
+			public const int cercaTextBox = 2131165223;
+			
+			public const int chartLayout = 2131165224;
+			
+			public const int check = 2131165225;
+			
+			public const int chiavettaLabel = 2131165226;
+			
+			public const int chiavettaTitoloLabel = 2131165227;
+			
+			public const int chkbox_bt = 2131165228;
+			
+			public const int chkbox_soloriceventi = 2131165229;
+			
+			public const int chkbox_tcp = 2131165230;
+			
+			public const int chkSelezionato = 2131165231;
+			
+			public const int CloudAnnulla = 2131165232;
+			
+			public const int CloudArchivia = 2131165233;
+			
+			public const int CloudArchiviaBtn = 2131165234;
+			
+			public const int CloudArchiviaLabel = 2131165235;
+			
+			public const int CloudEstrai = 2131165236;
+			
+			public const int CloudpasswordLabel = 2131165237;
+			
+			public const int CloudSitiListView = 2131165238;
+			
+			public const int CloudSyncID = 2131165239;
+			
+			public const int codiceLabel = 2131165240;
+			
+			public const int codicePanel = 2131165241;
+			
+			public const int codiceTextBox = 2131165242;
+			
+			public const int coneikhmEditIcon = 2131165243;
+			
+			public const int confermaButton = 2131165244;
+			
+			public const int continuaButton = 2131165245;
+			
+			public const int customTitle = 2131165246;
+			
+			public const int deleteButton = 2131165247;
+			
+			public const int DemoButton = 2131165248;
+			
+			public const int DemoDescLabel = 2131165249;
+			
+			public const int DemoPanel = 2131165250;
+			
+			public const int Descrizione = 2131165251;
+			
+			public const int descrizioneLabel = 2131165252;
+			
+			public const int dettaglilabel = 2131165253;
+			
+			public const int diagnosticaLayout = 2131165254;
+			
+			public const int discoveryButton = 2131165255;
+			
+			public const int editButton = 2131165256;
+			
+			public const int editParametriLogica = 2131165257;
+			
+			public const int editPass = 2131165258;
+			
+			public const int edtscadenza = 2131165259;
+			
+			public const int EliminaRiceventeButton = 2131165260;
+			
+			public const int errorelable = 2131165261;
+			
+			public const int EstraiButton = 2131165262;
+			
+			public const int Etichetta = 2131165263;
+			
+			public const int finaleComboBox = 2131165264;
+			
+			public const int finaleRadiobutton = 2131165265;
+			
+			public const int finaleTextBox = 2131165266;
+			
 			public const int footer = 2131165184;
 			
+			public const int generaleLayout = 2131165267;
+			
+			public const int graficoLayout = 2131165268;
+			
+			public const int idEsteso = 2131165269;
+			
+			public const int idImpianto = 2131165270;
+			
+			public const int iduprog = 2131165271;
+			
+			public const int image = 2131165272;
+			
+			public const int ImageButtonConnectUprog = 2131165273;
+			
+			public const int ImageButtonSettingsForm = 2131165274;
+			
 			public const int imageView1 = 2131165187;
+			
+			public const int Img = 2131165275;
+			
+			public const int imgAndata = 2131165276;
+			
+			public const int imgCentrale = 2131165277;
+			
+			public const int imgClonamaster = 2131165278;
+			
+			public const int imgClonamemoriafissa = 2131165279;
+			
+			public const int imgClonaTelecomandoConCodice = 2131165280;
+			
+			public const int imgCloud = 2131165281;
+			
+			public const int imgConnessione = 2131165282;
+			
+			public const int ImgDiagnosticaAttivo = 2131165283;
+			
+			public const int ImgDiagnosticaNonAttivo = 2131165284;
+			
+			public const int imgleggiprogrammatore = 2131165285;
+			
+			public const int imgPreview = 2131165286;
+			
+			public const int imgricercatelecomando = 2131165287;
+			
+			public const int imgRicevente = 2131165288;
+			
+			public const int imgRitorno = 2131165289;
+			
+			public const int imgsito = 2131165290;
+			
+			public const int imgUprog = 2131165291;
+			
+			public const int ImpiantiListView = 2131165292;
+			
+			public const int impIPListView = 2131165293;
+			
+			public const int info = 2131165294;
+			
+			public const int ingressiLayout = 2131165295;
+			
+			public const int ingressiListView = 2131165296;
+			
+			public const int inizialeTextBox = 2131165297;
+			
+			public const int ipaddress = 2131165298;
+			
+			public const int ipport = 2131165299;
+			
+			public const int Labelclonacodice = 2131165300;
+			
+			public const int LabelClonaTelecomandomaster = 2131165301;
+			
+			public const int LabelclonatelecomandoMemoriafissa = 2131165302;
+			
+			public const int labelErrore = 2131165303;
+			
+			public const int Labelldisment = 2131165304;
+			
+			public const int Labelleggiprogrammatore = 2131165305;
+			
+			public const int labelMax = 2131165306;
+			
+			public const int labelMin = 2131165307;
+			
+			public const int labelmsg = 2131165308;
+			
+			public const int LabelProgrammazione = 2131165309;
+			
+			public const int labelreplay = 2131165310;
+			
+			public const int labelstartUPROG = 2131165311;
+			
+			public const int labeltitolo = 2131165312;
+			
+			public const int labelValore = 2131165313;
+			
+			public const int LastScan = 2131165314;
+			
+			public const int LastUpdate = 2131165315;
+			
+			public const int Lastupdate = 2131165316;
+			
+			public const int layercloud = 2131165317;
+			
+			public const int layerUprog = 2131165318;
+			
+			public const int layout_edit = 2131165319;
+			
+			public const int layoutBT = 2131165320;
+			
+			public const int layoutClonaTelecomandConCodice = 2131165321;
+			
+			public const int layoutClonaTelecomandoMaster = 2131165322;
+			
+			public const int layoutClonaTelecomandomemoriafissa = 2131165323;
+			
+			public const int layoutDesc = 2131165324;
+			
+			public const int layoutleggi = 2131165325;
+			
+			public const int layoutRange = 2131165326;
+			
+			public const int layoutricerca = 2131165327;
+			
+			public const int layoutTCP = 2131165328;
+			
+			public const int lblMessage = 2131165329;
+			
+			public const int lblVersione = 2131165330;
+			
+			public const int leggiButton = 2131165331;
+			
+			public const int LeggiRiceventeButton = 2131165332;
+			
+			public const int linear_layout_header = 2131165333;
+			
+			public const int linear_layout_header_disment = 2131165334;
+			
+			public const int linear_layout_header_generale = 2131165335;
+			
+			public const int linear_layout_header_menu = 2131165336;
+			
+			public const int linear_layout_header_schede = 2131165337;
 			
 			public const int linearLayout1 = 2131165186;
 			
 			public const int linearLayout4 = 2131165188;
 			
 			public const int linearLayout5 = 2131165185;
+			
+			public const int logicheLayout = 2131165338;
+			
+			public const int logicheListView = 2131165339;
+			
+			public const int logInButton = 2131165340;
+			
+			public const int loginButton = 2131165341;
+			
+			public const int loginSkip = 2131165342;
+			
+			public const int logOutButton = 2131165343;
+			
+			public const int m_btn_cancel = 2131165344;
+			
+			public const int m_btn_ok = 2131165345;
+			
+			public const int m_image_msg_info1 = 2131165346;
+			
+			public const int m_image_msg_info2 = 2131165347;
+			
+			public const int m_text_msg_info1 = 2131165348;
+			
+			public const int m_text_msg_info2 = 2131165349;
+			
+			public const int ManutenzioneListView = 2131165350;
+			
+			public const int menoButton = 2131165351;
+			
+			public const int menu_main_cloud = 2131165352;
+			
+			public const int menu_main_logout = 2131165353;
+			
+			public const int menu_main_save = 2131165354;
+			
+			public const int menu_main_settings = 2131165355;
+			
+			public const int ModificaRiceventeButton = 2131165356;
+			
+			public const int myprogress = 2131165357;
+			
+			public const int myProgressBar = 2131165358;
+			
+			public const int myprogressbar = 2131165359;
+			
+			public const int nomeParametro = 2131165360;
+			
+			public const int NormalLayer = 2131165361;
+			
+			public const int Notifiche = 2131165362;
+			
+			public const int numeroComboBox = 2131165363;
+			
+			public const int numeroRadioButton = 2131165364;
+			
+			public const int NuovoButton = 2131165365;
+			
+			public const int nuovoButton = 2131165366;
+			
+			public const int NuovoRiceventeButton = 2131165367;
+			
+			public const int OperazioniNormali = 2131165368;
+			
+			public const int OperazioniSito = 2131165369;
+			
+			public const int outputLabel = 2131165370;
+			
+			public const int outputPanel = 2131165371;
+			
+			public const int page_title = 2131165372;
+			
+			public const int parametriLayout = 2131165373;
+			
+			public const int parametriListView = 2131165374;
+			
+			public const int ParametroTitolo = 2131165375;
+			
+			public const int ParametroValore = 2131165376;
+			
+			public const int password = 2131165377;
+			
+			public const int passwordConfermaTextBox = 2131165378;
+			
+			public const int passwordLabel = 2131165379;
+			
+			public const int passwordLabelError = 2131165380;
+			
+			public const int passwordNuovaTextBox = 2131165381;
+			
+			public const int passwordText = 2131165382;
+			
+			public const int passwordTextBox = 2131165383;
+			
+			public const int pbar2 = 2131165384;
+			
+			public const int pickDate = 2131165385;
+			
+			public const int piuButton = 2131165386;
+			
+			public const int Posizione = 2131165387;
+			
+			public const int progressBar1 = 2131165388;
+			
+			public const int progressLabel = 2131165389;
+			
+			public const int progressPosizione = 2131165390;
+			
+			public const int Proprietario = 2131165391;
+			
+			public const int radioCombinazione = 2131165392;
+			
+			public const int Radiogoup = 2131165393;
+			
+			public const int replayblue = 2131165394;
+			
+			public const int ricevente_btn = 2131165395;
+			
+			public const int ricevente_uprog_descrizione = 2131165396;
+			
+			public const int ricevente_uprog_impianto = 2131165397;
+			
+			public const int ricevente_uprog_sito = 2131165398;
+			
+			public const int RiceventeCodiceComunitaText = 2131165399;
+			
+			public const int RiceventeCodiceText = 2131165400;
+			
+			public const int RiceventeImageView = 2131165401;
+			
+			public const int RiceventeTabCloni = 2131165402;
+			
+			public const int RiceventeTabContainer = 2131165403;
+			
+			public const int RiceventeTabGenerale = 2131165404;
+			
+			public const int RiceventeTabTelecomandi = 2131165405;
+			
+			public const int RiceventeTasto1Text = 2131165406;
+			
+			public const int RiceventeTasto2Text = 2131165407;
+			
+			public const int RiceventeTasto3Text = 2131165408;
+			
+			public const int RiceventeTasto4Text = 2131165409;
+			
+			public const int RiceventeTelecomandiLabel = 2131165410;
+			
+			public const int RiceventeTelecomandiListView = 2131165411;
+			
+			public const int RiceventeTelecomandiText = 2131165412;
+			
+			public const int RiceventeTitoloLabel = 2131165413;
+			
+			public const int RiceventeUscita1Text = 2131165414;
+			
+			public const int RiceventeUscita2Text = 2131165415;
+			
+			public const int RiceventeUscita3Text = 2131165416;
+			
+			public const int RiceventeUscita4Text = 2131165417;
+			
+			public const int riceventiListView = 2131165418;
+			
+			public const int ricordaCheckBox = 2131165419;
+			
+			public const int ripetiButton = 2131165420;
+			
+			public const int RSpace = 2131165421;
+			
+			public const int schedeListView = 2131165422;
+			
+			public const int ScriviRiceventeButton = 2131165423;
+			
+			public const int segment_text = 2131165424;
+			
+			public const int serialLabel = 2131165425;
+			
+			public const int SerialNumber = 2131165426;
+			
+			public const int serialTextBox = 2131165427;
+			
+			public const int SitiListTitoloText = 2131165428;
+			
+			public const int SitiListView = 2131165429;
+			
+			public const int SitiTitoloText = 2131165430;
+			
+			public const int sostituisciButton = 2131165431;
+			
+			public const int SottoTitolo = 2131165432;
+			
+			public const int sovrascriviButton = 2131165433;
+			
+			public const int TabCloud = 2131165434;
+			
+			public const int TabConn = 2131165435;
+			
+			public const int tabcontainer = 2131165436;
+			
+			public const int tabcontainerMonitoring = 2131165437;
+			
+			public const int TabLayout = 2131165438;
+			
+			public const int tabLayout0 = 2131165439;
+			
+			public const int tabLayout1 = 2131165440;
+			
+			public const int tabLayout2 = 2131165441;
+			
+			public const int TabPageImpostazioni = 2131165442;
+			
+			public const int TabPageUProg = 2131165443;
+			
+			public const int tabTabs = 2131165444;
+			
+			public const int TestoClonaTelecomandconcodice = 2131165445;
+			
+			public const int TestoclonaTelecomandomaster = 2131165446;
+			
+			public const int TestoclonatelecomandoMemoriafissa = 2131165447;
+			
+			public const int testoctyellWhitesmentU = 2131165448;
+			
+			public const int testoimport = 2131165449;
+			
+			public const int testoleggiprogrammatore = 2131165450;
+			
+			public const int testoricercatelecomando = 2131165451;
+			
+			public const int text1 = 2131165452;
+			
+			public const int textImpianto = 2131165453;
+			
+			public const int textIndirizzo = 2131165454;
+			
+			public const int textLibraryVersionBlindSuiteExtendedProduct = 2131165455;
+			
+			public const int textNome = 2131165456;
+			
+			public const int textproduttore = 2131165457;
+			
+			public const int textRimaste = 2131165458;
+			
+			public const int textSito = 2131165459;
+			
+			public const int textViewLibraryVersionAndroidPaketa = 2131165460;
+			
+			public const int titolbenvenutoCloud = 2131165461;
+			
+			public const int titolCloud = 2131165462;
+			
+			public const int titollabel = 2131165463;
+			
+			public const int Titolo = 2131165464;
+			
+			public const int titoloBenvenuto = 2131165465;
+			
+			public const int titoloLabel = 2131165466;
+			
+			public const int titololabel = 2131165467;
+			
+			public const int titololabel2 = 2131165468;
+			
+			public const int tvMsg = 2131165469;
+			
+			public const int txtCitta = 2131165470;
+			
+			public const int txtCodice = 2131165471;
+			
+			public const int txtCodiceComunita = 2131165472;
+			
+			public const int TxtData = 2131165473;
+			
+			public const int TxtDataDiManutenzione = 2131165474;
+			
+			public const int txtDataManutenzione = 2131165475;
+			
+			public const int txtDataManutenzioneProssima = 2131165476;
+			
+			public const int TxtDataPrevista = 2131165477;
+			
+			public const int txtDesc = 2131165478;
+			
+			public const int TxtDescrizione = 2131165479;
+			
+			public const int txtDescrizione = 2131165480;
+			
+			public const int txtEtichetta = 2131165481;
+			
+			public const int TxtGiorni = 2131165482;
+			
+			public const int txtID = 2131165483;
+			
+			public const int TxtImpianto = 2131165484;
+			
+			public const int TxtIndice = 2131165485;
+			
+			public const int txtIndirizzo = 2131165486;
+			
+			public const int TxtIP = 2131165487;
+			
+			public const int TxtManovra = 2131165488;
+			
+			public const int txtManovre = 2131165489;
+			
+			public const int txtManovreUltimaManutenzione = 2131165490;
+			
+			public const int txtName = 2131165491;
+			
+			public const int TxtNome = 2131165492;
+			
+			public const int txtPosizione = 2131165493;
+			
+			public const int txtProprietario = 2131165494;
+			
+			public const int TxtScheda = 2131165495;
+			
+			public const int txtTipoElementoSelezionato = 2131165496;
+			
+			public const int txtUscita1 = 2131165497;
+			
+			public const int txtUscita2 = 2131165498;
+			
+			public const int txtUscita3 = 2131165499;
+			
+			public const int txtUscita4 = 2131165500;
+			
+			public const int txtVersione = 2131165501;
+			
+			public const int uniflatgreen = 2131165502;
+			
+			public const int Uscita1 = 2131165503;
+			
+			public const int Uscita2 = 2131165504;
+			
+			public const int Uscita3 = 2131165505;
+			
+			public const int Uscita4 = 2131165506;
+			
+			public const int usciteListView = 2131165507;
+			
+			public const int usernameLabel = 2131165508;
+			
+			public const int usernameText = 2131165509;
+			
+			public const int usernameTextBox = 2131165510;
+			
+			public const int valore = 2131165511;
+			
+			public const int velocitaLabel = 2131165512;
 			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1906,6 +2674,8 @@ namespace TELVIDEX.Android.Ubase.UI {
 			
 			public const int SyncPage = 2130903064;
 			
+			public const int TelecomandiAddPopupLayout = 2130903084;
+			
 			public const int TemplateAddPopUp = 2130903065;
 			
 			public const int TemplateAllarme = 2130903066;
@@ -1954,6 +2724,8 @@ namespace TELVIDEX.Android.Ubase.UI {
 		
 		public class Menu {
 			
+			public const int menu_main = 2132148228;
+			
 			public const int primo = 2132148224;
 			
 			public const int quarto = 2132148227;
@@ -1990,7 +2762,31 @@ namespace TELVIDEX.Android.Ubase.UI {
 		
 		public class String {
 			
+			public const int AggiuntaRadio = 2130968915;
+			
 			public const int ApplicationName = 2130968577;
+			
+			public const int cambio_password = 2130968916;
+			
+			public const int CercaTelecomando = 2130968917;
+			
+			public const int ClonaAggiunta = 2130968918;
+			
+			public const int ClonaConCodice = 2130968919;
+			
+			public const int ClonaConCodiceCavo = 2130968920;
+			
+			public const int ClonaFisso = 2130968921;
+			
+			public const int ClonaFissoCavo = 2130968922;
+			
+			public const int ClonaMaster = 2130968923;
+			
+			public const int ClonaMasterCavo = 2130968924;
+			
+			public const int ClonaRadio = 2130968925;
+			
+			public const int cloud = 2130968926;
 			
 			public const int CloudStringAnnulla = 2130968838;
 			
@@ -2025,6 +2821,10 @@ namespace TELVIDEX.Android.Ubase.UI {
 			public const int CloudStringUpload = 2130968852;
 			
 			public const int CloudStringUtenteAttivazione = 2130968853;
+			
+			public const int codice = 2130968927;
+			
+			public const int codiceComunita = 2130968928;
 			
 			public const int ComandiUProgAggiuntaCavo = 2130968855;
 			
@@ -2146,7 +2946,183 @@ namespace TELVIDEX.Android.Ubase.UI {
 			
 			public const int ComandiUProgViaRadio = 2130968914;
 			
+			public const int ComboMenuAddTelecomando = 2130968929;
+			
+			public const int conferma_password = 2130968930;
+			
+			public const int connections = 2130968931;
+			
+			public const int d_capacita = 2130968932;
+			
+			public const int d_cloni = 2130968933;
+			
+			public const int d_codice = 2130968934;
+			
+			public const int d_comunita = 2130968935;
+			
+			public const int d_generale = 2130968936;
+			
+			public const int d_salvato = 2130968937;
+			
+			public const int d_seleziona_tutti = 2130968938;
+			
+			public const int d_telecomandi = 2130968939;
+			
+			public const int d_usc1 = 2130968940;
+			
+			public const int d_usc2 = 2130968941;
+			
+			public const int d_usc3 = 2130968942;
+			
+			public const int d_usc4 = 2130968943;
+			
+			public const int DatiSalvati = 2130968944;
+			
+			public const int descrizione = 2130968945;
+			
+			public const int disment = 2130968946;
+			
+			public const int DispositivoLabelTelecomandoComando = 2130968947;
+			
 			public const int Hello = 2130968576;
+			
+			public const int identificativo = 2130968948;
+			
+			public const int Impianto = 2130968949;
+			
+			public const int lblCentraleSalvata = 2130968950;
+			
+			public const int lblCorrente = 2130968951;
+			
+			public const int lblDataManutenzione = 2130968952;
+			
+			public const int lblDataManutenzioneProssima = 2130968953;
+			
+			public const int lblDescrizione = 2130968954;
+			
+			public const int lblGenerale = 2130968955;
+			
+			public const int lblModello = 2130968956;
+			
+			public const int lblMotore = 2130968957;
+			
+			public const int lblPosizione = 2130968958;
+			
+			public const int lblSoglia = 2130968959;
+			
+			public const int lblVelocita = 2130968960;
+			
+			public const int LeggiTelecomando = 2130968961;
+			
+			public const int LeggiTelecomandoVeloce = 2130968962;
+			
+			public const int ListaDeiSiti = 2130968963;
+			
+			public const int MainMenu_uProg = 2130968964;
+			
+			public const int massimo = 2130968965;
+			
+			public const int menu_main_cloud = 2130968966;
+			
+			public const int menu_main_logout = 2130969044;
+			
+			public const int menu_main_save = 2130969045;
+			
+			public const int menu_main_settings = 2130969046;
+			
+			public const int message_01 = 2130968967;
+			
+			public const int MessaggioInfoInserisciTelecomando = 2130968968;
+			
+			public const int MessaggioInfoTrasferimentoDatiImpianto = 2130968969;
+			
+			public const int minimo = 2130968970;
+			
+			public const int msgchiusura = 2130968971;
+			
+			public const int msgcrc = 2130968972;
+			
+			public const int msgNode = 2130968973;
+			
+			public const int nessuna_modifica_impianto = 2130968974;
+			
+			public const int No = 2130968975;
+			
+			public const int nome = 2130968976;
+			
+			public const int NomeRicevente = 2130968977;
+			
+			public const int password = 2130968978;
+			
+			public const int pocedure_login_passwordPage1 = 2130968979;
+			
+			public const int pocedure_login_passwordPage2 = 2130968980;
+			
+			public const int pocedure_login_passwordPage3 = 2130968981;
+			
+			public const int principale = 2130968982;
+			
+			public const int saved = 2130968983;
+			
+			public const int schede = 2130968984;
+			
+			public const int serialIndirizzoFinale = 2130968985;
+			
+			public const int serialTelecomando = 2130968986;
+			
+			public const int settings_page = 2130968987;
+			
+			public const int Si = 2130968988;
+			
+			public const int SistemaAbilitato = 2130968989;
+			
+			public const int Sito = 2130968990;
+			
+			public const int SitoCorrente_Tab_DEVICES = 2130968991;
+			
+			public const int SitoCorrente_Tab_General = 2130968992;
+			
+			public const int SitoCorrenteCancellatoPrefix = 2130968993;
+			
+			public const int SostituzioneFilo = 2130968994;
+			
+			public const int SostituzioneRadio = 2130968995;
+			
+			public const int tabDispositivi = 2130968996;
+			
+			public const int TabellaSito_Citta = 2130968997;
+			
+			public const int TabellaSito_Descrizione = 2130968998;
+			
+			public const int TabellaSito_ID = 2130968999;
+			
+			public const int TabellaSito_Indirizzo = 2130969000;
+			
+			public const int TabellaSito_Proprietario = 2130969001;
+			
+			public const int tabGenerale = 2130969002;
+			
+			public const int tabManutenzione = 2130969003;
+			
+			public const int tastoUscita1 = 2130969004;
+			
+			public const int tastoUscita2 = 2130969005;
+			
+			public const int tastoUscita3 = 2130969006;
+			
+			public const int tastoUscita4 = 2130969007;
+			
+			public const int Telecomandi_aggiungiRi = 2130969008;
+			
+			public const int Telecomandi_menuAggiungi = 2130969009;
+			
+			public const int TelecomandiMessaggioCLONA = 2130969010;
+			
+			public const int telecomando_append = 2130969011;
+			
+			public const int telecomando_append_numero = 2130969012;
+			
+			public const int telecomando_append_quanti = 2130969013;
 			
 			public const int TestiAccesa = 2130968586;
 			
@@ -2667,6 +3643,66 @@ namespace TELVIDEX.Android.Ubase.UI {
 			public const int TestiVersioneUlink = 2130968835;
 			
 			public const int TestiVisualizza = 2130968836;
+			
+			public const int testo_etichetta = 2130969014;
+			
+			public const int testo_posizione = 2130969015;
+			
+			public const int testo_proprietario = 2130969016;
+			
+			public const int testo_uscita1 = 2130969017;
+			
+			public const int testo_uscita2 = 2130969018;
+			
+			public const int testo_uscita3 = 2130969019;
+			
+			public const int testo_uscita4 = 2130969020;
+			
+			public const int TextEtichetta = 2130969021;
+			
+			public const int TextRxFiloClonaUprog = 2130969022;
+			
+			public const int TextRxFiloComando = 2130969023;
+			
+			public const int TextRxRadioClonaUprog = 2130969024;
+			
+			public const int TextRxRadioComando = 2130969025;
+			
+			public const int TextUprogFrancia1 = 2130969026;
+			
+			public const int TextUprogFrancia2 = 2130969027;
+			
+			public const int TextUprogFrancia3 = 2130969028;
+			
+			public const int TextUprogFrancia4 = 2130969029;
+			
+			public const int titoloAllarmi = 2130969030;
+			
+			public const int titoloDiagnostica = 2130969031;
+			
+			public const int titoloLogiche = 2130969032;
+			
+			public const int titoloParametri = 2130969033;
+			
+			public const int titoloUbase = 2130969034;
+			
+			public const int txtManovre = 2130969035;
+			
+			public const int txtManovreUltimaManutenzione = 2130969036;
+			
+			public const int UltimaLettura = 2130969037;
+			
+			public const int UltimaModifica = 2130969038;
+			
+			public const int UProg = 2130969039;
+			
+			public const int UscitaTitolo = 2130969040;
+			
+			public const int user_error = 2130969041;
+			
+			public const int username_pass_non_corretti = 2130969042;
+			
+			public const int valore = 2130969043;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

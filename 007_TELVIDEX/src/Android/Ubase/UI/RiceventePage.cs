@@ -81,7 +81,7 @@ namespace TELVIDEX.Android.Ubase.UI
         {
             get
             {
-                return Resource.Layout.Ricevente;
+                return Resource.Layout.RiceventePage;
             }
         }
 

@@ -56,7 +56,7 @@ namespace TELVIDEX.Android.Ubase.UI
 
         public override int ContentView
         {
-            get { return Resource.Layout.sito_page; }
+            get { return Resource.Layout.SitoCorrentePage; }
         }
 
         public override void OnBackPressed()

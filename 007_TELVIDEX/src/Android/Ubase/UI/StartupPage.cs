@@ -68,7 +68,7 @@ namespace TELVIDEX.Android.Ubase.UI
 
 			base.OnCreate(bundle);
 			
-			SetContentView(Resource.Layout.StartUp);
+			SetContentView(Resource.Layout.StartupPage);
 			// Set before any other startup work so managers that need the current activity find
 			// this one.
 			ProgramManagerBase.ActivityCorrente = this;
@@ -292,7 +292,7 @@ namespace TELVIDEX.Android.Ubase.UI
 		public override TipoOggetto Tipo => TipoOggetto.Uprog;
 
 
-		public override int ContentView => Resource.Layout.uprog;
+		public override int ContentView => Resource.Layout.UProgPage;
 
 		public override void OnBackPressed()
 		{

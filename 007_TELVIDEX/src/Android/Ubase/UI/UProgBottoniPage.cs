@@ -22,7 +22,7 @@ namespace TELVIDEX.Android.Ubase.UI
 	{
 		public override int ContentView
 		{
-			get { return Resource.Layout.UProgbottonipage; }
+			get { return Resource.Layout.UProgBottoniPage; }
 		}
 
 		public override TipoOggetto Tipo

@@ -54,7 +54,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
 			var item = this[position];
 			// Recycled rows are reused as they are; every field is rewritten below so no stale
 			// values remain.
-			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.AllarmiRigaElenco, parent, false) as LinearLayout;
+			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.TemplateAllarme, parent, false) as LinearLayout;
 
 			view.FindViewById<TextView>(Resource.Id.TxtIndice).Text = item.Indice.ToString();
 			// The field labelled as date shows the error text.

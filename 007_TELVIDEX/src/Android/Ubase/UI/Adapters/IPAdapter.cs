@@ -27,7 +27,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 			var item = items[position];
-			View view = convertView ?? this.context.LayoutInflater.Inflate(Resource.Layout.IP, parent, false) as LinearLayout;
+			View view = convertView ?? this.context.LayoutInflater.Inflate(Resource.Layout.TemplateIPListView, parent, false) as LinearLayout;
 
 			view.FindViewById<TextView>(Resource.Id.TxtIP).Text = item.Ip;
 			return view;

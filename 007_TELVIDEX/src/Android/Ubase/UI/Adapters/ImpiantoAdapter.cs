@@ -32,7 +32,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
             var item = this[position];
             var view = (convertView ??
                         context.LayoutInflater.Inflate(
-                            Resource.Layout.ImpiantoRow,
+                            Resource.Layout.TemplateImpianto,
                             parent,
                             false)) as LinearLayout;
             // Defaults: Descrizione as the title, Nome as the subtitle, and TipoSito plus Uri as

@@ -57,7 +57,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 			var item = this[position];
-			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.DiagnosticaRigaElenco, parent, false) as LinearLayout;
+			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.TemplateDiagnosticaIngresso, parent, false) as LinearLayout;
 			ImageView img1 = view.FindViewById<ImageView>(Resource.Id.ImgDiagnosticaAttivo);
 			ImageView img2 = view.FindViewById<ImageView>(Resource.Id.ImgDiagnosticaNonAttivo);
 			view.FindViewById<TextView>(Resource.Id.TxtDescrizione).Text = TraduzioniManager.Traduci(item.Nome);

@@ -26,7 +26,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
             var item = this[position];
             var view = (convertView ??
                         context.LayoutInflater.Inflate(
-                            Resource.Layout.ParametroRow,
+                            Resource.Layout.TemplateParametro,
                             parent,
                             false)) as LinearLayout;
             view.FindViewById<TextView>(Resource.Id.ParametroTitolo).Text = item.Descrizione;

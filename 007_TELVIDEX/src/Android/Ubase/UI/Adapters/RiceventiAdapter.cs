@@ -23,7 +23,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 			var item = this[position];
-			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.RiceventiRigaElenco, parent, false) as LinearLayout;
+			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.Templatericevente, parent, false) as LinearLayout;
 			ImageView img1 = view.FindViewById<ImageView>(Resource.Id.imgsito);
 			view.FindViewById<TextView>(Resource.Id.textSito).Text = item.Scheda.Impianto.Sito.ToString();
 			view.FindViewById<TextView>(Resource.Id.textImpianto).Text = item.Scheda.Impianto.Descrizione;

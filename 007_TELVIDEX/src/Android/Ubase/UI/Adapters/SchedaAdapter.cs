@@ -61,7 +61,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
              var item = this[position];
              var view = (convertView ??
                          context.LayoutInflater.Inflate(
-                             Resource.Layout.SchedaRow,
+                             Resource.Layout.TemplateScheda,
                              parent,
                              false)) as LinearLayout;
              view.FindViewById<TextView>(Resource.Id.idEsteso).Text = item.IDEsteso;

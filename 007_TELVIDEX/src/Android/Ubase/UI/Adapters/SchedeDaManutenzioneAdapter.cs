@@ -28,7 +28,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 			var item = this[position];
-			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.ManutenzioniRigaElenco, parent, false) as LinearLayout;
+			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.TemplateManutenzione, parent, false) as LinearLayout;
 			TextView giorni = view.FindViewById<TextView>(Resource.Id.TxtGiorni);
 			var nome = view.FindViewById<TextView>(Resource.Id.TxtImpianto);
 			var scheda = view.FindViewById<TextView>(Resource.Id.TxtScheda);

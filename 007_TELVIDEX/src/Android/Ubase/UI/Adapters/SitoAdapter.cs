@@ -23,7 +23,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 			var item = this[position];
-			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.SitoElencoRiga, parent, false) as LinearLayout;
+			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.TemplateSito, parent, false) as LinearLayout;
 			var cliente = item.Proprietario;
 			var indirizzo = item.Indirizzo;
 			var citta = item.Citta;

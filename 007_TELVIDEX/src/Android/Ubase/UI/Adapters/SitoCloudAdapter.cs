@@ -53,7 +53,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 			var item = this[position];
-			LinearLayout layout = (convertView ?? context.LayoutInflater.Inflate(Resource.Layout.SitoElencoRigaCloud, parent, false)) as LinearLayout;
+			LinearLayout layout = (convertView ?? context.LayoutInflater.Inflate(Resource.Layout.TemplateSitoCloud, parent, false)) as LinearLayout;
 			var cliente = item.Proprietario;
 			var indirizzo = item.Indirizzo;
 			var citta = item.Citta;

@@ -99,7 +99,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
             var item = this[position];
             // A recycled row keeps the handlers attached on earlier binds.
             var lay = convertView ?? context.LayoutInflater.Inflate(
-                Resource.Layout.TelecomandoRow,
+                Resource.Layout.TemplateTelecomando,
                 parent,
                 false) as LinearLayout;
             TextView textEtichetta = lay.FindViewById<TextView>(Resource.Id.Etichetta);

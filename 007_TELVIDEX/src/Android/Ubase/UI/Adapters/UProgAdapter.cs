@@ -27,7 +27,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
             var item = this[position];
             var view = (convertView ??
                         context.LayoutInflater.Inflate(
-                            Resource.Layout.UprogRow,
+                            Resource.Layout.TemplateUProg,
                             parent,
                             false)) as LinearLayout;
             view.FindViewById<TextView>(Resource.Id.Titolo).Text=item.Nome;

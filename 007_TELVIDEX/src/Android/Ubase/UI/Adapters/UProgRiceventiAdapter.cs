@@ -24,7 +24,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 			var item = this[position];
-			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.UProgRigaElenco, parent, false) as LinearLayout;
+			View view = convertView ?? context.LayoutInflater.Inflate(Resource.Layout.TemplateUProgRicevente, parent, false) as LinearLayout;
 			var nome = string.Empty;
 			// A null plant description is shown as an empty string instead of failing.
 			if (item.Scheda.Impianto.Descrizione != null)

@@ -45,7 +45,7 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
         public ConfermaPopup(Activity context, object oggetto, PopupTipo tipo)
         {
             Dialog = new Dialog(context);
-            Dialog.SetContentView(Resource.Layout.ConfermaPopupLayout);
+            Dialog.SetContentView(Resource.Layout.TemplatePopUp);
             Dialog.SetCancelable(true);
 
             // Reads the current site, system and board from the models and discards the values.

@@ -33,7 +33,7 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
 		public DiscoveryUprogPopUp(Activity context, UProgViewModel elencoUprog)
 		{
 			this.Dialog = new Dialog(context);
-			this.Dialog.SetContentView(Resource.Layout.AggiungiRiceventePopup);
+			this.Dialog.SetContentView(Resource.Layout.TemplateAddPopUp);
 			this.Dialog.SetCancelable(true);
 			RadioGroup riceventegroup = this.Dialog.FindViewById<RadioGroup>(Resource.Id.Radiogoup);
 			Button buttonOk = this.Dialog.FindViewById<Button>(Resource.Id.buttonOk);
