@@ -328,11 +328,6 @@ namespace Device
             return (sum % 256).ToString("X2");
         }
 
-        static byte RotateLeft(byte b)
-        {
-            return (byte)((b << 1) | (b >> 7));
-        }
-
         static byte RotateRight(byte b)
         {
             return (byte)((b >> 1) | (b << 7));
