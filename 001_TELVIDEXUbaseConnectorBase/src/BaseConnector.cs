@@ -295,7 +295,7 @@ namespace TELVIDEX.Ubase.ConnectorBase
                     s.Impianto = impianto;
                 }
 
-                RispostaDispositivo r = this.GetRisposta(s, Comando.Lettura);
+                RispostaDispositivo r = this.GetRisposta(s, Comando.ReqIndiceCrypt);
 
                 // LOCK
                 ret = ProtocolloManager.IsPasswordOk(r, impianto);

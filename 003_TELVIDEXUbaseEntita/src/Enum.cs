@@ -16,7 +16,15 @@ namespace TELVIDEX.Ubase.Entita
         HID,
         None,
         TCP,
-        Sacs
+        Sacs,
+        BFTwifi,
+        U_Link,
+        EE_Link,
+        WAN,
+        WiFi,
+        Bluetooth = BlueTooth,
+        BT_SPP = BlueTooth,
+        Tcp = TCP
     }
     public enum TipoConnessione
     {
@@ -116,25 +124,38 @@ namespace TELVIDEX.Ubase.Entita
     {
         Nessuno,
         Connessione,
-        Mappatura
+        Mappatura,
+        LetturaSbagliata,
+        NoErrori = Nessuno,
+        UProgErroreMappatura = Mappatura,
+        RicevitoreErrato = Mappatura
     }
 
     public enum TipoLetturaScrittura
     {
         Tutto,
         Centrale,
-        Ricevente
+        Ricevente,
+        TuttoInScrittura = Tutto,
+        SoloCentraleInScrittura = Centrale,
+        SoloRiceventeInScrittura = Ricevente,
+        Scrittura = Ricevente
     }
 
     public enum TipoLogin
     {
         Programma,
-        Impianto
+        Impianto,
+        Eeprom,
+        User = Programma,
+        Nessuno = Programma,
+        Installer = Impianto,
+        Login = Impianto
     }
 
     /// <summary>
     /// Ordinal order matters where the numeric value is stored; Telecomando.MostraIndice also
-    /// depends on the RTD name prefix.
+    /// depends on RTD512 and RTD2048.
     /// </summary>
     public enum TipoMappatura
     {
@@ -148,7 +169,58 @@ namespace TELVIDEX.Ubase.Entita
         RTD2048,
         ClonixUlink,
         Ultra,
-        Sconosciuta
+        Sconosciuta,
+        Telvidex1024SetDefaultOpzioni,
+        Telvidex1024NuovoFlorida,
+        Telvidex1024,
+        Ricevente8kbTXIXI,
+        BentProntoBfble,
+        Standard,
+        Beta,
+        UTrasparente,
+        Clonix64_128_Parziale,
+        Clonix64_128_Completa,
+        Clonix128_Bixt_Scorrevoli,
+        Nubo,
+        Ubase3D,
+        Automazione_Bidone_riparazioni,
+        AntiAggressione,
+        TEATRALE,
+        DOMOTICA,
+        IMPIANTIDISICUREZZA,
+        MAPPATURA_F2,
+        MAPPATURA_FCC,
+        MAPPATUTA_F2_2021,
+        CLONE_RICETRASMETTITORE,
+        FACTORY,
+        Telvidex2048 = Clonix128,
+        AllmaticPlus = Clonix128,
+        RomU80 = Clonix128,
+        Ricevente4kb = Clonix512,
+        Linked = Clonix512,
+        RiscoU80 = Clonix512,
+        Ricevente8kb = Clonix2048,
+        Allmatic = Clonix2048,
+        Risco32KU20 = Clonix2048,
+        Ricevente4kbNuovoFlorida = RTD512,
+        AC2023Standard = RTD512,
+        RiscoU50 = RTD512,
+        Ricevente8kbNuovoFlorida = RTD2048,
+        AC2023Compatible = RTD2048,
+        RiscoU20 = RTD2048,
+        SD32K = Ultra,
+        Nd = Sconosciuta,
+        Bit2010 = Telvidex1024SetDefaultOpzioni,
+        Centrale2010 = Telvidex1024SetDefaultOpzioni,
+        RomU20 = Telvidex1024SetDefaultOpzioni,
+        RomSerialU20 = Telvidex1024NuovoFlorida,
+        Clonix64 = Telvidex1024,
+        AlettoU20 = Telvidex1024,
+        AC2023Plus = Ricevente8kbTXIXI,
+        Programmatore = Ricevente8kbTXIXI,
+        U80 = Ricevente8kbTXIXI,
+        Centrale2011 = BentProntoBfble,
+        ProtocolloRS485 = BentProntoBfble
     }
 
     public enum TipoOggetto
@@ -177,7 +249,24 @@ namespace TELVIDEX.Ubase.Entita
         Cerca,
         Cloud,
         Eula,
-        Help
+        Help,
+        AttivazioneUProg,
+        CloudImporta,
+        CloudLogin,
+        ComandoUProg,
+        EditParametroLogica,
+        Ingresso,
+        NuovoTelecomandoPage,
+        PasswordPage,
+        Radiocomando,
+        SitiPage,
+        Testo,
+        UprogMenuPrincipale,
+        ImpostazioniPage = Impostazioni,
+        Settings = Impostazioni,
+        SyncPage = Sync,
+        TELECOMANDO = Telecomando,
+        Uprog = UProg
     }
 
     public enum TipoParametroBack
@@ -186,7 +275,11 @@ namespace TELVIDEX.Ubase.Entita
         Telecomandi,
         Schede,
         Impianti,
-        UProg
+        UProg,
+        Scheda = Schede,
+        Elemento = Schede,
+        BackStackSeleziona = Telecomandi,
+        Prima = Telecomandi
     }
 
     /// <summary>
@@ -198,7 +291,10 @@ namespace TELVIDEX.Ubase.Entita
         Parameter,
         Logic,
         Logica = 1,
-        Parametro = 0
+        Parametro = 0,
+        Generico = 0,
+        Pulsantiere = 1,
+        Switch = 1
     }
 
     /// <summary>
@@ -406,6 +502,187 @@ namespace TELVIDEX.Ubase.Entita
         PB,
         CO,
         CC,
+        TempoLavoro = TempoAperturaM1,
+        TempoLavoroAP = TempoAperturaM2,
+        TempoLavoroCH = TempoChiusuraM1,
+        TempoLavoroTCA = TempoChiusuraM2,
+        AperturaParziale = TempoAperturaParziale,
+        TempoRallentamentoAP = TempoRallentaAperturaM1,
+        TempoRallentamentoCH = TempoRallentaAperturaM2,
+        TempoRallentamentoTCAAP = TempoRallentaChiusuraM1,
+        TempoRallentamentoTCACH = TempoRallentaChiusuraM2,
+        TempoTCA = TCA,
+        TempoSgombero = Sgombero,
+        TempoSpunto = Spunto,
+        Carattere20 = Parametro20,
+        Carattere21 = Parametro22,
+        Carattere22 = Parametro24,
+        Carattere23 = Parametro26,
+        Carattere24 = Parametro28,
+        Carattere25 = Parametro30,
+        SpazioRallentamentoAP = SpazioRallentaAperturaM1,
+        SpazioRallentamentoCH = SpazioRallentaAperturaM2,
+        SpazioRallentamentoTCAAP = SpazioRallentaChiusuraM1,
+        SpazioRallentamentoTCACH = SpazioRallentaChiusuraM2,
+        SpazioDecelAperturaAP = SpazioDecelleraAperturaM1,
+        SpazioDecelChiusuraAP = SpazioDecelleraAperturaM2,
+        SpazioDecelAperturaCH = SpazioDecelleraChiusuraM1,
+        SpazioDecelChiusuraCH = SpazioDecelleraChiusuraM2,
+        CarattereP41 = CharPerc41,
+        CarattereP42 = CharPerc42,
+        CarattereP43 = CharPerc43,
+        CarattereP44 = CharPerc44,
+        CarattereP45 = CharPerc45,
+        CarattereP46 = CharPerc46,
+        ForzaMotoreAP1 = ForzaAperturaM1,
+        ForzaMotoreAP2 = ForzaAperturaM2,
+        ForzaMotoreCH1 = ForzaChiusuraM1,
+        ForzaMotoreCH2 = ForzaChiusuraM2,
+        ForzaMotoreRallAP1 = ForzaRallentaAperturaM1,
+        ForzaMotoreRallAP2 = ForzaRallentaAperturaM2,
+        ForzaMotoreRallCH1 = ForzaRallentaChiusuraM1,
+        ForzaMotoreRallCH2 = ForzaRallentaChiusuraM2,
+        FrenaturaAttiva = ForzaFreno,
+        FrenaturaAttivaEmergenza = ForzaFrenoEmergenza,
+        PreriscaldoMotore = Preriscaldo,
+        ParametroLogica59 = Parametro59,
+        ParametroLogica60 = Parametro60,
+        ParametroLogica61 = Parametro61,
+        PosizionamentoAP = Manutenzione,
+        VelocitaLavoroCH1 = VelocitaAperturaM1,
+        VelocitaLavoroCH2 = VelocitaAperturaM2,
+        VelocitaLavoroAP1 = VelocitaChiusuraM1,
+        VelocitaLavoroAP2 = VelocitaChiusuraM2,
+        VelocitaRallentamentoCH1 = VelocitaRallentaAperturaM1,
+        VelocitaRallentamentoCH2 = VelocitaRallentaAperturaM2,
+        VelocitaRallentamentoAP1 = VelocitaRallentaChiusuraM1,
+        VelocitaRallentamentoAP2 = VelocitaRallentaChiusuraM2,
+        ParametroLogica0 = Logica72,
+        ParametroLogica1 = Logica73,
+        ParametroLogica2 = Logica74,
+        ParametroLogica3 = Logica75,
+        ParametroLogica4 = Logica76,
+        ParametroLogica5 = Logica77,
+        ParametroLogica6 = Logica78,
+        IngressoTCAAbilitato = TCAAttivo,
+        ComandoUomoPresente = PassoPasso,
+        ParametroLogica7 = Logica83,
+        RitardoNuovoApreChiudi = BloccaImpulsiApertura,
+        RitardoNuovoCHApro = BloccaImpulsiTCA,
+        RitardoNuovoApriCh = BloccaImpulsiChiusura,
+        ColpoAriete = ArieteApertura,
+        ManterienimentoAlCHiusura = ArieteChiusura,
+        MantenimentoBlocco = MantieniBlocco,
+        LogicaMarcaICE = ICE,
+        NumeroMotoriAttivi = MotoriNumero,
+        TipoMotore = MotoriTipo,
+        InvertiAperturaChiusura = MotoriInversione,
+        LogicaInvertitaAPCH = MotoriInversioneAPCH,
+        ConfigurazioneIngressoSAFE1 = ConfiguraSAFE1,
+        ConfigurazioneIngressoSAFE2 = ConfiguraSAFE2,
+        ConfigurazioneIngressoSAFE3 = ConfiguraSAFE3,
+        ConfigurazioneIngressoSAFE4 = ConfiguraSAFE4,
+        ConfigurazioneIngressoSAFE5 = ConfiguraSAFE5,
+        ConfigurazioneIngressoSAFE6 = ConfiguraSAFE6,
+        ConfigurazioneUscitaAux1 = ConfiguraAUX0,
+        ConfigurazioneUscitaAux2 = ConfiguraAUX3,
+        ConfigurazioneUscitaAux3 = ConfiguraAUX2,
+        ConfigurazioneUscitaAux4 = ConfiguraAUX1,
+        ConfigurazioneSerratura = ConfiguraSerratura,
+        PrelampeggioSemaforo = SemaforoPrelampeggio,
+        SemaforoRosso = SemaforoRossoFisso,
+        ApprendimentoTX2 = ApprendimentoRadio,
+        IndirizzoFDBus = Indirizzo,
+        ConfigurazioneUscitaExpansion1 = ConfiguraEXPO1,
+        ConfigurazioneUscitaExpansion2 = ConfiguraEXPO2,
+        ConfigurazioneIngressoIC1 = ConfiguraIC1,
+        ConfigurazioneIngressoIC2 = ConfiguraIC2,
+        ConfigurazioneIngressoIC3 = ConfiguraIC3,
+        ConfigurazioneIngressoIC4 = ConfiguraIC4,
+        ConfigurazioneIngressoEXP1 = ConfiguraEXPing1,
+        ConfigurazioneIngressoEXP2 = ConfiguraEXPing2,
+        LogicslotAddressTypeSlot1 = TipoIndirizzamentoSlot1,
+        LogicslotRemappingOpenSlot1 = MappaturaOpenSlot1,
+        LogicslotRemappingStartSlot1 = MappaturaStartSlot1,
+        LogicslotRemappingStopSlot1 = MappaturaStopSlot1,
+        LogicslotRemappingPedonaleSlot1 = MappaturaPedonaleSlot1,
+        LogicslotRemappingCloseSlot1 = MappaturaCloseSlot1,
+        LogicslotRemapping2chRadioSlot1 = Mappatura2ChRadioSlot1,
+        LogicslotExtraInfoSlot1 = MappaturaExtraSlot1,
+        LogicslotRemoteAddressSlot1 = RemoteAddresSlot1,
+        LogicslotAddressTypeSlot2 = TipoIndirizzamentoSlot2,
+        LogicslotRemappingOpenSlot2 = MappaturaOpenSlot2,
+        LogicslotRemappingStartSlot2 = MappaturaStartSlot2,
+        LogicslotRemappingStopSlot2 = MappaturaStopSlot2,
+        LogicslotRemappingPedonaleSlot2 = MappaturaPedonaleSlot2,
+        LogicslotRemappingCloseSlot2 = MappaturaCloseSlot2,
+        LogicslotRemapping2chRadioSlot2 = Mappatura2ChRadioSlot2,
+        LogicslotExtraInfoSlot2 = MappaturaExtraSlot2,
+        LogicslotRemoteAddressSlot2 = RemoteAddresSlot2,
+        LogicslotAddressTypeSlot3 = TipoIndirizzamentoSlot3,
+        LogicslotRemappingOpenSlot3 = MappaturaOpenSlot3,
+        LogicslotRemappingStartSlot3 = MappaturaStartSlot3,
+        LogicslotRemappingStopSlot3 = MappaturaStopSlot3,
+        LogicslotRemappingPedonaleSlot3 = MappaturaPedonaleSlot3,
+        LogicslotRemappingCloseSlot3 = MappaturaCloseSlot3,
+        LogicslotRemapping2chRadioSlot3 = Mappatura2ChRadioSlot3,
+        LogicslotExtraInfoSlot3 = MappaturaExtraSlot3,
+        LogicslotRemoteAddressSlot3 = RemoteAddresSlot3,
+        LogicslotTemporaryOutputSlot1 = TempoUscita1,
+        LogicslotTemporaryOutputSlot2 = TempoUscita2,
+        LogicslotTemporaryOutputSlot3 = TempoUscita3,
+        LogicslotTemporaryOutputSlot4 = TempoUscita4,
+        ParametroLO = LO,
+        ParametroCL = CL,
+        ParametroFT = FT,
+        ParametroEC = EC,
+        ParametroES = ES,
+        ParametroPF = PF,
+        ParametroLB = LB,
+        ParametroTP = TP,
+        ParametroTL = TL,
+        ParametroSR = SR,
+        ParametroNT = NT,
+        ParametroNL = NL,
+        ParametroO2 = O2,
+        ParametroO3 = O3,
+        ParametroO4 = O4,
+        ParametroO5 = O5,
+        ParametroTE = TE,
+        ParametroUP = UP,
+        ParametroAS = AS,
+        ParametroPD = PD,
+        ParametroP2 = P2,
+        ParametroP3 = P3,
+        ParametroP4 = P4,
+        ParametroP5 = P5,
+        ParametroRS = RS,
+        ParametroOS = OS,
+        ParametroCS = CS,
+        ParametroFP = FP,
+        ParametroFR = FR,
+        ParametroOB = OB,
+        ParametroPO = PO,
+        ParametroPC = PC,
+        ParametroLD = LD,
+        ParametroBU = BU,
+        ParametroPR = PR,
+        ParametroFC = FC,
+        ParametroEF = EF,
+        ParametroCR = CR,
+        ParametroLT = LT,
+        ParametroPP = PP,
+        ParametroPE = PE,
+        ParametroPA = PA,
+        ParametroCP = CP,
+        ParametroFPB = FPB,
+        ParametroR1 = R1,
+        ParametroHT = HT,
+        ParametroPB = PB,
+        ParametroCO = CO,
+        ParametroCC = CC,
+        IndirizzoScheda = Indirizzo,
+        ControlloMotore = MotoriNumero,
     }
 
     /// <summary>
@@ -416,20 +693,33 @@ namespace TELVIDEX.Ubase.Entita
         Level1,
         Level2,
         Livello1 = 0,
-        Livello2 = 1
+        Livello2 = 1,
+        Alta = 1
     }
 
     public enum TipoProtocollo
     {
         UniLink,
-        Eedbase
+        Eedbase,
+        Standard,
+        TELVIDEX,
+        LoopDetection,
+        Legacy
     }
 
     public enum TipoRispostaLogin
     {
         Errore,
         Ok,
-        TentativiSuperati
+        TentativiSuperati,
+        NonConnesso,
+        PasswordKo = Errore,
+        Fallito = Errore,
+        PasswordOk = Ok,
+        Loggato = Ok,
+        Success = Ok,
+        BlackList = TentativiSuperati,
+        Blocco = TentativiSuperati
     }
 
     public enum TipoScheda
@@ -442,13 +732,35 @@ namespace TELVIDEX.Ubase.Entita
         PortadaGarage,
         Barriera,
         Dissuasore,
-        Centrale
+        Centrale,
+        PowerMini,
+        PowerMaxi,
+        Power10M,
+        PowerAE,
+        PowerMaxiMono,
+        PowerCill,
+        Power400M,
+        Ultra,
+        ATOS = CancelloBattente,
+        BACKY = CancelloScorrevole,
+        BLINDER = PortaAutomatica,
+        GLIDER = PortaSliding,
+        MPC = PortaIndustriale,
+        OTOMATIK = PortadaGarage,
+        PHOBOS = Barriera,
+        TULLY = Dissuasore,
+        UNDEF = Centrale,
+        Sconosciuto = Centrale
     }
 
     public enum TipoSito
     {
         Ulink,
-        EElink
+        EElink,
+        Offline,
+        REMOTO = Ulink,
+        LOCALE = EElink,
+        Utilizzo = EElink
     }
 
     /// <summary>
@@ -460,7 +772,10 @@ namespace TELVIDEX.Ubase.Entita
         Tasto1,
         Tasto2,
         Tasto3,
-        Tasto4
+        Tasto4,
+        NonBinding = Nessuno,
+        Disabilitato = Nessuno,
+        A_impulsi = Tasto1
     }
     /// <summary>
     /// TS is the fallback returned when no numbered button matches.
@@ -481,7 +796,13 @@ namespace TELVIDEX.Ubase.Entita
         Bistabile,
         Temporizzata,
         Antiaggressione,
-        ControlloAccessi
+        ControlloAccessi,
+        Pedonale,
+        Allarme,
+        Luminoso,
+        Indefinita = Nessuno,
+        PerImpulsi = Monostabile,
+        Temporizzato = Temporizzata
     }
 
     /// <summary>
@@ -489,6 +810,9 @@ namespace TELVIDEX.Ubase.Entita
     /// </summary>
     public enum TipoImpianto
     {
-        Unibase = 1, Uniser = 2, Uprog = 4, Wifi = 5
+        Unibase = 1, Uniser = 2, Uprog = 4, Wifi = 5,
+        Beba = 8, BebaTCP = 16, SicurezzaPerimetrale = 32, EElink = 64, iMask = 128,
+        Generico = Unibase | Uniser | Uprog | Wifi | Beba | BebaTCP | SicurezzaPerimetrale | EElink | iMask,
+        System = Generico, UProg = Uprog, UPROG = Uprog, BebaWIFI = Wifi, M_MGR = EElink
     }
 }

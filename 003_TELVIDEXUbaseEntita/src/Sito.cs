@@ -199,7 +199,23 @@ namespace TELVIDEX.Ubase.Entita
         Estratto,
         Bloccato,
         Eliminato,
-        Nuovo
+        Nuovo,
+        errore,
+        locked,
+        locking,
+        operazione,
+        deleting,
+        unlocking,
+        nullo,
+        Archived,
+        Conflicted,
+        Modificato_Estratto,
+        Modificato_NonEstratto,
+        Backup_Eliminato,
+        unlocked = Estratto,
+        SyncOn = Estratto,
+        Archiviato = Estratto,
+        NonPresenteInCloud = Nuovo
 
     }
 }

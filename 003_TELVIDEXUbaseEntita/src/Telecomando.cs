@@ -131,8 +131,10 @@ namespace TELVIDEX.Ubase.Entita
             {
                 if (this.Ricevente != null && this.Ricevente.Scheda != null)
                 {
-                    // Relies on the enum member names: only RTD512 and RTD2048 begin with "RTD".
-                    return this.Ricevente.Scheda.TipoMappatura.ToString().StartsWith("RTD");
+                    // Compared by value: RTD512 and RTD2048 have aliases, so ToString() may not
+                    // return the name starting with "RTD".
+                    var tipo = this.Ricevente.Scheda.TipoMappatura;
+                    return tipo == TipoMappatura.RTD512 || tipo == TipoMappatura.RTD2048;
                 }
                 // Without a receiver linked to a board the index is hidden.
                 return false;

@@ -31,7 +31,24 @@ namespace TELVIDEX.Ubase.IConnector
         LimitiParametriLogiche,
         Reset,
         AzioneUprog,        //apre la specifica di TELVIDEX UProg
-        AzioneCustom       
+        AzioneCustom,
+        Lettura = LeggiEEprom,
+        Scrittura = ScriviEEprom,
+        Login = InviaPassword,
+        IDImpianto = ImpiantoID,
+        Init = InfoScheda,
+        CentraleConnettore = InfoConnettore,
+        CentraleVersione = LeggiSenzaScrivere,  //non viene inviato, si legge solo quanto in attesa
+        ParametriLimiti = LimitiParametriLogiche,
+        Uprog = AzioneUprog,
+        Disconnessione = Chiudi,
+        Comando0x14 = Reset,                    //Reset vale 0x14
+        Apertura1 = Start,
+        Apertura2 = Open,
+        ApriPedonale = Pedonale,
+        Arresto = Stop,
+        Chiusura1 = Close,
+        Chiusura2 = ChRadio
     }
 
     public interface IImpiantoConnector

@@ -193,7 +193,8 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
                                 // With names A, ControlloAccessi, B and an AntiAggressione
                                 // mapping, the list becomes A, B, so position 1 is B. Positions
                                 // match enum order only when nothing is filtered out.
-                                foreach (var item in Enum.GetNames(enumValue))
+                                // One name per value, so enum aliases do not shift the positions.
+                                foreach (var item in Enum.GetValues(enumValue).Cast<object>().Select(x => x.ToString()).Distinct())
                                 {
                                     if (r.Scheda.TipoMappatura == TipoMappatura.AntiAggressione)
                                     {
@@ -202,7 +203,7 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
                                             ammessi.Add(TraduzioniManager.Traduci(item));
                                         }
                                     }
-                                    else if (r.Scheda.TipoMappatura.ToString().Contains("RTD"))
+                                    else if (r.Scheda.TipoMappatura == TipoMappatura.RTD512 || r.Scheda.TipoMappatura == TipoMappatura.RTD2048)
                                     {
                                         ammessi.Add(TraduzioniManager.Traduci(item));
                                     }
@@ -218,7 +219,7 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
                         }
                         else
                         {
-                            foreach (var item in Enum.GetNames(enumValue))
+                            foreach (var item in Enum.GetValues(enumValue).Cast<object>().Select(x => x.ToString()).Distinct())
                             {
                                 ammessi.Add(TraduzioniManager.Traduci(item));
                             }
