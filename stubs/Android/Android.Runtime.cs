@@ -30,6 +30,7 @@ namespace Android.Runtime
         static Thread thread;
         static bool occupato;
         static bool fermo;
+        static int generazione;
 
         internal static readonly List<Activity> Attivita = new List<Activity>();
         internal static readonly List<Dialog> Dialoghi = new List<Dialog>();
@@ -52,6 +53,8 @@ namespace Android.Runtime
         {
             lock (sync)
             {
+                generazione++;
+                Monitor.PulseAll(sync);
                 coda.Clear();
                 thread = null;
                 occupato = false;
@@ -88,23 +91,28 @@ namespace Android.Runtime
             }
         }
 
-        /// <summary>Runs the queue on the calling thread until Ferma, an exit, or an exception that nothing caught (the app crashed).</summary>
+        /// <summary>
+        /// Runs the queue on the calling thread until Ferma, an exit, an exception that nothing
+        /// caught (the app crashed), or Azzera (which hands the queue to the next loop).
+        /// </summary>
         internal static void Ciclo()
         {
+            int mia;
             lock (sync)
             {
                 thread = Thread.CurrentThread;
+                mia = generazione;
             }
             while (true)
             {
                 Action azione;
                 lock (sync)
                 {
-                    while (coda.Count == 0 && !fermo)
+                    while (coda.Count == 0 && !fermo && mia == generazione)
                     {
                         Monitor.Wait(sync);
                     }
-                    if (fermo)
+                    if (fermo || mia != generazione)
                     {
                         Monitor.PulseAll(sync);
                         return;
@@ -112,6 +120,7 @@ namespace Android.Runtime
                     azione = coda.Dequeue();
                     occupato = true;
                 }
+                Exception crash = null;
                 try
                 {
                     azione();
@@ -121,19 +130,20 @@ namespace Android.Runtime
                 }
                 catch (Exception e)
                 {
-                    lock (sync)
-                    {
-                        Crash = e;
-                        fermo = true;
-                    }
+                    crash = e;
                 }
-                finally
+                lock (sync)
                 {
-                    lock (sync)
+                    if (mia == generazione)
                     {
                         occupato = false;
-                        Monitor.PulseAll(sync);
+                        if (crash != null)
+                        {
+                            Crash = crash;
+                            fermo = true;
+                        }
                     }
+                    Monitor.PulseAll(sync);
                 }
             }
         }

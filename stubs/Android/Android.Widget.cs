@@ -43,7 +43,7 @@ namespace Android.Widget
         public virtual string Text
         {
             get { return testo; }
-            set { Sostituisci(0, testo.Length, value ?? "", ""); selezione = 0; }
+            set { Sostituisci(0, testo.Length, value ?? "", true); }
         }
 
         public float TextSize { get; set; }
@@ -117,21 +117,25 @@ namespace Android.Widget
         /// <summary>What a user's typing does: the old text is cleared, then each character goes in at the cursor.</summary>
         internal void Digita(string caratteri)
         {
-            Sostituisci(0, testo.Length, "", testo);
+            Sostituisci(0, testo.Length, "", false);
             foreach (var c in caratteri)
             {
                 var punto = Math.Min(Math.Max(selezione, 0), testo.Length);
-                Sostituisci(punto, punto, c.ToString(), testo);
+                Sostituisci(punto, punto, c.ToString(), false);
             }
         }
 
-        /// <summary>Replaces testo[da, a) with the text, through the filters; the cursor goes after it.</summary>
-        void Sostituisci(int da, int a, string inserito, string destinazione)
+        /// <summary>
+        /// Replaces testo[da, a) with the text, through the filters (which see an empty text when
+        /// code sets the whole text), then raises the events. The cursor goes to the start when
+        /// code sets the text, after the insertion when the user types.
+        /// </summary>
+        void Sostituisci(int da, int a, string inserito, bool daCodice)
         {
             Java.Lang.ICharSequence sorgente = new Java.Lang.String(inserito);
-            var dest = new SpannedString(destinazione);
-            var dStart = destinazione.Length == 0 ? 0 : da;
-            var dEnd = destinazione.Length == 0 ? 0 : a;
+            var dest = new SpannedString(daCodice ? "" : testo);
+            var dStart = daCodice ? 0 : da;
+            var dEnd = daCodice ? 0 : a;
             foreach (var filtro in filtri)
             {
                 var filtrato = filtro.FilterFormatted(sorgente, 0, sorgente.ToString().Length, dest, dStart, dEnd);
@@ -142,7 +146,7 @@ namespace Android.Widget
             }
             var nuovo = sorgente.ToString();
             testo = testo.Substring(0, da) + nuovo + testo.Substring(a);
-            selezione = da + nuovo.Length;
+            selezione = daCodice ? 0 : da + nuovo.Length;
             var cambiato = TextChanged;
             if (cambiato != null)
             {
