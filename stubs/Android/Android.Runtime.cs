@@ -194,7 +194,7 @@ namespace Android.Runtime
                 CodiceUscita = codice;
                 fermo = true;
                 Monitor.PulseAll(sync);
-                parcheggia = thread != null && Thread.CurrentThread != thread;
+                parcheggia = thread != null && thread.IsAlive && Thread.CurrentThread != thread;
             }
             Console.Out.Flush();
             if (parcheggia)

@@ -130,9 +130,10 @@ namespace Java.Lang
     public sealed class JavaSystem : Object
     {
         /// <summary>
-        /// Ends the app: the host's UI loop stops and the host process exits with the code. The
-        /// calling code does not go on: on the UI thread an ExitException unwinds it to the loop;
-        /// any other thread is parked for good, as the process it belonged to has ended.
+        /// Ends the app: the host's UI loop stops, StandIn.ExitCode records the code, and the host
+        /// process exits with it. The calling code does not go on: on the UI thread (or where no
+        /// UI loop runs, as in a test) a StandIn.ExitException unwinds it; any other thread is
+        /// parked for good while the UI loop's thread lives, as the process it belonged to has ended.
         /// </summary>
         public static void Exit(int status)
         {

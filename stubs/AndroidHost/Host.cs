@@ -108,6 +108,9 @@ namespace AndroidHost
                 case "start":
                     esito = Avvia(resto);
                     break;
+                case "quit":
+                    StandIn.Stop();
+                    return "";
                 case "tap":
                 case "type":
                 case "check":
