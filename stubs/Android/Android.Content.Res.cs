@@ -204,6 +204,18 @@ namespace Android.Content.Res
             return valore.Value;
         }
 
+        /// <summary>The value of "@type/name" in Resource.&lt;classe&gt;, which must be there.</summary>
+        internal int Risorsa(string classe, string riferimento)
+        {
+            var nome = riferimento == null ? "" : NomeId(riferimento);
+            var valore = ValoreDi(classe, nome);
+            if (valore == null)
+            {
+                throw new Resources.NotFoundException("No resource Resource." + classe + "." + nome);
+            }
+            return valore.Value;
+        }
+
         internal string Layout(int id)
         {
             return File("layout", NomeRisorsa("Layout", id), ".axml");

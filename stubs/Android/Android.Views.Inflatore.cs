@@ -1,6 +1,7 @@
 // Stand-in of Mono.Android's layout inflation: a layout is Resources/layout/<name>.axml beside the
 // app's assembly; each element is a stand-in widget (LinearLayout, TextView, ...) or a class of the
-// app given by its full name, built with its (Context) constructor.
+// app given by its full name, built with its (Context) constructor; <include layout="@layout/x"/>
+// puts the views of layout x in its place.
 using System;
 using System.Xml.Linq;
 using Android.Content;
@@ -16,13 +17,27 @@ namespace Android.Views
         internal static View Crea(Context context, int layoutId, ViewGroup genitore)
         {
             var pacchetto = Pacchetto.Di(context);
-            var file = pacchetto.Layout(layoutId);
+            return Layout(context, pacchetto, pacchetto.Layout(layoutId), genitore);
+        }
+
+        static View Layout(Context context, Pacchetto pacchetto, string file, ViewGroup genitore)
+        {
             var radice = XDocument.Load(file, LoadOptions.SetLineInfo).Root;
             return Vista(context, pacchetto, radice, genitore, System.IO.Path.GetFileName(file));
         }
 
         static View Vista(Context context, Pacchetto pacchetto, XElement elemento, ViewGroup genitore, string file)
         {
+            if (elemento.Name.LocalName == "include")
+            {
+                var incluso = Layout(context, pacchetto, pacchetto.Layout(pacchetto.Risorsa("Layout", (string)elemento.Attribute("layout"))), genitore);
+                var id = pacchetto.Attributo(elemento, "id");
+                if (id != null)
+                {
+                    incluso.Id = pacchetto.Id(Pacchetto.NomeId(id));
+                }
+                return incluso;
+            }
             var tipo = Tipo(context, elemento.Name.LocalName);
             if (tipo == null || !typeof(View).IsAssignableFrom(tipo) || tipo.IsAbstract)
             {
@@ -103,7 +118,7 @@ namespace Android.Views
             var immagine = vista as ImageView;
             if (immagine != null && a("src") != null)
             {
-                immagine.SetImageResource(pacchetto.ValoreDi("Drawable", Pacchetto.NomeId(a("src"))) ?? -1);
+                immagine.SetImageResource(pacchetto.Risorsa("Drawable", a("src")));
             }
             var barra = vista as ProgressBar;
             if (barra != null && a("max") != null)
