@@ -287,8 +287,8 @@ namespace TELVIDEX.Ubase.IConnector
                 // Serial number
                 long cod = long.Parse(c.SerialNumber);
                 pos = s.Schema.Centrale.NumeroSerie.Inizio;
-                // Serial number in hex, padded to at least 4 digits.
-                Inserisci(eep, pos, cod.ToString("X2").PadLeft(4, '0'), false);
+                // Serial number in hex, one byte as NumeroSerie reads it.
+                Inserisci(eep, pos, cod.ToString("X2"), false);
                 // Mappa
                 pos = s.Schema.TipoMappa.Inizio;
                 Inserisci(eep, pos, 1);
