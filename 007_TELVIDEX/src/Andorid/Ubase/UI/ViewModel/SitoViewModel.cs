@@ -237,7 +237,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 						// Runs after the loop on whichever connector is Attivo at that point,
 						// which is the last active one scanned, or the previous one if none
 						// passed.
-						ConnectorManager.Attivo.RaiseProgress(null, 0, -1);
+						ConnectorManager.Attivo.RaiseProgress(null, 0, -1, null);
 						CacheManager.Clear();
 						// Assigning the property to itself rebuilds ImpiantoModel from the site's
 						// system list and raises the change notifications, so the views pick up
