@@ -66,7 +66,7 @@ namespace TELVIDEX.Android.Ubase.UI
                 var token = WsCloud.Login(user, pass);
                 if (token != null && !string.IsNullOrEmpty(token.Chiave))
                 {
-                    ImpostaCredenziali(user, pass, token.Chiave, ricordaCheckBox.Checked);
+                    ImpostazioniPage.ImpostaCredenziali(user, pass, token.Chiave, ricordaCheckBox.Checked);
                     MostraCloud();
                 }
                 else
@@ -78,7 +78,7 @@ namespace TELVIDEX.Android.Ubase.UI
             logOutButton.Click += delegate
             {
                 WsCloud.Token = null;
-                ImpostaCredenziali("", "", "", true);
+                ImpostazioniPage.ImpostaCredenziali("", "", "", true);
                 MostraCloud();
             };
 
@@ -117,28 +117,6 @@ namespace TELVIDEX.Android.Ubase.UI
                 logOutButton.Visibility = ViewStates.Gone;
                 CloudArchiviaBtn.Visibility = CloudArchiviaLabel.Visibility = ViewStates.Gone;
                 usernameTextBox.Enabled = passwordTextBox.Enabled = true;
-            }
-        }
-
-        /// <summary>
-        /// The same steps as ImpostazioniPage.ImpostaCredenziali: the account's key names the folder
-        /// of its sites, which are loaded and checked against the cloud.
-        /// </summary>
-        private void ImpostaCredenziali(string user, string pass, string chiave, bool salva)
-        {
-            var settings = ImpostazioniManager.Impostazioni;
-            settings.CloudUsername = user;
-            settings.CloudPassword = pass;
-            settings.CloudChiave = chiave;
-            StorageManager.Refresh();
-            StorageManager.DirectorySiti = settings.CloudChiave;
-            ModelsManager.SitoModel.Items = StorageManager.Siti;
-            ModelsManager.SitoModel.Refresh();
-            ModelsManager.CloudModel.Check();
-
-            if (salva)
-            {
-                ImpostazioniManager.Salva();
             }
         }
     }

@@ -397,7 +397,7 @@ namespace TELVIDEX.Android.Ubase.UI
             }
         }
 
-        private void ImpostaCredenziali(string user, string pass, string chiave, bool salva)
+        internal static void ImpostaCredenziali(string user, string pass, string chiave, bool salva)
         {
             var settings = ImpostazioniManager.Impostazioni;
             settings.CloudUsername = user;
