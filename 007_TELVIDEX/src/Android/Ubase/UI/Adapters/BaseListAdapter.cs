@@ -6,7 +6,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
 	using global::Android.Widget;
 
 	/// <summary>
-	/// Base of the list adapters: keeps the activity and a copy of the items; subclasses build the rows.
+	/// Base of the list adapters: keeps the activity and a copy of the items (none for null); subclasses build the rows.
 	/// </summary>
 	public abstract class BaseListAdapter<T> : BaseAdapter<T>
 	{
@@ -17,7 +17,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
 			: base()
 		{
 			this.context = context;
-			this.items = new List<T>(items);
+			this.items = items == null ? new List<T>() : new List<T>(items);
 		}
 
 		public override T this[int position]
