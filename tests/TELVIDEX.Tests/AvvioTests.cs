@@ -14,7 +14,7 @@ namespace TELVIDEX.Tests
                 Assert.Contains("activity: StartupPage", splash);
                 Assert.Contains("\"U-Base2 2.0\"", splash);
 
-                Assert.Contains("activity: HomePage", schermo.Host.Run("wait 2.5"));
+                Assert.Contains("activity: HomePage", schermo.Attendi("activity: HomePage", 5));
                 Assert.Contains("activity: LoginPage", schermo.Host.Run("tap continuaButton"));
             }
         }

@@ -22,6 +22,7 @@ namespace TELVIDEX.Tests
             Scrivi(img, 0x35C, "000010");
             Scrivi(img, 0x360, "07");
             Scrivi(img, 0x366, "000123");
+            Scrivi(img, 0x700, "00C8012C0A14");
             Scrivi(img, 0x7F7, "010C07");
             return img.ToString();
         }

@@ -31,6 +31,17 @@ namespace TELVIDEX.Tests
 
         public Host Host { get; private set; }
 
+        /// <summary>
+        /// The screen once it shows the text, or after the given seconds: background work takes its time.
+        /// </summary>
+        public string Attendi(string testo, int secondi)
+        {
+            var schermata = Host.Screen();
+            for (int i = 0; i < secondi * 4 && !schermata.Contains(testo); i++)
+                schermata = Host.Run("wait 0.25");
+            return schermata;
+        }
+
         public void Dispose()
         {
             Host.Dispose();
