@@ -19,7 +19,7 @@ namespace AndroidHost
 {
     /// <summary>
     /// Commands (one a line): screen | tap &lt;id&gt; | type &lt;id&gt; &lt;text&gt; | check &lt;id&gt; |
-    /// item &lt;id&gt; &lt;n&gt; | select &lt;id&gt; &lt;n&gt; | back | menu &lt;id&gt; | dialog &lt;button&gt; |
+    /// item &lt;id&gt; &lt;n&gt; | hold &lt;id&gt; &lt;n&gt; | select &lt;id&gt; &lt;n&gt; | back | menu &lt;id&gt; | dialog &lt;button&gt; |
     /// start &lt;Activity&gt; | wait &lt;seconds&gt; | quit. An &lt;id&gt; is a Resource.Id name; tap and
     /// check also take a view's text, and a trailing number n picks the n-th match (0 first), as
     /// for a button repeated in the rows of a list.
@@ -115,6 +115,7 @@ namespace AndroidHost
                 case "type":
                 case "check":
                 case "item":
+                case "hold":
                 case "select":
                 case "back":
                 case "menu":
@@ -222,10 +223,10 @@ namespace AndroidHost
                 }
                 return errore;
             }
-            if (verbo == "item" || verbo == "select")
+            if (verbo == "item" || verbo == "hold" || verbo == "select")
             {
                 var parti = resto.Split(' ');
-                var lista = verbo == "item" ? Trova<ListView>(parti[0], out errore) : Trova<AdapterView>(parti[0], out errore);
+                var lista = verbo != "select" ? Trova<ListView>(parti[0], out errore) : Trova<AdapterView>(parti[0], out errore);
                 int n;
                 if (lista == null)
                 {
@@ -239,6 +240,10 @@ namespace AndroidHost
                 if (righe == null)
                 {
                     lista.SetSelection(n);
+                }
+                else if (verbo == "hold")
+                {
+                    StandIn.LongClickItem(righe, n);
                 }
                 else
                 {
