@@ -215,7 +215,7 @@ namespace TELVIDEX.Ubase.Entita
         unlocked = Estratto,
         SyncOn = Estratto,
         Archiviato = Estratto,
-        NonPresenteInCloud = Nuovo
+        NonPresenteInCloud = Backup_Eliminato
 
     }
 }
