@@ -71,6 +71,9 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
             {
                 WsCloud.RollBack(sito);
                 sito = GetSito(new SitoHeader(sito, CloudStatoSync.Estratto));
+                // The cloud copy still carries the state it was extracted with; the rollback has
+                // checked it in (locking, as WsCloud.RollBack sets it).
+                if (sito != null) sito.CloudStato = CloudStatoSync.locking;
                 Refresh(sito);
             }
         }
