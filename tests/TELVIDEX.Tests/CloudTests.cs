@@ -133,10 +133,13 @@ namespace TELVIDEX.Tests
             return Path.Combine(radice.FullName, "stubs", "Cloud", "bin", uscita.Parent.Name, uscita.Name, "Cloud.dll");
         }
 
+        /// <summary>From a random place in the range, so that test runs side by side seldom pick the same one.</summary>
         static int PortaLibera()
         {
-            for (int p = 21400; p < 21500; p++)
+            int inizio = new Random().Next(100);
+            for (int i = 0; i < 100; i++)
             {
+                int p = 21400 + (inizio + i) % 100;
                 var prova = new TcpListener(IPAddress.Loopback, p);
                 try
                 {
