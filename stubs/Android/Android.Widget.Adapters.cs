@@ -123,6 +123,19 @@ namespace Android.Widget
             return true;
         }
 
+        /// <summary>A long press on a row: ItemLongClick, with this view as the sender; false when nobody handles it.</summary>
+        internal bool PremiAlungo(View view, int position, long id)
+        {
+            var handler = ItemLongClick;
+            if (handler == null)
+            {
+                return false;
+            }
+            var args = new ItemLongClickEventArgs(true, this, view, position, id);
+            handler(this, args);
+            return args.Handled;
+        }
+
         internal void ImpostaSelezione(int posizione)
         {
             selezione = posizione;

@@ -135,6 +135,12 @@ namespace Android.Runtime
             return menu != null && menu.Clicca(itemId);
         }
 
+        /// <summary>Presses and holds row n of a list: ItemLongClick.</summary>
+        public static bool LongClickItem(ListView list, int n)
+        {
+            return list.PremiAlungo(list.GetChildAt(n), n, list.Adapter.GetItemId(n));
+        }
+
         /// <summary>The Back key: it closes the popup menu, else cancels the top dialog (when it may be cancelled), else goes to the activity.</summary>
         public static void Back()
         {

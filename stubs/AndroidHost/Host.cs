@@ -115,6 +115,7 @@ namespace AndroidHost
                 case "type":
                 case "check":
                 case "item":
+                case "hold":
                 case "select":
                 case "back":
                 case "menu":
@@ -215,17 +216,17 @@ namespace AndroidHost
             if (verbo == "type")
             {
                 var spazio = resto.IndexOf(' ');
-                var campo = Trova<TextView>(spazio < 0 ? resto : resto.Substring(0, spazio), out errore);
+                var campo = Trova<EditText>(spazio < 0 ? resto : resto.Substring(0, spazio), out errore);
                 if (campo != null)
                 {
                     StandIn.Type(campo, spazio < 0 ? "" : resto.Substring(spazio + 1));
                 }
                 return errore;
             }
-            if (verbo == "item" || verbo == "select")
+            if (verbo == "item" || verbo == "hold" || verbo == "select")
             {
                 var parti = resto.Split(' ');
-                var lista = verbo == "item" ? Trova<ListView>(parti[0], out errore) : Trova<AdapterView>(parti[0], out errore);
+                var lista = verbo != "select" ? Trova<ListView>(parti[0], out errore) : Trova<AdapterView>(parti[0], out errore);
                 int n;
                 if (lista == null)
                 {
@@ -240,6 +241,10 @@ namespace AndroidHost
                 {
                     lista.SetSelection(n);
                 }
+                else if (verbo == "hold")
+                {
+                    StandIn.LongClickItem(righe, n);
+                }
                 else
                 {
                     righe.PerformItemClick(righe.GetChildAt(n), n, righe.Adapter.GetItemId(n));
@@ -247,9 +252,15 @@ namespace AndroidHost
                 return null;
             }
             var vista = verbo == "check" ? Trova<CompoundButton>(resto, out errore) : Trova<View>(resto, out errore);
-            if (vista != null)
+            // a touch on a container that takes no clicks lands on the one view inside it (an edit
+            // button that the app adds without id or text to its placeholder)
+            while (vista != null && !vista.PerformClick() && vista is ViewGroup && ((ViewGroup)vista).ChildCount == 1)
             {
-                vista.PerformClick();
+                vista = ((ViewGroup)vista).GetChildAt(0);
+                if (vista.Visibility != ViewStates.Visible || !vista.Enabled)
+                {
+                    return resto + " takes no touch";
+                }
             }
             return errore;
         }
@@ -294,19 +305,22 @@ namespace AndroidHost
                 indice = int.Parse(m.Groups[2].Value);
             }
             errore = null;
+            T vista = null;
             if (indice >= trovate.Count)
             {
                 errore = "no view " + nome + " shown" + (dialogo != null ? " in the dialog" : "");
             }
-            else if (!(trovate[indice] is T))
+            // A container stands for the first view of the kind asked inside it, as the edit box
+            // of a labelled field that a helper control built without an id.
+            else if ((vista = trovate[indice] as T ?? Visibili(trovate[indice]).OfType<T>().FirstOrDefault()) == null)
             {
                 errore = nome + " is a " + trovate[indice].GetType().Name;
             }
-            else if (!trovate[indice].Enabled)
+            else if (!vista.Enabled)
             {
                 errore = nome + " is disabled";
             }
-            return errore == null ? (T)trovate[indice] : null;
+            return errore == null ? vista : null;
         }
 
         /// <summary>The names by which a view can be named: its id's, and its text.</summary>
