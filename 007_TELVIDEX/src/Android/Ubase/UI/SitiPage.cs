@@ -211,9 +211,8 @@ namespace TELVIDEX.Android.Ubase.UI
                 }
                 else
                 {
-                    // Position indexes model.Items, which holds only while the adapter shows that
-                    // same list; after a search the adapter holds the filtered subset.
-                    model.ItemCorrente = model.Items[e.Position];
+                    // Position indexes the list shown, which after a search is the filtered subset.
+                    model.ItemCorrente = sitoadapter[e.Position];
 
                     NavigationManager.Naviga(typeof(SitoCorrentePage));
                 }
@@ -221,7 +220,7 @@ namespace TELVIDEX.Android.Ubase.UI
 
             sitiListView.ItemLongClick += (o, e) =>
             {
-                model.ItemCorrente = model.Items[e.Position];
+                model.ItemCorrente = sitoadapter[e.Position];
                 // With no cloud username there are no cloud actions, so a long press goes straight
                 // to the delete confirmation.
                 if (!string.IsNullOrEmpty(ImpostazioniManager.Impostazioni.CloudUsername))
