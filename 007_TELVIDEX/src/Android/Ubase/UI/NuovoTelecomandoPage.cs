@@ -82,7 +82,10 @@ namespace TELVIDEX.Android.Ubase.UI
             inizialeTextBox.ValueChanged += delegate
             {
                 // The last two characters of the serial are the index; the rest is shown as the
-                // fixed prefix. A value shorter than two characters makes Substring throw.
+                // fixed prefix. A shorter value (the box cleared, before the mask fills it again)
+                // waits for the mask's own change.
+                if (inizialeTextBox.Valore.Length < 2)
+                    return;
                 finaleTextBox.Text = inizialeTextBox.Valore.Substring(0, inizialeTextBox.Valore.Length - 2);
 
                 // Resetting the adapter to null first makes the spinner rebuild its list for the
