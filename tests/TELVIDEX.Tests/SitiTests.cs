@@ -103,8 +103,8 @@ namespace TELVIDEX.Tests
                 Riavvio.Avvio(schermo);
                 StorageManager.Salva(new[]
                 {
-                    new Sito { ID = 1, Proprietario = "Rossi", Indirizzo = "Via Roma 1", Citta = "Torino", DataCreazione = new DateTime(2024, 1, 1) },
-                    new Sito { ID = 2, Proprietario = "Bianchi", Indirizzo = "Corso Italia 5", Citta = "Milano", Descrizione = "Condominio", DataCreazione = new DateTime(2024, 2, 1) }
+                    new Sito { ID = 2, Proprietario = "Rossi", Indirizzo = "Via Roma 1", Citta = "Torino", DataCreazione = new DateTime(2024, 1, 1) },
+                    new Sito { ID = 1, Proprietario = "Bianchi", Indirizzo = "Corso Italia 5", Citta = "Milano", Descrizione = "Condominio", DataCreazione = new DateTime(2024, 2, 1) }
                 });
                 schermo.Host.Start(typeof(SitiPage));
                 schermo.Host.Run("tap CercaButton");
