@@ -215,7 +215,7 @@ namespace AndroidHost
             if (verbo == "type")
             {
                 var spazio = resto.IndexOf(' ');
-                var campo = Trova<TextView>(spazio < 0 ? resto : resto.Substring(0, spazio), out errore);
+                var campo = Trova<TextView>(spazio < 0 ? resto : resto.Substring(0, spazio), out errore, typeof(EditText));
                 if (campo != null)
                 {
                     StandIn.Type(campo, spazio < 0 ? "" : resto.Substring(spazio + 1));
@@ -247,9 +247,14 @@ namespace AndroidHost
                 return null;
             }
             var vista = verbo == "check" ? Trova<CompoundButton>(resto, out errore) : Trova<View>(resto, out errore);
-            if (vista != null)
+            if (vista != null && !vista.PerformClick() && vista is ViewGroup)
             {
-                vista.PerformClick();
+                // a container that takes no click stands for the one button inside it
+                vista = Dentro(vista, typeof(Button), resto, out errore);
+                if (vista != null)
+                {
+                    vista.PerformClick();
+                }
             }
             return errore;
         }
@@ -280,7 +285,7 @@ namespace AndroidHost
         }
 
         /// <summary>The view named (by id, or by text) among those shown: in the top dialog when one shows, else in the activity; null, with the reason, when there is none that a user could touch.</summary>
-        T Trova<T>(string nome, out string errore) where T : View
+        T Trova<T>(string nome, out string errore, Type tipo = null) where T : View
         {
             var dialogo = StandIn.Dialogs.LastOrDefault();
             var radice = dialogo != null ? StandIn.ContentOf(dialogo) : StandIn.ContentOf(StandIn.Current);
@@ -298,6 +303,10 @@ namespace AndroidHost
             {
                 errore = "no view " + nome + " shown" + (dialogo != null ? " in the dialog" : "");
             }
+            else if (!(trovate[indice] is T) && trovate[indice] is ViewGroup)
+            {
+                return (T)Dentro(trovate[indice], tipo ?? typeof(T), nome, out errore);
+            }
             else if (!(trovate[indice] is T))
             {
                 errore = nome + " is a " + trovate[indice].GetType().Name;
@@ -307,6 +316,19 @@ namespace AndroidHost
                 errore = nome + " is disabled";
             }
             return errore == null ? (T)trovate[indice] : null;
+        }
+
+        /// <summary>
+        /// The one view of a kind inside a container named (the field or button that the app's
+        /// controls add to their placeholder without id); null, with the reason, when there is none
+        /// or more than one, or it is disabled.
+        /// </summary>
+        View Dentro(View contenitore, Type tipo, string nome, out string errore)
+        {
+            var dentro = Visibili(contenitore).Skip(1).Where(tipo.IsInstanceOfType).ToList();
+            errore = dentro.Count != 1 ? nome + " holds " + dentro.Count + " " + tipo.Name + " views"
+                : !dentro[0].Enabled ? nome + " is disabled" : null;
+            return errore == null ? dentro[0] : null;
         }
 
         /// <summary>The names by which a view can be named: its id's, and its text.</summary>
