@@ -525,7 +525,7 @@ namespace TELVIDEX.Ubase.ConnectorBase
             }
 
             Centrale c = new Centrale();
-            if (cen)
+            if (cen && s.Schema.Centrale != null)
             {
                 this.GetEepromCentrale(s, eeprom);
                 s.Centrale = this.parser.GetCentrale(s, eeprom.ToString());
@@ -534,10 +534,11 @@ namespace TELVIDEX.Ubase.ConnectorBase
             }
 
             // For a full read, the first 4 bytes of the password area are masked with F's before
-            // the image is stored, so the stored EEPROM never carries them.
+            // the image is stored, so the stored EEPROM never carries them (a receiver-only board
+            // has no password area).
             if (tipo == TipoLetturaScrittura.Tutto)
             {
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; s.Schema.Password != null && i < 8; i++)
                 {
                     eeprom[s.Schema.Password.Inizio * 2 + i] = 'F';
                 }
