@@ -98,13 +98,14 @@ namespace TELVIDEX.Android.Ubase.UI
             };
 
             // The stored copy of the site replaces the current item, but the connection fields and
-            // names from the live session are kept and written back onto it.
+            // names from the live session are kept and written back onto it. A site made in this
+            // session is not in the storage cache, and its item stays as it is.
             string vecchiaPassword = model.ItemCorrente.Password;
             string vecchiaPasswordIndice = model.ItemCorrente.PasswordIndice;
             string nomeCorrente = model.ItemCorrente.Nome;
             string uriCorrente=model.ItemCorrente.Uri;
             Connettore tmpConn = model.ItemCorrente.Connettore;
-            model.ItemCorrente=StorageManager.CercaImpianto(model.ItemCorrente);
+            model.ItemCorrente=StorageManager.CercaImpianto(model.ItemCorrente) ?? model.ItemCorrente;
             model.ItemCorrente.Uri = uriCorrente;
             model.ItemCorrente.Nome = nomeCorrente;
             model.ItemCorrente.Connettore = tmpConn;
