@@ -643,14 +643,14 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 			{
 				// Returns null, not an empty list, when no site or no system list is present. A
 				// system that has at least one board with a next maintenance date contributes all
-				// its boards.
+				// its boards that have a control unit (the list shows the control unit's dates).
 				if (this.ItemCorrente == null || this.ItemCorrente.Impianti == null) return null;
 				var ret = new List<Scheda>();
 				var s =
 				(
 				from x in this.ItemCorrente.Impianti
 				where x.Schede != null && x.Schede.FirstOrDefault(sc => sc.Centrale != null && sc.Centrale.DataManutenzioneProssima > DateTime.MinValue) != null
-				select x.Schede
+				select x.Schede.Where(sc => sc.Centrale != null)
 				);
 				foreach (var item in s)
 				{
