@@ -216,7 +216,7 @@ namespace AndroidHost
             if (verbo == "type")
             {
                 var spazio = resto.IndexOf(' ');
-                var campo = Trova<EditText>(spazio < 0 ? resto : resto.Substring(0, spazio), out errore);
+                var campo = Trova<TextView>(spazio < 0 ? resto : resto.Substring(0, spazio), out errore, typeof(EditText));
                 if (campo != null)
                 {
                     StandIn.Type(campo, spazio < 0 ? "" : resto.Substring(spazio + 1));
@@ -252,14 +252,13 @@ namespace AndroidHost
                 return null;
             }
             var vista = verbo == "check" ? Trova<CompoundButton>(resto, out errore) : Trova<View>(resto, out errore);
-            // a touch on a container that takes no clicks lands on the one view inside it (an edit
-            // button that the app adds without id or text to its placeholder)
-            while (vista != null && !vista.PerformClick() && vista is ViewGroup && ((ViewGroup)vista).ChildCount == 1)
+            if (vista != null && !vista.PerformClick() && vista is ViewGroup)
             {
-                vista = ((ViewGroup)vista).GetChildAt(0);
-                if (vista.Visibility != ViewStates.Visible || !vista.Enabled)
+                // a container that takes no click stands for the one button inside it
+                vista = Dentro(vista, typeof(Button), resto, out errore);
+                if (vista != null)
                 {
-                    return resto + " takes no touch";
+                    vista.PerformClick();
                 }
             }
             return errore;
@@ -291,7 +290,7 @@ namespace AndroidHost
         }
 
         /// <summary>The view named (by id, or by text) among those shown: in the top dialog when one shows, else in the activity; null, with the reason, when there is none that a user could touch.</summary>
-        T Trova<T>(string nome, out string errore) where T : View
+        T Trova<T>(string nome, out string errore, Type tipo = null) where T : View
         {
             var dialogo = StandIn.Dialogs.LastOrDefault();
             var radice = dialogo != null ? StandIn.ContentOf(dialogo) : StandIn.ContentOf(StandIn.Current);
@@ -305,22 +304,36 @@ namespace AndroidHost
                 indice = int.Parse(m.Groups[2].Value);
             }
             errore = null;
-            T vista = null;
             if (indice >= trovate.Count)
             {
                 errore = "no view " + nome + " shown" + (dialogo != null ? " in the dialog" : "");
             }
-            // A container stands for the first view of the kind asked inside it, as the edit box
-            // of a labelled field that a helper control built without an id.
-            else if ((vista = trovate[indice] as T ?? Visibili(trovate[indice]).OfType<T>().FirstOrDefault()) == null)
+            else if (!(trovate[indice] is T) && trovate[indice] is ViewGroup)
+            {
+                return (T)Dentro(trovate[indice], tipo ?? typeof(T), nome, out errore);
+            }
+            else if (!(trovate[indice] is T))
             {
                 errore = nome + " is a " + trovate[indice].GetType().Name;
             }
-            else if (!vista.Enabled)
+            else if (!trovate[indice].Enabled)
             {
                 errore = nome + " is disabled";
             }
-            return errore == null ? vista : null;
+            return errore == null ? (T)trovate[indice] : null;
+        }
+
+        /// <summary>
+        /// The one view of a kind inside a container named (the field or button that the app's
+        /// controls add to their placeholder without id); null, with the reason, when there is none
+        /// or more than one, or it is disabled.
+        /// </summary>
+        View Dentro(View contenitore, Type tipo, string nome, out string errore)
+        {
+            var dentro = Visibili(contenitore).Skip(1).Where(tipo.IsInstanceOfType).ToList();
+            errore = dentro.Count != 1 ? nome + " holds " + dentro.Count + " " + tipo.Name + " views"
+                : !dentro[0].Enabled ? nome + " is disabled" : null;
+            return errore == null ? dentro[0] : null;
         }
 
         /// <summary>The names by which a view can be named: its id's, and its text.</summary>
