@@ -173,6 +173,19 @@ namespace Android.Runtime
             return view.Immagine;
         }
 
+        /// <summary>The background colour that the app gave a view: a Color name, "#AARRGGBB", or null when none was given.</summary>
+        public static string BackgroundOf(View view)
+        {
+            var argb = view.Sfondo.ToArgb();
+            if (argb == 0)
+            {
+                return null;
+            }
+            var nome = typeof(Android.Graphics.Color).GetProperties(BindingFlags.Public | BindingFlags.Static)
+                .FirstOrDefault(p => ((Android.Graphics.Color)p.GetValue(null)).ToArgb() == argb);
+            return nome != null ? nome.Name : "#" + argb.ToString("X8");
+        }
+
         /// <summary>Every toast shown since Reset, in order.</summary>
         public static IList<string> Toasts
         {

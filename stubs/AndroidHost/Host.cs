@@ -400,7 +400,7 @@ namespace AndroidHost
             return testo.ToString();
         }
 
-        /// <summary>One line a view: id name, type, text and state; a container without id gives no line of its own.</summary>
+        /// <summary>One line a view: id name, type, text, state and background colour; a container without id gives no line of its own.</summary>
         void Disegna(StringBuilder testo, View vista, int livello)
         {
             if (vista == null || vista.Visibility != ViewStates.Visible)
@@ -476,6 +476,10 @@ namespace AndroidHost
             if (!vista.Enabled)
             {
                 parti.Add("disabled");
+            }
+            if (StandIn.BackgroundOf(vista) != null)
+            {
+                parti.Add("background " + StandIn.BackgroundOf(vista));
             }
             var contenitore = vista is ViewGroup && !(vista is AdapterView);
             return contenitore && nome == null ? null : string.Join(" ", parti);
