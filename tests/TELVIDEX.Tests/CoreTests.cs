@@ -52,6 +52,7 @@ namespace TELVIDEX.Tests
         }
     }
 
+    [Collection("Schermo")]
     public class TraduzioniTests
     {
         [Fact]
@@ -72,6 +73,7 @@ namespace TELVIDEX.Tests
         }
     }
 
+    [Collection("Schermo")]
     public class StorageTests
     {
         [Fact]
