@@ -61,12 +61,8 @@ namespace TELVIDEX.Android.Ubase.UI
                     return;
                 }
 
-                var user = usernameTextBox.Text;
-                var pass = passwordTextBox.Text;
-                var token = WsCloud.Login(user, pass);
-                if (token != null && !string.IsNullOrEmpty(token.Chiave))
+                if (ImpostazioniPage.Accedi(usernameTextBox.Text, passwordTextBox.Text, ricordaCheckBox.Checked))
                 {
-                    ImpostazioniPage.ImpostaCredenziali(user, pass, token.Chiave, ricordaCheckBox.Checked);
                     MostraCloud();
                 }
                 else

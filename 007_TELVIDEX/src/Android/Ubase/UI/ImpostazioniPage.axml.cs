@@ -237,12 +237,8 @@ namespace TELVIDEX.Android.Ubase.UI
                     return;
                 }
 
-                var user = usernameTextBox.Text;
-                var pass = passwordTextBox.Text;
-                var token = WsCloud.Login(user, pass);
-                if (token != null && !string.IsNullOrEmpty(token.Chiave))
+                if (Accedi(usernameTextBox.Text, passwordTextBox.Text, ricordaCheckBox.Checked))
                 {
-                    ImpostaCredenziali(user, pass, token.Chiave, ricordaCheckBox.Checked);
                     GeneraTabs(Tabcloud);
                     RefreshCloud();
                     CloudpasswordLabelError.Text = "";
@@ -395,6 +391,18 @@ namespace TELVIDEX.Android.Ubase.UI
                 ricordaCheckBox.Visibility = ViewStates.Visible;
                 usernameTextBox.Enabled = passwordTextBox.Enabled = true;
             }
+        }
+
+        /// <summary>
+        /// Logs in to the cloud and, when the account answers with its key, keeps the credentials.
+        /// </summary>
+        internal static bool Accedi(string user, string pass, bool salva)
+        {
+            var token = WsCloud.Login(user, pass);
+            if (token == null || string.IsNullOrEmpty(token.Chiave))
+                return false;
+            ImpostaCredenziali(user, pass, token.Chiave, salva);
+            return true;
         }
 
         internal static void ImpostaCredenziali(string user, string pass, string chiave, bool salva)
