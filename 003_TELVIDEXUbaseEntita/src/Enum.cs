@@ -795,11 +795,11 @@ namespace TELVIDEX.Ubase.Entita
         Monostabile,
         Bistabile,
         Temporizzata,
-        Antiaggressione,
-        ControlloAccessi,
         Pedonale,
         Allarme,
         Luminoso,
+        Antiaggressione,
+        ControlloAccessi,
         Indefinita = Nessuno,
         PerImpulsi = Monostabile,
         Temporizzato = Temporizzata
