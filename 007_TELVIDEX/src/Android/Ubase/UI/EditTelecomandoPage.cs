@@ -172,6 +172,8 @@ public class EditTelecomandoPage : BaseForm
                 telecomando.Uscita2 = (TipoTasto)txtUscita2.ValorePosizione;
                 telecomando.Uscita3 = (TipoTasto)txtUscita3.ValorePosizione;
                 telecomando.Uscita4 = (TipoTasto)txtUscita4.ValorePosizione;
+                // The receiver page saves the confirmed edit on return, as after Delete.
+                NavigationManager.Azione = "Conferma";
             }
 
 
