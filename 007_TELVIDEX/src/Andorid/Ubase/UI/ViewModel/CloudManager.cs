@@ -72,8 +72,13 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                 WsCloud.RollBack(sito);
                 sito = GetSito(new SitoHeader(sito, CloudStatoSync.Estratto));
                 // The cloud copy still carries the state it was extracted with; the rollback has
-                // checked it in (locking, as WsCloud.RollBack sets it).
-                if (sito != null) sito.CloudStato = CloudStatoSync.locking;
+                // checked it in (locking, as WsCloud.RollBack sets it). It replaces the local file,
+                // as Archivia saves it.
+                if (sito != null)
+                {
+                    sito.CloudStato = CloudStatoSync.locking;
+                    StorageManager.Salva(sito);
+                }
                 Refresh(sito);
             }
         }
