@@ -69,7 +69,7 @@ namespace TELVIDEX.Android.BlueTooth
 		#region ImpiantiConnector implementation
 
 		/// <summary>
-		/// Every paired device is a candidate U-Prog; the ping that follows keeps those that answer.
+		/// Every paired device that takes the link is a candidate U-Prog; the ping that follows reads it.
 		/// </summary>
 		public override IList<Impianto> DiscoveryImpianti ()
 		{
@@ -81,12 +81,20 @@ namespace TELVIDEX.Android.BlueTooth
 			if (adapter != null && adapter.IsEnabled) {
 				foreach (var dispositivo in adapter.BondedDevices) {
 					CheckAnnulla ();
-					impiantiTrovati.Add (new Impianto {
+					var impianto = new Impianto {
 						Nome = dispositivo.Name,
 						Uri = dispositivo.Address,
 						TipoConnettore = TipoConnettore.BlueTooth,
 						Tipo = TipoImpianto.UProg
-					});
+					};
+					// Only the devices that take the link, as TCP lists only what it reaches.
+					try {
+						new BlueToothClient ().Connect (impianto);
+						impiantiTrovati.Add (impianto);
+					} catch (Exception e) {
+						LogManager.Write ("ERRORE DiscoveryImpianti " + dispositivo.Address + ": " + e.Message);
+					}
+					BlueToothClient.Spegni ();
 				}
 			}
 			FineProgress ();
