@@ -54,8 +54,8 @@ namespace TELVIDEX.Android.Ubase.UI
 
                 string password = ImpostazioniManager.Impostazioni.Password;
                 // The comparison ignores case, so the current password is accepted in any letter
-                // case.
-                if (valore.ToUpper() != password.ToUpper())
+                // case. Without a stored password (set by the activation) no entry matches.
+                if (password == null || valore.ToUpper() != password.ToUpper())
                 {
                     outputLabel.Text = "* " + GetString(Resource.String.pocedure_login_passwordPage2);
                     return;
