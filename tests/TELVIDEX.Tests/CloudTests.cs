@@ -266,9 +266,14 @@ namespace TELVIDEX.Tests
                 Assert.DoesNotContain("CloudArchivia", pannello());
 
                 tocca("CloudEstrai");
+                var sito = ModelsManager.SitoModel.Items.Single();
+                sito.Proprietario = "Rossi";
+                StorageManager.Salva(sito);
                 pannello();
                 tocca("CloudAnnulla");
                 Assert.Equal("", Intestazione(303).Utente);
+                StorageManager.Refresh();
+                Assert.Equal("Verdi", StorageManager.Siti.Single().Proprietario);
                 var annullato = pannello();
                 Assert.Contains("CloudEstrai", annullato);
                 Assert.DoesNotContain("CloudAnnulla", annullato);

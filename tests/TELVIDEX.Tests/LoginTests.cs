@@ -33,8 +33,12 @@ namespace TELVIDEX.Tests
             using (var schermo = new Schermo())
             {
                 Riavvio.Avvio(schermo);
-                ImpostazioniManager.Impostazioni.Password = "segreta";
+                // no password stored yet, as on a new storage: none that is typed matches it
+                ImpostazioniManager.Impostazioni.Password = null;
                 schermo.Host.Start(typeof(PasswordPage));
+                Assert.Contains("The current password is wrong", schermo.Host.Run("tap confermaButton"));
+
+                ImpostazioniManager.Impostazioni.Password = "segreta";
                 schermo.Host.Run("type passwordTextBox altra");
                 schermo.Host.Run("type passwordNuovaTextBox nuova1");
                 schermo.Host.Run("type passwordConfermaTextBox nuova1");

@@ -56,6 +56,8 @@ namespace TELVIDEX.Tests
                 schermo.Host.Run("type txtProprietario Neri");
                 schermo.Host.Run("tap editButton");
                 Assert.Contains("Proprietario TextView \"Neri\"", schermo.Host.Run("back"));
+                StorageManager.Refresh();
+                Assert.Contains(StorageManager.Siti.Single().Impianti.Single().Schede.Single().Ricevente.Telecomandi, x => x.Proprietario == "Neri");
 
                 schermo.Host.Run("tap ModificaRiceventeButton");
                 schermo.Host.Run("check check");
@@ -63,6 +65,16 @@ namespace TELVIDEX.Tests
                 schermo.Host.Run("tap ModificaRiceventeButton");
                 StorageManager.Refresh();
                 Assert.Empty(StorageManager.Siti.Single().Impianti.Single().Schede.Single().Ricevente.Telecomandi);
+
+                // the outputs offered (None … Timed, Pedestrian, Alarm, Light) are stored as the type chosen
+                schermo.Host.Run("tap #1");
+                schermo.Host.Run("tap ModificaRiceventeButton");
+                schermo.Host.Run("select RiceventeUscita1Text 4");
+                schermo.Host.Run("select RiceventeUscita2Text 6");
+                schermo.Host.Run("tap ModificaRiceventeButton");
+                StorageManager.Refresh();
+                var ricevente = StorageManager.Siti.Single().Impianti.Single().Schede.Single().Ricevente;
+                Assert.Equal(new[] { TipoUscita.Pedonale, TipoUscita.Luminoso }, new[] { ricevente.Uscita1, ricevente.Uscita2 });
             }
         }
 

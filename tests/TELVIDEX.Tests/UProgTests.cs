@@ -79,6 +79,12 @@ namespace TELVIDEX.Tests
             {
                 Abbina(dispositivo.PortaUProg);
                 ImpostazioniManager.Impostazioni.UProgURI = null;
+                // a paired device switched off comes first: a port where nothing listens
+                var libera = new TcpListener(IPAddress.Loopback, 0);
+                libera.Start();
+                var spento = "Spento|00:11:22:33:44:66|127.0.0.1:" + ((IPEndPoint)libera.LocalEndpoint).Port;
+                libera.Stop();
+                Environment.SetEnvironmentVariable("ANDROID_BLUETOOTH", spento + ";U-Prog|" + Mac + "|127.0.0.1:" + dispositivo.PortaUProg);
                 var host = schermo.Host;
                 Avvia(host, "ImpostazioniPage");
                 Fai(host, "tap U-Prog");
@@ -89,7 +95,7 @@ namespace TELVIDEX.Tests
                 Assert.Equal(Mac, ImpostazioniManager.Impostazioni.UProgURI);
                 Assert.Equal("U-Prog", ImpostazioniManager.Impostazioni.UProgName);
 
-                Environment.SetEnvironmentVariable("ANDROID_BLUETOOTH", "");
+                Environment.SetEnvironmentVariable("ANDROID_BLUETOOTH", spento);
                 Fai(host, "tap btnDiscovery");
                 Attendi(host, "buttonImpRefresh TextView \"...\" background Red");
             }
