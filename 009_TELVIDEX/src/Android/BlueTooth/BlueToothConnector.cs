@@ -69,7 +69,7 @@ namespace TELVIDEX.Android.BlueTooth
 		#region ImpiantiConnector implementation
 
 		/// <summary>
-		/// Every paired device that takes the link is a candidate U-Prog; the ping that follows reads it.
+		/// Every paired device is a candidate U-Prog; the ping that follows keeps those that answer.
 		/// </summary>
 		public override IList<Impianto> DiscoveryImpianti ()
 		{
@@ -81,20 +81,15 @@ namespace TELVIDEX.Android.BlueTooth
 			if (adapter != null && adapter.IsEnabled) {
 				foreach (var dispositivo in adapter.BondedDevices) {
 					CheckAnnulla ();
-					var impianto = new Impianto {
+					// No ID until the ping reads one: a device that does not answer stays
+					// unidentified, and GetDisponibili drops it.
+					impiantiTrovati.Add (new Impianto {
+						ID = -1,
 						Nome = dispositivo.Name,
 						Uri = dispositivo.Address,
 						TipoConnettore = TipoConnettore.BlueTooth,
 						Tipo = TipoImpianto.UProg
-					};
-					// Only the devices that take the link, as TCP lists only what it reaches.
-					try {
-						new BlueToothClient ().Connect (impianto);
-						impiantiTrovati.Add (impianto);
-					} catch (Exception e) {
-						LogManager.Write ("ERRORE DiscoveryImpianti " + dispositivo.Address + ": " + e.Message);
-					}
-					BlueToothClient.Spegni ();
+					});
 				}
 			}
 			FineProgress ();
