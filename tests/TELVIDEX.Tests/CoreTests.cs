@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TELVIDEX.Ubase.Entita;
@@ -94,6 +95,23 @@ namespace TELVIDEX.Tests
 
             StorageManager.Salva(new[] { ufficio });
             Assert.Equal(new long[] { 12 }, StorageManager.Siti.Select(x => x.ID));
+        }
+
+        [Fact]
+        public void AnOfflineSiteThatCannotBeReadLeavesTheAccountFolderInUse()
+        {
+            StorageManager.FullPath = Path.Combine(Path.GetTempPath(), "telvidex-storage-" + Guid.NewGuid());
+            StorageManager.DirectorySiti = "";
+            // a stored control unit whose parameter limits were cut short
+            var centrale = new Centrale { ParametriLogiche = new List<ParametroLogica> { new ParametroLogica() }, ParametriLimiti = "0000" };
+            var impianto = new Impianto { ID = 1, Tipo = TipoImpianto.M_MGR, Schede = new List<Scheda> { new Scheda { Centrale = centrale } } };
+            Assert.True(StorageManager.Salva(new Sito { ID = 13, Impianti = new List<Impianto> { impianto } }));
+            StorageManager.DirectorySiti = "chiave";
+
+            Record.Exception(() => StorageManager.GetOffline());
+            var cartella = StorageManager.DirectorySiti;
+            StorageManager.DirectorySiti = "";
+            Assert.Equal("chiave", cartella);
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using TELVIDEX.Andorid.Ubase.UI.ViewModel;
+using TELVIDEX.Ubase.Entita;
+using TELVIDEX.Ubase.Manager;
 using Xunit;
 
 namespace TELVIDEX.Tests
@@ -38,6 +40,19 @@ namespace TELVIDEX.Tests
                 Assert.Contains("Changed boards: [000]", sync);
                 Assert.Contains("activity: CentralePage", host.Run("tap leggiButton"));
             }
+        }
+
+        [Fact]
+        public void WithoutAConnectorTheLoginFailsAndNoParameterIsWritten()
+        {
+            // a channel type that the app has no connector for
+            var wifi = new Impianto { Uri = "127.0.0.1", TipoConnettore = TipoConnettore.WiFi };
+            Assert.Equal(TipoRispostaLogin.NonConnesso, ImpiantoManager.Login(wifi));
+
+            // no address: the EEPROM read gives nothing
+            var scheda = new Scheda(new Impianto()) { IsAccesa = true };
+            Assert.False(SchedaManager.Scrivi(scheda, new ParametroLogica { Locazione = 16, Valore = "5", Max = 255 }));
+            Assert.False(SchedaManager.ScriviRange(scheda, new EEpromRange(16, 17), 5));
         }
     }
 }

@@ -77,12 +77,13 @@ namespace TELVIDEX.Android.Managers
         }
 
         /// <summary>
-        /// This always returns "0000". Assigned values, including one read from XML, are discarded.
+        /// Holds "0000" until it is assigned, including from the XML file.
         /// </summary>
+        string uprogPassword = "0000";
         public string UProgPassword
         {
-            get { return "0000"; }
-            set { }
+            get { return uprogPassword; }
+            set { uprogPassword = value; }
         }
 
         public string UProgName { get; set; }

@@ -40,7 +40,7 @@ namespace TELVIDEX.Ubase.Manager
 
         /// <summary>
         /// Returns one shared connector per site Uri and channel type, creating it on first
-        /// request. A site with no Uri gets null.
+        /// request. A site with no Uri, or on a channel type with no prototype, gets null.
         /// </summary>
         public static IImpiantoConnector Get(Impianto i)
         {
@@ -51,11 +51,12 @@ namespace TELVIDEX.Ubase.Manager
             // Fills the prototype list, which may have been emptied by Unload, before a type is
             // looked up in it.
             GetAll();
+            if (!disponibili.Any(x => x.Tipo == i.TipoConnettore))
+                return null;
             if (string.IsNullOrEmpty(tipoagg) || !attivi.ContainsKey(tipoagg))
             {
                 // A new instance of the prototype's type, so the prototypes in disponibili are
-                // never handed out for a site. A channel type with no prototype makes
-                // FirstOrDefault return null and this line throw.
+                // never handed out for a site.
                 IImpiantoConnector nuovo = (IImpiantoConnector)Activator.CreateInstance(disponibili.FirstOrDefault(x => x.Tipo == i.TipoConnettore).GetType());
                 // Progress from every site connector is raised again on whichever connector is
                 // active when the event fires.

@@ -122,7 +122,7 @@ namespace TELVIDEX.Ubase.Manager {
         /// </summary>
         public static TipoRispostaLogin Login(Impianto impianto) {
             IImpiantoConnector m = ConnectorManager.Get(impianto);
-            var result = m.Login(impianto);
+            var result = m == null ? TipoRispostaLogin.NonConnesso : m.Login(impianto);
             switch(result) {
                 case TipoRispostaLogin.Fallito:
                 ErroreManager.Errore(new Exception(Testi.ExceptionLogin));

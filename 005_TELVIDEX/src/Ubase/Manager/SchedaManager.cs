@@ -180,6 +180,8 @@ namespace TELVIDEX.Ubase.Manager
             int valore = Ubase.Utility.Funzioni.Converter.ToInt32(parametro.Valore);
             var range = new EEpromRange(locazione, locazione + 8); // leggerne qualcuno in più
             string memoria = Leggi(scheda, range);
+            if (string.IsNullOrEmpty(memoria))
+                return false;
             // X2 gives at least two hex digits, so values above 255 produce a longer string and
             // shift the bytes after it.
             memoria = valore.ToString("X2") + memoria.Substring(2);
@@ -200,6 +202,8 @@ namespace TELVIDEX.Ubase.Manager
             int valoreInt = Ubase.Utility.Funzioni.Converter.ToInt32(valore);
             var range2 = new EEpromRange(range.Inizio, range.Inizio + 8); // leggerne qualcuno in più
             string memoria = Leggi(scheda, range2);
+            if (string.IsNullOrEmpty(memoria))
+                return false;
             memoria = valoreInt.ToString("X2").PadLeft(range.Lunghezza * 2, '0') + memoria.Substring(range.Lunghezza * 2);
             bool ok = Scrivi(scheda, memoria, range2);
 

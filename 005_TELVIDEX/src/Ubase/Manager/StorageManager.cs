@@ -84,7 +84,7 @@ namespace TELVIDEX.Ubase.Manager
 
         /// <summary>
         /// Deletes site files that are not in the given list, writes the rest, and drops the cache.
-        /// The result only reflects the last site written, so an earlier failure is lost.
+        /// The result is false when any site failed to be written.
         /// </summary>
         public static bool Salva(IEnumerable<Sito> siti)
         {
@@ -98,7 +98,7 @@ namespace TELVIDEX.Ubase.Manager
                 Elimina(f);
 
             foreach (var s in siti)
-                ret = Salva(s);
+                ret &= Salva(s);
 
             Refresh();
             return ret;
@@ -385,8 +385,15 @@ namespace TELVIDEX.Ubase.Manager
             string old = DirectorySiti;
             DirectorySiti = "";
 
-            var ret = LeggiStorage();
-            DirectorySiti = old;
+            List<Sito> ret;
+            try
+            {
+                ret = LeggiStorage();
+            }
+            finally
+            {
+                DirectorySiti = old;
+            }
 
             Refresh();
             return ret;

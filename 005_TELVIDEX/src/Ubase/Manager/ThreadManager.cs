@@ -55,9 +55,11 @@ namespace TELVIDEX.Ubase.Manager
             thread.Start();
             if (keepInMemory)
             {
-                // Only registered threads can be killed. This write is not under the lock that
-                // Kill takes.
-                threads.Add(thread, DateTime.Now);
+                // Only registered threads can be killed. The write takes the lock that Kill takes.
+                lock (threads)
+                {
+                    threads.Add(thread, DateTime.Now);
+                }
             }
             return thread;
         }

@@ -172,6 +172,7 @@ namespace TELVIDEX.Ubase.Manager {
             }
             catch(Exception ex) {
                 ErroreManager.Errore(ex);
+                ok = false;
             }
 
             return ok;
@@ -198,10 +199,11 @@ namespace TELVIDEX.Ubase.Manager {
             }
             catch(Exception ex) {
                 ErroreManager.Errore(ex);
+                ok = false;
             }
 
-            // The cache is refreshed only when the write succeeded; a thrown exception keeps ok
-            // from the connection, so the cache is refreshed then too.
+            // The cache is refreshed only when the write succeeded; a thrown exception counts as
+            // a failed write.
             if(ok) {
                 CacheManager.Letto(scheda);
             }
