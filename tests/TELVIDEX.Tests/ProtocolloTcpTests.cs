@@ -13,8 +13,7 @@ namespace TELVIDEX.Tests
 {
     /// <summary>
     /// The rules the TCP jobs rest on, against the device stand-in through the app's own
-    /// connector. In the Schermo collection: the TCP client's buffer sizes are static, shared
-    /// with the pages' runs.
+    /// connector. In the Schermo collection, so that they do not run beside the pages' runs.
     /// </summary>
     [Collection("Schermo")]
     public class ProtocolloTcpTests
@@ -47,6 +46,26 @@ namespace TELVIDEX.Tests
                 // the same AES key (the first 15 chars), another passphrase in the greeting
                 var errore = Assert.Throws<InvalidOperationException>(() => new TcpBaseClient().Connect(Impianto(dispositivo, "simpass12345678B")));
                 Assert.Equal("Invalid logon", errore.Message);
+            }
+        }
+
+        [Fact]
+        public void DiscoveryGoesPastAnAddressWithoutPassphraseAndLeavesAnOpenSessionOfAnotherTypeAsItWas()
+        {
+            const string passphrase = "simpass12345678A";
+            using (var tcp = new Dispositivo("--name", "BebaTCP-Lab", "--board", "0:0610000C0A", "--passphrase", passphrase))
+            using (var wifi = new Dispositivo("--board", "0:0610000C0A"))
+            {
+                var connettore = Connettore(wifi, Dispositivo.Passphrase);
+                connettore.Impostazioni.RangeItems.Insert(0, new IpItem { Ip = "127.0.0.1:" + tcp.Porta, pp = "" });
+                Assert.Equal(wifi.Porta.ToString(), connettore.DiscoveryImpianti().Single().Porta);
+
+                // a BebaWiFi greeting read by the discovery leaves the BebaTCP session's frames as they were
+                var impianto = Impianto(tcp, passphrase);
+                Assert.Equal(1234567890, connettore.GetImpiantoID(impianto));
+                connettore.Impostazioni.RangeItems.RemoveAt(0);
+                Assert.Single(connettore.DiscoveryImpianti());
+                Assert.Equal(1234567890, connettore.GetImpiantoID(impianto));
             }
         }
 

@@ -77,11 +77,6 @@ namespace TELVIDEX.Android.TCP
 			RaiseProgress (null, Testi.DiscoveryImpianti);
 			
 			TcpClient client;
-			int port = 1111;
-			
-			string pp = "";
-			
-			bool check = false;
 			List<IpItem> ipList = new List<IpItem> ();
 			
 			
@@ -98,6 +93,9 @@ namespace TELVIDEX.Android.TCP
 			foreach (var item in ipList) {				
 				string uri;
 				bool connected = false;
+				int port = 1111;
+				string pp = "";
+				bool check = false;
 				
 				CheckAnnulla ();
 				
@@ -158,7 +156,8 @@ namespace TELVIDEX.Android.TCP
 
 					string[] tmp = TcpBaseClient.GetNome (client.Client, Encryption.Encrypt (pp), true);
 					if (tmp [0] == "Error") {
-						return impiantiTrovati.ToArray ();
+						client.Close ();
+						continue;
 					} else {
 						if (tmp [0].Contains ("BebaTCP")) {
 							imp.Tipo = TipoImpianto.BebaTCP;

@@ -18,11 +18,11 @@ namespace TELVIDEX.Ubase.Connector.TCP
 		#region Properties
 		private Socket socket;
 		
-		private List<byte> _buffer = new List<byte> (LEN_BUFFER_TCP_RX);
+		private List<byte> _buffer = new List<byte> ();
 		
-		private static int LEN_BUFFER_TCP_TX = 48;
+		private int LEN_BUFFER_TCP_TX = 48;
 		
-		private static int LEN_BUFFER_TCP_RX = 192;
+		private int LEN_BUFFER_TCP_RX = 192;
 
 		private const bool decode = true;
 
@@ -117,7 +117,7 @@ namespace TELVIDEX.Ubase.Connector.TCP
 			NetworkStream clientStream;
 			if (socket.Connected) {
 				using (clientStream = new NetworkStream (socket)) {
-					tmp = leggiNome (clientStream);
+					tmp = client.leggiNome (clientStream);
 				}
 			}
 			string[] ricevuto = client.DecodeAES (tmp, pws, true, TipoImpianto.BebaWIFI).Split (',');
@@ -141,7 +141,7 @@ namespace TELVIDEX.Ubase.Connector.TCP
 			}
 		}
 
-		public static string leggiNome (Stream stream)
+		public string leggiNome (Stream stream)
 		{
 			List<byte> receiveBuf = new List<byte> (LEN_BUFFER_TCP_RX);
 			Encoding iso = Encoding.GetEncoding (28591);
