@@ -648,7 +648,7 @@ namespace TELVIDEX.Ubase.ConnectorBase
                 this.ScriviEeprom(s, eep, new EEpromRange(myInizio, myFine));
             }
 
-            if (cen)
+            if (cen && e.Centrale != null)
             {
                 this.RaiseProgress(s.Impianto, s.Impianto + "-" + s.IDEsteso + "  " + Testi.Scrittura + " " + Testi.Centrale);
                 this.ScriviEeprom(s, eep, e.Parametri);
@@ -763,8 +763,9 @@ namespace TELVIDEX.Ubase.ConnectorBase
 
             StringBuilder data = new StringBuilder();
             int max = s.Centrale.ParametriLogiche.Count;
+            int errori = 0;
             // Limits are fetched 4 parameters per request. A failed request repeats the same index
-            // with no retry cap, so a board that never answers keeps this loop running.
+            // until Ritenta failures in a row, then an exception is thrown.
             for (int i = 0; i < max; i += 4)
             {
                 this.RaiseProgress(s.Impianto, i, max, Testi.ParametriLimiti);
@@ -773,10 +774,19 @@ namespace TELVIDEX.Ubase.ConnectorBase
                 if (r.Ok)
                 {
                     data.Append(r.Valore);
+                    errori = 0;
                 }
                 else
                 {
-                    i -= 4;
+                    errori++;
+                    if (errori < this.Ritenta)
+                    {
+                        i -= 4;
+                    }
+                    else
+                    {
+                        throw new Exception(Testi.ExceptionConnessione);
+                    }
                 }
             }
 
@@ -880,12 +890,11 @@ namespace TELVIDEX.Ubase.ConnectorBase
         }
 
         /// <summary>
-        /// mostraProgress is not passed on, so progress is always shown and reads use 15-byte
-        /// chunks.
+        /// Reads use 15-byte chunks.
         /// </summary>
         public string LeggiEeprom(Scheda s, EEpromRange range, bool mostraProgress)
         {
-            return LeggiEeprom(s, range, true, 15);
+            return LeggiEeprom(s, range, mostraProgress, 15);
         }
 
         /// <summary>
@@ -1261,15 +1270,18 @@ namespace TELVIDEX.Ubase.ConnectorBase
                 RaiseProgress(i, Testi.Disconnessione + " " + Testi.Impianti);
             }
 
-            // Sends the disconnect without waiting for a reply, then closes the streams. Failures
-            // are ignored so that shutdown always completes.
+            // Sends the disconnect without waiting for a reply, then closes the streams, also when
+            // the send fails. Failures are ignored so that shutdown always completes.
             try
             {
                 this.GetRisposta(s, Comando.Disconnessione, true);
-                this.ChiudiTutto();
             }
             catch
             {
+            }
+            finally
+            {
+                this.ChiudiTutto();
             }
 
             if (!skipMessaggio)

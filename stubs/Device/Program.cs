@@ -11,6 +11,7 @@
 //   --data <folder>        where each board's EEPROM image is kept (default device-data)
 //   --uprog-port <n>       a second port answering as a U-Prog, plain frames without AES
 //   --exact-reads          EEPROM reads answer NN bytes instead of NN+1
+//   --no-limits            parameter limits requests (0A) get no reply
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,6 +54,7 @@ namespace Device
                         case "--data": data = value(); break;
                         case "--uprog-port": uprogPort = int.Parse(value()); break;
                         case "--exact-reads": inst.ExactReads = true; break;
+                        case "--no-limits": inst.NoLimits = true; break;
                         default: throw new ArgumentException("unknown option " + option);
                     }
                 }

@@ -19,6 +19,7 @@ namespace Device
         public string Passphrase;
         public string Password;          // plant password, null: none asked
         public bool ExactReads;          // 04 answers NN bytes instead of NN+1
+        public bool NoLimits;            // 0A gets no reply, as from a board that keeps failing the limits request
         public readonly SortedDictionary<int, Board> Boards = new SortedDictionary<int, Board>();
         public UProg UProg;              // set on the U-Prog port: 0C actions, ID 0101010101, every board id goes to board 0
         public int PasswordIndex;        // chosen at login step 1; kept across connections, as the app keeps it
@@ -469,6 +470,10 @@ namespace Device
                     }
                     return Reply(resp, rr, new byte[] { 0 }, false);
                 case "0A":
+                    if (inst.NoLimits)
+                    {
+                        return null;
+                    }
                     a = Uncrypt(args); // SS P1 P2 P3 P4
                     b = a.Length >= 1 ? inst.Board(a[0]) : null;
                     if (b == null)

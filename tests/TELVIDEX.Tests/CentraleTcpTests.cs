@@ -20,10 +20,7 @@ namespace TELVIDEX.Tests
             using (var schermo = new Schermo())
             {
                 var host = schermo.Host;
-                dispositivo.ApriImpianto(host);
-                host.Run("tap centrale_btn");
-                host.Run("type editPass " + Dispositivo.Password);
-                host.Run("tap loginButton");
+                dispositivo.ApriScheda(host, "centrale_btn");
                 Dispositivo.Attendi(host, "EditText \"cancello 0\"");
                 var generale = Dispositivo.Attendi(host, "btnLeggi Button \"Read\"\n");
                 Assert.Contains("titoloLabel TextView \"POWER  v2.1\"", generale);
@@ -66,6 +63,18 @@ namespace TELVIDEX.Tests
                 var manutenzione = host.Run("tap #2");
                 Assert.Contains("ManutenzioneListView ListView (1 rows)", manutenzione);
                 Assert.Contains("TxtDataPrevista TextView \"" + Funzioni.GetDataStringa(DateTime.Now) + "\"", manutenzione);
+            }
+        }
+
+        [Fact]
+        public void AReadOfAControlUnitThatNeverAnswersTheLimitsRequestEndsWithAConnectionError()
+        {
+            using (var dispositivo = new Dispositivo("--board", "0:0610000C0A", "--no-limits"))
+            using (var schermo = new Schermo())
+            {
+                var host = schermo.Host;
+                dispositivo.ApriScheda(host, "centrale_btn");
+                Assert.Contains("message \"Connection error\"", Dispositivo.Attendi(host, "message \"Connection error\""));
             }
         }
     }

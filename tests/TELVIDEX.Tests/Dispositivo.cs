@@ -116,6 +116,15 @@ namespace TELVIDEX.Tests
             return host.Run("item ImpiantiListView 0");
         }
 
+        /// <summary>ApriImpianto, then a board's button (e.g. "centrale_btn", "ricevente_btn 1") and the plant password on LoginPage.</summary>
+        public void ApriScheda(Host host, string pulsante)
+        {
+            ApriImpianto(host);
+            host.Run("tap " + pulsante);
+            host.Run("type editPass " + Password);
+            host.Run("tap loginButton");
+        }
+
         /// <summary>Runs "wait 1" until the screen shows the text, for at most the seconds given.</summary>
         public static string Attendi(Host host, string testo, int secondi = 60)
         {

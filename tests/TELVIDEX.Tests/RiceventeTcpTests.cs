@@ -1,3 +1,6 @@
+using System.Linq;
+using TELVIDEX.Andorid.Ubase.UI.ViewModel;
+using TELVIDEX.Ubase.Manager;
 using Xunit;
 
 namespace TELVIDEX.Tests
@@ -12,10 +15,7 @@ namespace TELVIDEX.Tests
             using (var schermo = new Schermo())
             {
                 var host = schermo.Host;
-                dispositivo.ApriImpianto(host);
-                host.Run("tap ricevente_btn 1");
-                host.Run("type editPass " + Dispositivo.Password);
-                host.Run("tap loginButton");
+                dispositivo.ApriScheda(host, "ricevente_btn 1");
                 Assert.Contains("EditText \"11223345\"", Dispositivo.Attendi(host, "activity: RiceventePage"));
                 Dispositivo.Attendi(host, "LeggiRiceventeButton Button \"Read\"\n");
                 Assert.Contains("SerialNumber TextView \"12345\"", host.Run("tap #2"));
@@ -35,6 +35,9 @@ namespace TELVIDEX.Tests
                 var letta = Dispositivo.Attendi(host, "LeggiRiceventeButton Button \"Read\"\n");
                 Assert.Contains("Uscita1 TextView \"Button 3\"", letta);
                 Assert.Contains("Uscita3 TextView \"Button 1\"", letta);
+
+                // a full write of this receiver-only board, as a site's save writes each changed board
+                Assert.True(SchedaManager.Scrivi(ModelsManager.SitoModel.ImpiantoModel.ItemCorrente.Schede.First(x => x.ID == 1)));
             }
         }
     }
