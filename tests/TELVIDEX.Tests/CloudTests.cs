@@ -202,7 +202,7 @@ namespace TELVIDEX.Tests
         }
 
         [Fact]
-        public void SyncBringsASiteToASecondStorageReplacesItWhenNewerRemovesItWhenDeleted()
+        public void SyncBringsASiteToASecondStorageReplacesItWhenNewerKeepsItWhenRefusedRemovesItWhenDeleted()
         {
             using (var nuvola = new Nuvola())
             {
@@ -227,6 +227,13 @@ namespace TELVIDEX.Tests
                     nuvola.Carica(nuovo);
                     secondo.Host.Run("tap CloudSyncID");
                     Assert.Contains("textNome TextView \"Bianchi\"", secondo.Host.Run("wait 2"));
+
+                    // A session that the cloud no longer takes: the list of sites is refused.
+                    var chiave = WsCloud.Token.Chiave;
+                    WsCloud.Token.Chiave = "scaduta";
+                    secondo.Host.Run("tap CloudSyncID");
+                    Assert.Contains("textNome TextView \"Bianchi\"", secondo.Host.Run("wait 2"));
+                    WsCloud.Token.Chiave = chiave;
 
                     File.Delete(Path.Combine(nuvola.Cartella, Nuvola.Utente, id + ".xml"));
                     secondo.Host.Run("tap CloudSyncID");

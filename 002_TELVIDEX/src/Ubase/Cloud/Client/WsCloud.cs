@@ -117,7 +117,8 @@ namespace TELVIDEX.Ubase.Cloud.Client
             try
             {
                 // Returns null rather than an empty list while Estrai, Archivias, RollBack or
-                // Salva is running, so callers can tell "busy" apart from "no sites".
+                // Salva is running, or when the call fails, so callers can tell "busy" or "failed"
+                // apart from "no sites".
                 if (!isWorking)
                 {
                     string
@@ -186,10 +187,9 @@ namespace TELVIDEX.Ubase.Cloud.Client
             }
             catch (Exception e)
             {
+                headers = null;
             }
 
-            // If the call fails, the list is returned as it was, empty or partly filled, and no
-            // error is reported.
             return headers;
         }
 
@@ -212,21 +212,21 @@ namespace TELVIDEX.Ubase.Cloud.Client
                 risposta = Client.EstraiMobile(i, u, Token);
                 
                 // After a successful extraction the site is read back from the server and saved as
-                // unlocked. If GetSito returns null, the next line throws and that exception is
-                // only logged.
+                // unlocked; the answer is that of the save. If GetSito returns null, the next line
+                // throws and the call answers with a failed response.
                 if (risposta.Tipo == TipoErroreCloud.Ok)
                 {
                     s = GetSito(s.ID);
                     s.CloudStato = CloudStatoSync.unlocked;
-                    Salva(s);
+                    risposta = Salva(s);
                 }
             }
             catch (Exception e)
             {
                 Console.WriteLine("Estrai()-> " + e.Message);
+                risposta = new CloudServiceReference.CloudRisposta();
             }
 
-            // Salva has already cleared the flag by this point, so it is cleared twice here.
             isWorking = false;
             return risposta;
         }
@@ -270,6 +270,7 @@ namespace TELVIDEX.Ubase.Cloud.Client
             catch (Exception e)
             {
                 Console.WriteLine("Archivias()-> " + e.Message);
+                risp = new CloudServiceReference.CloudRisposta();
             }
 
             isWorking = false;
@@ -319,8 +320,10 @@ namespace TELVIDEX.Ubase.Cloud.Client
         public static CloudRisposta
             Salva(Sito s)
         {
-            // Sets the busy flag itself, so when called from Estrai or Archivias it also clears
-            // the flag early for the caller.
+            // Sets the busy flag itself and puts back the value it found, so when called from
+            // Estrai or Archivias the flag stays set until they end.
+            bool
+                occupato = isWorking;
             isWorking = true;
             s.SysUltimaModifica = DateTime.Now;
             
@@ -357,7 +360,7 @@ namespace TELVIDEX.Ubase.Cloud.Client
                 Console.WriteLine("salva()-> " + e.Message + "_ " + tempo);
             }
 
-            isWorking = false;
+            isWorking = occupato;
             return risposta;
         }
 
