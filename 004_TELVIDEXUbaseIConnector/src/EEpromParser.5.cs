@@ -166,7 +166,7 @@ namespace TELVIDEX.Ubase.IConnector
             if (s.Schema.ID != null)
             {
                 int inizio = s.Schema.ID.Inizio;
-                Inserisci(eep, inizio, s.Impianto.ID, false);
+                Inserisci(eep, inizio, s.Impianto.ID, false, 10);
             }
             Ricevente r = s.Ricevente;
             if (r != null)
@@ -205,7 +205,7 @@ namespace TELVIDEX.Ubase.IConnector
                         {
                             Inserisci(telecomandi, (telecomando.Posizione * 12 - 12), GetTelecomandoStringa(telecomando), false);
                         }
-                        catch { }
+                        catch { continue; }
                         if (s.TipoMappatura == TipoMappatura.RiscoU20 || s.TipoMappatura == TipoMappatura.RiscoU50)
                         {
                             // Inserisce le codifiche rolling >>

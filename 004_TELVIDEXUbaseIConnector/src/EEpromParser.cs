@@ -178,14 +178,14 @@ namespace TELVIDEX.Ubase.IConnector
             c.Descrizione = this.GetString(eeprom, schema.Centrale.Descrizione);
             //Data ultima manutenzione
             int gg = this.GetSomma(eeprom, schema.Centrale.Data.Inizio);
-            // Out-of-range values are clamped here so DateTime does not throw. A day or month of 0
-            // still passes these checks, and new DateTime would then throw.
+            // Out-of-range values are clamped here so DateTime does not throw: a month of 0 or over
+            // 12 becomes 12, and a day of 0 or past the end of its month becomes 1.
             if(gg > 31)
             {
                 gg = 1;
             }
             int MM = this.GetSomma(eeprom, schema.Centrale.Data.Inizio + 1);
-            if(MM > 12)
+            if(MM < 1 || MM > 12)
             {
                 MM = 12;
             }
@@ -195,6 +195,10 @@ namespace TELVIDEX.Ubase.IConnector
             if(aa >= 2255)
             {
                 aa = 2000;
+            }
+            if(gg < 1 || gg > DateTime.DaysInMonth(aa, MM))
+            {
+                gg = 1;
             }
             c.DataManutenzione = new DateTime(aa, MM, gg);
             //Numero manovre

@@ -358,8 +358,8 @@ namespace TELVIDEX.Ubase.IConnector
             int Progressivo = int.Parse(split[0]);
             int NrFisiso = int.Parse(split[1]);
             int GroupNr = int.Parse(split[2]);
-            int sNumber = 700 * Progressivo + 7 * (GroupNr - 1) + NrFisiso;
             if (GroupNr == 0) GroupNr = 100;
+            int sNumber = 700 * Progressivo + 7 * (GroupNr - 1) + NrFisiso;
             string S1 = (sNumber / 65536).ToString("X1");
             string S2 = (sNumber / 256).ToString("X2");
             S2 = S2.Substring(S2.Length - 2, 2);

@@ -74,13 +74,27 @@ namespace TELVIDEX.Tests
             var scheda = Leggi(immagine);
             scheda.Ricevente.CodiceRicevitore = "55667788";
             scheda.Centrale.Descrizione = "porta nord";
+            scheda.Impianto.ID = 12345;
 
             var parser = new EEpromParser(TipoProtocollo.TELVIDEX);
             var riletta = Leggi(parser.GetEEPROM(immagine, scheda).ToString());
 
             Assert.Equal("55667788", riletta.Ricevente.CodiceRicevitore);
             Assert.Equal("porta nord", riletta.Centrale.Descrizione);
+            Assert.Equal(12345L, riletta.Impianto.ID);
             Assert.Single(riletta.Ricevente.Telecomandi);
+        }
+
+        [Fact]
+        public void UnsetOrImpossibleMaintenanceDateIsReadAsAValidDate()
+        {
+            var immagine = new StringBuilder(ImmagineCentraleRicevente());
+            Scrivi(immagine, 0x358, "000000");
+            Assert.Equal(new System.DateTime(2000, 12, 1), Leggi(immagine.ToString()).Centrale.DataManutenzione);
+
+            // 31 February 2024
+            Scrivi(immagine, 0x358, "1F0218");
+            Assert.Equal(new System.DateTime(2024, 2, 1), Leggi(immagine.ToString()).Centrale.DataManutenzione);
         }
     }
 }

@@ -107,6 +107,9 @@ namespace TELVIDEX.Tests
             Assert.Equal(new[] { "1234.5.08", "1234.5.09", "1234.5.10" }, scheda.Ricevente.Telecomandi.Select(x => x.Etichetta).OrderBy(x => x));
             Assert.NotEqual("FFFFFFFF", scheda.Ricevente.CodiceRicevitore);
             Assert.False(SchedaManager.AggiungiTelecomandi(scheda.Ricevente, "1234.5_08", 1, matrice, 0));
+            // Group 00 is group 100 of the same progressive number.
+            Assert.True(SchedaManager.AggiungiTelecomandi(scheda.Ricevente, "1234.5.00", 1, matrice, 0));
+            Assert.Equal("1234.5.100", ProtocolloManager.GetEtichetta(scheda.Ricevente.Telecomandi.Single(x => x.Etichetta == "1234.5.00")));
 
             var immagine = parser.GetEEPROM(scheda.Eeprom, scheda).ToString();
             var riletta = new Scheda(new Impianto()) { TipoMappatura = parser.GetTipoMappatura(immagine), CapacitaEeprom = immagine.Length / 2 };
