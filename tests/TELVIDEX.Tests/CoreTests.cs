@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.IConnector;
 using TELVIDEX.Ubase.Manager;
@@ -70,7 +72,11 @@ namespace TELVIDEX.Tests
             Assert.Equal("KONTAKT BEZPIECZEŃSTWA RUCHOMEJ BELKI", IngressiUscite.Safe3);
             Assert.False(string.IsNullOrEmpty(Testi.DiscoveryImpianti));
 
+            // English display with Polish formats: choosing English still loads English.
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-US");
             TraduzioniManager.Imposta("en");
+            Assert.Equal("EN", TraduzioniManager.LinguaAttiva);
+            Assert.Equal("Motor 1 opening work time", Parametri.Tempo_lavoro_apertura_motore_1);
         }
     }
 

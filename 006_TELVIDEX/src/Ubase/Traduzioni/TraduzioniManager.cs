@@ -89,9 +89,9 @@ namespace TELVIDEX.Ubase.Traduzioni
             try
             {
                 var cultureInfo = new CultureInfo(cult);
-                // The comparison is on the UI culture but both cultures are set together, so they
-                // stay in step after the first call.
-                if (Thread.CurrentThread.CurrentUICulture.Name != cultureInfo.Name)
+                // Both cultures are set together when either differs, so a display language that
+                // already matches does not leave the formats (which GetManager reads) behind.
+                if (Thread.CurrentThread.CurrentUICulture.Name != cultureInfo.Name || Thread.CurrentThread.CurrentCulture.Name != cultureInfo.Name)
                 {
                     Thread.CurrentThread.CurrentCulture = cultureInfo;
                     Thread.CurrentThread.CurrentUICulture = cultureInfo;
