@@ -50,7 +50,7 @@ namespace TELVIDEX.Ubase.Utility
 
             if (valore is int || valore is long || valore is decimal)
             {
-                return string.Format("{0:X" + lunghezza + "}", valore);
+                return string.Format("{0:X" + lunghezza + "}", valore is decimal ? (long)(decimal)valore : valore);
             }
 
             var retValue = new StringBuilder();
