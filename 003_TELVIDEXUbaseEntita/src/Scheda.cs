@@ -181,8 +181,8 @@ namespace TELVIDEX.Ubase.Entita
             set
             {
                 this.isSelezionato = value;
-                // A board with no installation only changes its own flag.
-                if (this.Impianto != null)
+                // Deselecting, or a board with no installation, only changes its own flag.
+                if (value && this.Impianto != null)
                 {
                     // Enforces a single selected board per installation by clearing the others'
                     // backing field directly, which raises no change notification and does not
