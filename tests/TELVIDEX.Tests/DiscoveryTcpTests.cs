@@ -1,3 +1,5 @@
+using System.Linq;
+using TELVIDEX.Andorid.Ubase.UI.ViewModel;
 using Xunit;
 
 namespace TELVIDEX.Tests
@@ -18,6 +20,15 @@ namespace TELVIDEX.Tests
                 Assert.Contains("idEsteso TextView \"[000] \"", impianto);
                 Assert.Contains("idEsteso TextView \"[001] \"", impianto);
                 Assert.Contains("centrale_btn Button", impianto);
+
+                // a stored installation whose board list is missing takes the boards found as its own
+                var memorizzato = ModelsManager.SitoModel.ItemCorrente.Impianti.Single();
+                schermo.Host.Run("back");
+                memorizzato.Schede = null;
+                schermo.Host.Run("tap discoveryButton");
+                Dispositivo.Attendi(schermo.Host, "discoveryButton Button \"Discovery\"\n");
+                Assert.Equal(2, memorizzato.Schede.Count);
+                Assert.All(memorizzato.Schede, s => Assert.Same(memorizzato, s.Impianto));
             }
         }
     }

@@ -47,6 +47,8 @@ namespace TELVIDEX.Tests
                 Assert.Contains("chkbox_soloriceventi CheckBox [x]", schermate[0]);
                 Assert.Contains("chkbox_bt CheckBox [ ]", schermate[1]);
                 Assert.Contains("chkbox_tcp CheckBox [x]", schermate[1]);
+                // the active connector (Bluetooth after a start) is described as the tab opens
+                Assert.Contains("txtDesc TextView \"Connector BlueTooth", schermate[1]);
                 Assert.Contains("\"127.0.0.1:1111\"", schermate[2]);
                 Assert.DoesNotContain("127.0.0.2", schermate[2]);
                 Assert.Contains("\"UPROG-1\"", schermate[3]);

@@ -1,5 +1,8 @@
 using TELVIDEX.Android.Managers;
 using TELVIDEX.Android.Ubase.UI;
+using TELVIDEX.Ubase.Entita;
+using TELVIDEX.Ubase.UI.ViewModel;
+using TELVIDEX.Ubase.UI.Controls.Managers;
 using Xunit;
 
 namespace TELVIDEX.Tests
@@ -24,6 +27,31 @@ namespace TELVIDEX.Tests
                 Assert.Contains("Wrong username or password", schermate[3]);
                 Assert.Contains("activity: HomePage", schermate[5]);
                 Assert.Contains("activity: SitiPage", schermate[6]);
+            }
+        }
+
+        [Fact]
+        public void BoardLoginWaitsForAnInstallation()
+        {
+            var modello = new ImpiantoViewModel();
+            Assert.False(modello.LoginCommand.CanExecute(null));
+            modello.ItemCorrente = new Impianto();
+            Assert.True(modello.LoginCommand.CanExecute(null));
+        }
+
+        [Fact]
+        public void BoardLoginWithoutPasswordLeavesBackFree()
+        {
+            using (var schermo = new Schermo())
+            {
+                PagineTests.SitoCorrente();
+                var tipo = ProgramManager.LoginTipo;
+                ProgramManager.LoginTipo = TipoLogin.Eeprom;
+                schermo.Host.Start(typeof(LoginPage));
+                Assert.Contains("Wrong username or password", schermo.Host.Run("tap loginButton"));
+                schermo.Host.Run("start ImpiantoCorrentePage");
+                Assert.Contains("activity: SitoCorrentePage", schermo.Host.Run("back"));
+                ProgramManager.LoginTipo = tipo;
             }
         }
 

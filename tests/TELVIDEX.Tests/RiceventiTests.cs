@@ -37,12 +37,15 @@ namespace TELVIDEX.Tests
                 ModelsManager.SitoModel.ItemCorrente = sito;
                 schermo.Host.Start(typeof(SitoCorrentePage));
                 schermo.Host.Run("tap nuovoButton");
+                // OK with no type checked keeps the dialog for a choice
+                Assert.Contains("Add receiver", schermo.Host.Run("dialog OK"));
                 schermo.Host.Run("dialog Clonix 128");
                 Assert.Contains("Devices: 1", schermo.Host.Run("dialog OK"));
                 schermo.Host.Run("item ImpiantiListView 0");
                 schermo.Host.Run("tap ricevente_btn");
                 schermo.Host.Run("tap #2");
                 schermo.Host.Run("tap NuovoRiceventeButton");
+                Assert.Contains("Add remote control", schermo.Host.Run("dialog OK"));
                 schermo.Host.Run("dialog Enter by label");
                 schermo.Host.Run("dialog OK");
                 schermo.Host.Run("type inizialeTextBox 1234505");
@@ -75,6 +78,25 @@ namespace TELVIDEX.Tests
                 StorageManager.Refresh();
                 var ricevente = StorageManager.Siti.Single().Impianti.Single().Schede.Single().Ricevente;
                 Assert.Equal(new[] { TipoUscita.Pedonale, TipoUscita.Luminoso }, new[] { ricevente.Uscita1, ricevente.Uscita2 });
+            }
+        }
+
+        [Fact]
+        public void ReceiverPageLeftRefreshesNoMoreWhenTheBoardIsCleared()
+        {
+            using (var schermo = new Schermo())
+            {
+                PagineTests.SitoCorrente();
+                // no command running, as after a start
+                ModelsManager.DiscoveryModel.CommandBusy = false;
+                schermo.Host.Start(typeof(RiceventePage));
+                Assert.Contains("activity: ImpiantoCorrentePage", schermo.Host.Run("back"));
+                schermo.Host.Run("start UProgBottoniPage");
+                schermo.Host.Run("tap Options");
+                // a clone leaves no current board
+                schermo.Host.Run("tap layoutClonaTelecomandoMaster");
+                Assert.Null(ModelsManager.SitoModel.SchedaModel.ItemCorrente);
+                Assert.Contains("activity: UProgPage", schermo.Host.Run("wait 6"));
             }
         }
 

@@ -10,11 +10,13 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using AndroidHost;
 using TELVIDEX.Andorid.Ubase.UI.ViewModel;
+using TELVIDEX.Android.Ubase.UI;
 using TELVIDEX.Android.Managers;
 using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.Manager;
 using TELVIDEX.Ubase.Traduzioni;
 using TELVIDEX.Ubase.UI.Controls.Managers;
+using TELVIDEX.Ubase.UI.ViewModel;
 using TELVIDEX.Ubase.Utility;
 using Xunit;
 
@@ -133,12 +135,35 @@ namespace TELVIDEX.Tests
         }
 
         [Fact]
+        public void APlainReadKeepsTheRemoteReadOnScreen()
+        {
+            using (var dispositivo = new Dispositivo())
+            using (var schermo = new Schermo())
+            {
+                Abbina(dispositivo.PortaUProg);
+                Avvia(schermo.Host, "UProgBottoniPage");
+                var modello = ModelsManager.UProgModel;
+                modello.Avvia(new UProgPage.Operazione(ProgramManager.ActivityCorrente, UProgPage.TipoOperazione.LeggiTelecomando));
+                for (var inizio = DateTime.Now; !(modello.Messaggio ?? "").Contains("12345") && DateTime.Now - inizio < TimeSpan.FromSeconds(30);)
+                {
+                    Thread.Sleep(100);
+                }
+                // past the pause after which the generic text for the code would replace it
+                Thread.Sleep(2500);
+                Assert.StartsWith(Testi.Telecomando + " : 12345", modello.Messaggio);
+                Assert.Contains(Testi.Frequenza + " : ", modello.Messaggio);
+            }
+        }
+
+        [Fact]
         public void ReceiverIsReadFromAndWrittenToTheUProg()
         {
             using (var dispositivo = new Dispositivo())
             using (var schermo = new Schermo())
             {
                 Abbina(dispositivo.PortaUProg);
+                // no board chosen: the programmer's read waits for one
+                Assert.False(new SchedaViewModel().UProgLeggiCommand.CanExecute(null));
                 // What the background ping leaves when the programmer answers.
                 ModelsManager.UProgModel.IsConnesso = true;
                 var host = schermo.Host;

@@ -100,16 +100,6 @@ namespace TELVIDEX.Android.Ubase.UI
             LayoutDesc.Visibility = ViewStates.Gone;
             LayoutRange.Visibility = ViewStates.Gone;
             
-            // tutte le impostazioni dentro settings
-            switch (ConnectorManager.Attivo.Tipo)
-            {
-                case TipoConnettore.BT_SPP:
-                    LayoutBT.PerformClick();
-                    break;
-                case TipoConnettore.TCP:
-                    LayoutTcp.PerformClick();
-                    break;
-            }
             chkBT.Checked = impostazioni.AttivaBT;
             chkTCP.Checked = impostazioni.AttivaTCP;
 
@@ -187,6 +177,17 @@ namespace TELVIDEX.Android.Ubase.UI
             {
                 LayoutTcp.PerformClick();
             };
+            // tutte le impostazioni dentro settings: after the handlers above, so the active
+            // connector's description and addresses show at load
+            switch (ConnectorManager.Attivo.Tipo)
+            {
+                case TipoConnettore.BT_SPP:
+                    LayoutBT.PerformClick();
+                    break;
+                case TipoConnettore.TCP:
+                    LayoutTcp.PerformClick();
+                    break;
+            }
             pressRefreshList.Click += delegate
             {
                 UprogList.SetBackgroundColor(Color.LightGreen);

@@ -142,10 +142,11 @@ namespace TELVIDEX.Android.Ubase.UI
 				});
 			}
 
-			// An empty password returns here while CommandBusy stays true, which keeps back
-			// navigation blocked.
+			// An empty password returns here, clearing CommandBusy so back navigation is free
+			// again.
 			if (string.IsNullOrEmpty(pass.Text))
 			{
+				ModelsManager.DiscoveryModel.CommandBusy = false;
 				lblMessaggio.Text = GetString(Resource.String.username_pass_non_corretti);
 				lblMessaggio.SetTextColor(Color.Red);
 				return;
@@ -157,6 +158,7 @@ namespace TELVIDEX.Android.Ubase.UI
 			{
 				if (password != pass.Text)
 				{
+					ModelsManager.DiscoveryModel.CommandBusy = false;
 					lblMessaggio.Text = GetString(Resource.String.username_pass_non_corretti);
 					lblMessaggio.SetTextColor(Color.Red);
 					return;

@@ -32,6 +32,7 @@ namespace TELVIDEX.Android.Ubase.UI
         private UProgViewModel modelUporg = ModelsManager.UProgModel;
         private Ricevente ricevente;
         private static Timer refreshIconaUprog = new Timer(5000);
+        private ElapsedEventHandler refreshIcona;
         private Boolean checkall;
         private ListView telecomandiListView;
         private ControlTextBox txtCodice;
@@ -93,6 +94,12 @@ namespace TELVIDEX.Android.Ubase.UI
                 NavigationManager.Back();
         }
 
+        protected override void OnDestroy()
+        {
+            refreshIconaUprog.Elapsed -= refreshIcona;
+            base.OnDestroy();
+        }
+
         public override void OnLoad()
         {
             ricevente = model.ItemCorrente.Ricevente;
@@ -125,13 +132,13 @@ namespace TELVIDEX.Android.Ubase.UI
                 SoloNumeri = true
             };
 
-            // The timer is static, so it is shared by every instance of this page. Elapsed fires
-            // off the UI thread, which is why the refresh is marshalled with RunOnUiThread. The
-            // direct call right after Start sets the buttons and tipo at once instead of waiting
-            // the first 5 s.
+            // The timer is static, so it is shared by every instance of this page; each page
+            // removes its own handler in OnDestroy. Elapsed fires off the UI thread, which is why
+            // the refresh is marshalled with RunOnUiThread. The direct call right after Start sets
+            // the buttons and tipo at once instead of waiting the first 5 s.
             refreshIconaUprog.Start();
             mostraIconaUprog();
-            refreshIconaUprog.Elapsed += (oo, ee) =>
+            refreshIconaUprog.Elapsed += refreshIcona = (oo, ee) =>
             {
                 RunOnUiThread(() =>
                 {

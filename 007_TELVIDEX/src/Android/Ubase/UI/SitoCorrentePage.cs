@@ -48,6 +48,7 @@ namespace TELVIDEX.Android.Ubase.UI
 
         private SitoViewModel model = ModelsManager.SitoModel;
         private ImpiantoViewModel modelImpianto = ModelsManager.SitoModel.ImpiantoModel;
+        private ElapsedEventHandler refreshSito;
         private Timer progressbarTimer = new Timer(50);
         private ControlEditButton editButton;
         private bool navigating;
@@ -66,6 +67,12 @@ namespace TELVIDEX.Android.Ubase.UI
             // the user cannot leave mid-discovery.
             if (this.ImpiantiListView.Enabled)
                 NavigationManager.Back();
+        }
+
+        protected override void OnDestroy()
+        {
+            RefreshSitoPage.Elapsed -= refreshSito;
+            base.OnDestroy();
         }
 
         public override void OnLoad()
@@ -102,9 +109,11 @@ namespace TELVIDEX.Android.Ubase.UI
             this.cercaTextBox.Visibility = ViewStates.Gone;
             RefreshSitoPage.Start();   // start the timer 
             // Elapsed fires on a thread-pool thread, so the refresh must be marshalled onto the UI
-            // thread before touching views.
-            RefreshSitoPage.Elapsed += (o, e) =>
+            // thread before touching views. The handler is kept so that OnDestroy takes it off the
+            // shared timer.
+            refreshSito = (o, e) =>
                 RunOnUiThread(() => MostraDettagli()); // do refresh device-list
+            RefreshSitoPage.Elapsed += refreshSito;
 
             int counter = 0;
             // Drives an indeterminate-looking animation during discovery: every 50 ms the progress

@@ -114,10 +114,12 @@ namespace TELVIDEX.Android.Ubase.UI
             
             model.ItemCorrente.IsAcceso = true;
 
-            // Offline sites skip the choice and go straight to the target page with no mode.
+            // Offline sites skip the choice and go straight to the target page with no mode; the
+            // checks below, which would navigate again, are not for them.
             if (model.ItemCorrente.TipoSito==TipoSito.Offline)
             {
                 offline_Click(null,null);
+                return;
             }
 
             leggiButton.Click += continua_Click;

@@ -213,7 +213,7 @@ namespace TELVIDEX.Ubase.UI.ViewModel
                             loginCommand = null;
                         }
                         IsWorking = false;
-                    }, x => (!IsWorking));
+                    }, x => (!IsWorking && ItemCorrente != null));
                 return loginCommand;
             }
         }

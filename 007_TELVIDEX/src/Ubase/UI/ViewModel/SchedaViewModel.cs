@@ -195,9 +195,8 @@ namespace TELVIDEX.Ubase.UI.ViewModel
                     uprogLeggiCommand = new RelayCommand((x) =>
                     {
                         IsWorking = true;
-                        // This is enabled whenever the view model is idle, without checking the
-                        // item, the board power or the programmer connection. ItemCorrente must be
-                        // set before it runs.
+                        // This is enabled whenever the view model is idle with an item, without
+                        // checking the board power or the programmer connection.
                         TipoErroreScheda res = ModelsManager.UProgModel.Leggi(ItemCorrente.Ricevente);
                         if (res != TipoErroreScheda.NoErrori)
                         {
@@ -217,7 +216,7 @@ namespace TELVIDEX.Ubase.UI.ViewModel
                         }
                         IsWorking = false;
 
-                    }, (x) => { return !IsWorking; });
+                    }, (x) => { return !IsWorking && ItemCorrente != null; });
 
                 return uprogLeggiCommand;
             }

@@ -107,7 +107,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                 if (!logins.ContainsKey(username))
                 {
                     CloudToken login = WsCloud.Login(username, password);
-                    if (login != null)
+                    if (login != null && !String.IsNullOrEmpty(login.Chiave))
                     {
                         logins.Add(username, login);
                     }

@@ -44,75 +44,82 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
             {
                 return;
             }
-            Impostazioni c = ImpostazioniManager.Impostazioni;
-            if(!CloudManager.IsLogged) CloudManager.Login(c.CloudUsername, c.CloudPassword);
-            if (CloudManager.IsLogged && CloudManager.Ping())
+            // IsWorking is reset in finally, so a pass that throws does not stop every later sync.
+            try
             {
-                List<SitoHeader> headers = CloudManager.GetHeaders();
-                // Every early exit must reset IsWorking, or no later sync would ever run.
-                if (headers == null || ModelsManager.SitoModel.Items == null)
+                Impostazioni c = ImpostazioniManager.Impostazioni;
+                if(!CloudManager.IsLogged) CloudManager.Login(c.CloudUsername, c.CloudPassword);
+                if (CloudManager.IsLogged && CloudManager.Ping())
                 {
-                    IsWorking = false;
-                    return;
-                }
-                foreach (SitoHeader h in headers)
-                {
-                    Sito s = ModelsManager.SitoModel.Items.FirstOrDefault(x => x.ID.ToString() == h.Sito);
-                    if (s == null)
+                    List<SitoHeader> headers = CloudManager.GetHeaders();
+                    // Every early exit must reset IsWorking, or no later sync would ever run.
+                    if (headers == null || ModelsManager.SitoModel.Items == null)
                     {
-                        s = CloudManager.GetSito(h);
-                        CloudManager.Refresh(s);
+                        IsWorking = false;
+                        return;
                     }
-                    else
+                    foreach (SitoHeader h in headers)
                     {
-                        s.CloudUtente = h.Utente;
-                        // A site is fetched again only when the server copy is newer than the
-                        // local one.
-                        if (h.SitoHeaderSysUltimaModifica > s.SysUltimaModifica)
+                        Sito s = ModelsManager.SitoModel.Items.FirstOrDefault(x => x.ID.ToString() == h.Sito);
+                        if (s == null)
                         {
                             s = CloudManager.GetSito(h);
                             CloudManager.Refresh(s);
                         }
-                    }
+                        else
+                        {
+                            s.CloudUtente = h.Utente;
+                            // A site is fetched again only when the server copy is newer than the
+                            // local one.
+                            if (h.SitoHeaderSysUltimaModifica > s.SysUltimaModifica)
+                            {
+                                s = CloudManager.GetSito(h);
+                                CloudManager.Refresh(s);
+                            }
+                        }
 
-                }
-                // Local sites missing from the server list are marked deleted, except those
-                // already flagged Backup_Eliminato.
-                foreach (Sito s in ModelsManager.SitoModel.Items.Where(x => x.CloudStato != CloudStatoSync.Backup_Eliminato && !headers.Select(h => h.Sito).Contains(x.ID.ToString())))
-                {
-                    s.CloudStato = CloudStatoSync.Eliminato;
-                }
-                List<Sito> u = ModelsManager.SitoModel.Items;
-                // Indexed loop because items are removed during iteration; i is decremented to
-                // revisit the shifted slot.
-                for (int i = 0; i < u.Count; i++)
-                {
-                    Sito s = u.ElementAt(i);
-                    CloudManager.CheckEstrazione(s);
-                    switch (s.CloudStato)
+                    }
+                    // Local sites missing from the server list are marked deleted, except those
+                    // already flagged Backup_Eliminato.
+                    foreach (Sito s in ModelsManager.SitoModel.Items.Where(x => x.CloudStato != CloudStatoSync.Backup_Eliminato && !headers.Select(h => h.Sito).Contains(x.ID.ToString())))
                     {
-                        case CloudStatoSync.Modificato_Estratto:
-                            CloudManager.Archivia(s);
-                            break;
-                        case CloudStatoSync.Modificato_NonEstratto:
-                            CloudManager.Estrai(s);
-                            break;
-                        case CloudStatoSync.Eliminato:
-                            u.Remove(s);
-                            i--;
-                            break;
-                        case CloudStatoSync.Backup_Eliminato:
-                            // A site flagged Backup_Eliminato is uploaded again and then checked
-                            // out.
-                            CloudManager.Salva(s);
-                            CloudManager.Estrai(s);
-                            break;
+                        s.CloudStato = CloudStatoSync.Eliminato;
+                    }
+                    List<Sito> u = ModelsManager.SitoModel.Items;
+                    // Indexed loop because items are removed during iteration; i is decremented to
+                    // revisit the shifted slot.
+                    for (int i = 0; i < u.Count; i++)
+                    {
+                        Sito s = u.ElementAt(i);
+                        CloudManager.CheckEstrazione(s);
+                        switch (s.CloudStato)
+                        {
+                            case CloudStatoSync.Modificato_Estratto:
+                                CloudManager.Archivia(s);
+                                break;
+                            case CloudStatoSync.Modificato_NonEstratto:
+                                CloudManager.Estrai(s);
+                                break;
+                            case CloudStatoSync.Eliminato:
+                                u.Remove(s);
+                                i--;
+                                break;
+                            case CloudStatoSync.Backup_Eliminato:
+                                // A site flagged Backup_Eliminato is uploaded again and then checked
+                                // out.
+                                CloudManager.Salva(s);
+                                CloudManager.Estrai(s);
+                                break;
 
+                        }
                     }
                 }
+                ModelsManager.SitoModel.RefreshItems();
             }
-            ModelsManager.SitoModel.RefreshItems();
-            IsWorking = false;
+            finally
+            {
+                IsWorking = false;
+            }
         }
 
         

@@ -211,14 +211,15 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 									if (item.Porta != x.Porta)
 										x.Porta = item.Porta;
 									x.IsAcceso = item.IsAcceso;
+									if (x.Schede == null)
+										x.Schede = new List<Scheda>();
 
 									//#73 19-11-2018: condition so that the new ones are added
 									foreach (var schedaDiscovered in item.Schede)
 									{
 										// A board already stored keeps its stored data and only
 										// takes the power state from the scan; a board not yet
-										// known is added with its system's site set to the matched
-										// system's site.
+										// known is moved onto the matched system.
 										var schedaInPersistente = x.Schede?.FirstOrDefault(y => y != null && y.ID == schedaDiscovered.ID);
 
 										if (schedaInPersistente != null)
@@ -227,7 +228,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 										}
 										else
 										{
-											schedaDiscovered.Impianto.Sito = x.Sito;
+											schedaDiscovered.Impianto = x;
 											x.Schede.Add(schedaDiscovered);
 										}
 									}

@@ -1255,9 +1255,9 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                                 Messaggio += "\r\n\r\n" + ComandiUProg.TelecomandoNonTrovato;
                             }
 
-                            letto = true;
                             MostraRipeti = true;
                         }
+                        letto = true;
                         fine = true;
                         break;
                     case "66":
@@ -1291,8 +1291,8 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 
                 Thread.Sleep(attesa);
 
-                // After a successful search the remote details stay on screen instead of being
-                // overwritten by the generic text for the code.
+                // Once a remote is read its details stay on screen instead of being overwritten by
+                // the generic text for the code.
                 if (!letto)
                 {
                     MostraMessaggio(feedback);

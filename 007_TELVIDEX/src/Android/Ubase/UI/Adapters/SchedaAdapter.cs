@@ -85,19 +85,21 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
                      riceventeButton.Visibility = ViewStates.Gone;
                  }
                  centraleButton.Visibility = ViewStates.Visible;
-                 centraleButton.Tag = position;
                  
                         centraleButton.Text=
                             item.Centrale.Nome+"\r\n"+item.Centrale.Descrizione;
                         var imgCentrale =
                             context.Resources.GetDrawable(new ImmagineControl(context, item.Centrale).idImmagine);
                         centraleButton.SetCompoundDrawablesWithIntrinsicBounds(imgCentrale, null, null, null);
-                        // Handlers accumulate on recycled rows, and a single tap can then open
-                        // more than one page.
-                        centraleButton.Click += (o, e) =>
-                        {
-                            ModelsManager.SitoModel.ApriScheda(typeof (CentralePage), item);
-                        };
+                        // A recycled row is bound again, so the handler is added only while the
+                        // button has no Tag yet, and opens the item at the position that the Tag
+                        // holds when tapped.
+                        if (centraleButton.Tag == null)
+                            centraleButton.Click += (o, e) =>
+                            {
+                                ModelsManager.SitoModel.ApriScheda(typeof (CentralePage), this[(Int32)(o as Button).Tag]);
+                            };
+                        centraleButton.Tag = position;
                     }
 
              if (item.Ricevente != null)
@@ -110,7 +112,6 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
                         riceventeButton.Text=
                             item.Ricevente.Descrizione+"\r\n"+item.Ricevente.CodiceRicevitore;
 
-                        riceventeButton.Tag = position;
                         // A board that is not enabled gets the disabled receiver icon.
                         Drawable img=context.Resources.GetDrawable(Resource.Drawable.uprog);
                         if (!item.IsAccesa)
@@ -118,10 +119,13 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
                             img = context.Resources.GetDrawable(Resource.Drawable.uprog_disabled);
                         }
                         riceventeButton.SetCompoundDrawablesWithIntrinsicBounds(img, null, null, null);
-                        riceventeButton.Click += (o, e) =>
-                        {
-                            ModelsManager.SitoModel.ApriScheda(typeof(RiceventePage), item);
-                        };
+                        // Added once, as for the central button.
+                        if (riceventeButton.Tag == null)
+                            riceventeButton.Click += (o, e) =>
+                            {
+                                ModelsManager.SitoModel.ApriScheda(typeof(RiceventePage), this[(Int32)(o as Button).Tag]);
+                            };
+                        riceventeButton.Tag = position;
              }
 
             txtDescrizione=view.FindViewById<EditText>(Resource.Id.Descrizione);

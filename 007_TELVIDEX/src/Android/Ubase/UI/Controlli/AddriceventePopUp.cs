@@ -65,12 +65,12 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
 			buttonOk.Click += (object o, EventArgs e) =>
 			{
 				int selectedId = riceventegroup.CheckedRadioButtonId;
-				// With nothing checked, CheckedRadioButtonId is -1 and the button passed to
-				// EventoOk is null.
+				// With nothing checked, CheckedRadioButtonId is -1 and no button is found: OK then
+				// leaves the dialog open until a type is chosen.
 				RadioButton ricevente = this.Dialog.FindViewById<RadioButton>(selectedId);
 				// The dialog closes only when a handler is subscribed; with no EventoOk subscriber
 				// OK leaves it open.
-				if (EventoOk != null)
+				if (EventoOk != null && ricevente != null)
 				{
 					EventoOk(ricevente, null);
 					this.Dialog.Cancel();

@@ -160,13 +160,13 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
                 //btn OK
                 m_btn_ok.Click += (o, e) =>
                 {
-                    // With nothing checked the id is -1, FindViewById finds no view and EventoOk
-                    // receives a null sender.
+                    // With nothing checked the id is -1 and FindViewById finds no view: OK then
+                    // neither reports nor closes, and the dialog waits for a choice.
                     int _idSelezionato = _radiogroup.CheckedRadioButtonId;
                     RadioButton _selezionato = Dialog.FindViewById<RadioButton>(_idSelezionato);
                     // Without EventoOk subscribers OK neither reports the selection nor closes the
                     // dialog.
-                    if (EventoOk != null)
+                    if (EventoOk != null && _selezionato != null)
                     {
                         EventoOk(_selezionato, null);
                         Dialog.Cancel();

@@ -83,11 +83,14 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
         {
             if (view == null) return;
 
+            // Only tabs with a visible view get a button, and a tab keeps the button it has:
+            // Select hides the views of the tabs not chosen. Each rebuild then selects the first
+            // button, which resets the active tab.
+            var visibili = tabs.Where(x => x.Visible || view.FindViewById<View>(x.Id) != null).ToList();
+
             view.RemoveAllViews();
 
-            // Only tabs with a visible view get a button. Each rebuild then selects the first
-            // button, which resets the active tab.
-            foreach (var tab in tabs.Where(x => x.Visible))
+            foreach (var tab in visibili)
             {
                 Button button = new Button(view.Context);
 

@@ -29,13 +29,13 @@ namespace TELVIDEX.Android.Ubase.UI.Managers
 
          
 
-            if (cloudOperative && value is TELVIDEX.Ubase.Entita.Sito)
+            // Elimina is decided here whether cloud is on or off.
+            if ((cloudOperative || parameter.ToString() == "Elimina") && value is TELVIDEX.Ubase.Entita.Sito)
             {
                 var sito = value as TELVIDEX.Ubase.Entita.Sito;
 
                 // Archivia and NuovoImpianto are shown only for synced sites, Estrai only for
-                // sites that are not synced, and Elimina only when cloud is off. It is inside the
-                // cloud-on branch, so Elimina always ends up hidden.
+                // sites that are not synced, and Elimina only when cloud is off.
                 if (parameter.ToString() == "Archivia")
                 {
                     cloudOperative = sito.CloudStato == TELVIDEX.Ubase.Entita.CloudStatoSync.SyncOn;
