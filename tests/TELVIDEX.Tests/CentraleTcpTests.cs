@@ -1,5 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
+using TELVIDEX.Android.Ubase.UI;
 using TELVIDEX.Ubase.Utility;
 using Xunit;
 
@@ -11,6 +12,25 @@ namespace TELVIDEX.Tests
         static int Posizione(string schermo)
         {
             return int.Parse(Regex.Match(schermo, "Position: (\\d+)%").Groups[1].Value);
+        }
+
+        [Fact]
+        public void EditWithAnUnreadableNextMaintenanceDateKeepsTheStoredOneAndSavesTheRest()
+        {
+            using (var schermo = new Schermo())
+            {
+                Riavvio.Avvio(schermo);
+                var centrale = PagineTests.SitoCorrente().Centrale;
+                var prossima = centrale.DataManutenzioneProssima;
+                schermo.Host.Start(typeof(CentralePage));
+                schermo.Host.Run("tap General");
+                schermo.Host.Run("tap btnEdit");
+                schermo.Host.Run("type txtDescrizione Cancello nord");
+                schermo.Host.Run("type txtDataManutenzioneProssima 99999999");
+                Assert.Contains("activity: CentralePage", schermo.Host.Run("tap btnEdit"));
+                Assert.Equal("Cancello nord", centrale.Descrizione);
+                Assert.Equal(prossima, centrale.DataManutenzioneProssima);
+            }
         }
 
         [Fact]

@@ -263,6 +263,8 @@ namespace TELVIDEX.Tests
                 Assert.DoesNotContain("CloudArchivia", pannello());
                 tocca("CloudEstrai");
                 Assert.Equal(Nuvola.Utente, Intestazione(303).Utente);
+                StorageManager.Refresh();
+                Assert.Equal(CloudStatoSync.Estratto, StorageManager.Siti.Single().CloudStato);
                 var estratto = pannello();
                 Assert.Contains("CloudArchivia", estratto);
                 Assert.Contains("CloudAnnulla", estratto);

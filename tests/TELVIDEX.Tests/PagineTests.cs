@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using Android.Runtime;
+using Android.Widget;
 using TELVIDEX.Andorid.Ubase.UI.ViewModel;
 using TELVIDEX.Ubase.Entita;
 using TELVIDEX.Ubase.IConnector;
@@ -82,6 +85,32 @@ namespace TELVIDEX.Tests
                 schermo.Host.Start(typeof(ImpiantoCorrentePage));
                 schermo.Host.Run("tap #1");
                 Assert.Contains("activity: CentralePage", schermo.Host.Run("tap centrale_btn"));
+            }
+        }
+
+        [Fact]
+        public void ABoardRowShownAgainForAnotherBoardShowsThatBoardsTimes()
+        {
+            using (var schermo = new Schermo())
+            {
+                var impianto = SitoCorrente().Impianto;
+                var letta = new Scheda(impianto) { ID = 1, IsAccesa = true, SysUltimaLettura = new DateTime(2024, 5, 6, 7, 8, 9) };
+                var spenta = new Scheda(impianto) { ID = 2, IsAccesa = false };
+                impianto.Schede = new List<Scheda> { letta, spenta, new Scheda(impianto) { ID = 3, IsAccesa = true } };
+                ModelsManager.SitoModel.ImpiantoModel.ItemCorrente = impianto;
+                schermo.Host.Start(typeof(ImpiantoCorrentePage));
+                schermo.Host.Run("tap #1");
+
+                // As the list does when it scrolls: the rows of boards 2 and 1 are given back for boards 1 and 3.
+                StandIn.Post(() =>
+                {
+                    var lista = StandIn.Current.FindViewById<ListView>(Resource.Id.schedeListView);
+                    lista.Adapter.GetView(0, lista.GetChildAt(1), lista);
+                    lista.Adapter.GetView(2, lista.GetChildAt(0), lista);
+                });
+                var righe = schermo.Host.Run("screen").Split("[1]");
+                Assert.Contains("LastScan TextView \"\"", righe[0]);
+                Assert.Contains("LastScan TextView \"Last read " + letta.SysUltimaLettura + "\"", righe[1]);
             }
         }
 

@@ -116,6 +116,39 @@ namespace TELVIDEX.Tests
                 schermo.Host.Run("back");
                 schermo.Host.Run("tap CercaButton");
                 Assert.Contains("Sites: 2", schermo.Host.Run("tap CercaButton"));
+
+                schermo.Host.Run("tap CercaButton");
+                schermo.Host.Run("type CercaTextBox condominio");
+                schermo.Host.Run("tap CercaButton");
+                Assert.Contains("\"\t Bianchi\"", schermo.Host.Run("hold SitiListView 0"));
+            }
+        }
+
+        [Fact]
+        public void InstallationSearchSkipsUnlabelledRemotesAndTheRowFoundIsTheOneOpenedOrDeleted()
+        {
+            using (var schermo = new Schermo())
+            {
+                Riavvio.Avvio(schermo);
+                var sito = new Sito { ID = 5, Impianti = new List<Impianto>() };
+                foreach (var nome in new[] { "Cancello", "Garage" })
+                {
+                    var impianto = new Impianto { ID = sito.Impianti.Count, Nome = nome, Sito = sito, Schede = new List<Scheda>() };
+                    var scheda = new Scheda(impianto) { ID = sito.Impianti.Count };
+                    scheda.Ricevente = new Ricevente(scheda) { Telecomandi = new List<Telecomando> { new Telecomando() } };
+                    impianto.Schede.Add(scheda);
+                    sito.Impianti.Add(impianto);
+                }
+                ModelsManager.SitoModel.Items = new List<Sito> { sito };
+                ModelsManager.SitoModel.ItemCorrente = sito;
+
+                schermo.Host.Start(typeof(SitoCorrentePage));
+                schermo.Host.Run("tap cercaButton");
+                schermo.Host.Run("type cercaTextBox garage");
+                Assert.Contains("Devices: 1", schermo.Host.Run("tap cercaButton"));
+                Assert.Contains("\"\t Garage\"", schermo.Host.Run("hold ImpiantiListView 0"));
+                schermo.Host.Run("dialog Cancel");
+                Assert.Contains("idEsteso TextView \"[001] \"", schermo.Host.Run("item ImpiantiListView 0"));
             }
         }
 

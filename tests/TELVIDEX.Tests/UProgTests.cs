@@ -162,8 +162,10 @@ namespace TELVIDEX.Tests
             using (var schermo = new Schermo())
             {
                 Abbina(dispositivo.PortaUProg);
-                // no board chosen: the programmer's read waits for one
-                Assert.False(new SchedaViewModel().UProgLeggiCommand.CanExecute(null));
+                // no board chosen: the programmer's read and write wait for one
+                var nessuna = new SchedaViewModel();
+                Assert.False(nessuna.UProgLeggiCommand.CanExecute(null));
+                Assert.False(nessuna.UProgScriviCommand.CanExecute(null));
                 // What the background ping leaves when the programmer answers.
                 ModelsManager.UProgModel.IsConnesso = true;
                 var host = schermo.Host;
@@ -269,6 +271,26 @@ namespace TELVIDEX.Tests
                 host.Run("wait 2");
                 Assert.Equal(azioni, dispositivo.Azioni);
                 Assert.Equal("00", azioni.Last());
+            }
+        }
+
+        [Fact]
+        public void ASiteTheCloudKeepsFromChangesLeavesTheMenuEntriesDisabled()
+        {
+            using (var schermo = new Schermo())
+            {
+                PagineTests.SitoCorrente();
+                ImpostazioniManager.Impostazioni.CloudUsername = "installatore";
+                try
+                {
+                    schermo.Host.Start(typeof(TELVIDEX.Android.Ubase.UI.UProgBottoniPage));
+                    Assert.Contains("! layoutricerca is disabled", schermo.Host.Run("tap layoutricerca"));
+                    Assert.Contains("! imgleggiprogrammatore is disabled", schermo.Host.Run("tap imgleggiprogrammatore"));
+                }
+                finally
+                {
+                    ImpostazioniManager.Impostazioni.CloudUsername = null;
+                }
             }
         }
 

@@ -104,13 +104,14 @@ namespace TELVIDEX.Android.Ubase.UI
         #region Overrides
 
         /// <summary>
-        /// Stops polling and empties the static sample lists so the next board opened does not
-        /// start with this board's points.
+        /// Stops polling and the button refresh and empties the static sample lists so the next
+        /// board opened does not start with this board's points.
         /// </summary>
         public override void Finish()
         {
             timerGrafico.Stop();
             timerLettura.Stop();
+            refreshButton.Stop();
             valoriM1.Clear();
             valoriM2.Clear();
             base.Finish();
@@ -585,7 +586,10 @@ namespace TELVIDEX.Android.Ubase.UI
                 }
 
                 centrale.Descrizione = txtDescrizione.Valore;
-                centrale.DataManutenzioneProssima = DateTime.Parse(txtDataManutenzioneProssima.Valore);
+                // An unparsable next-maintenance date keeps the one stored.
+                DateTime prossima;
+                if (DateTime.TryParse(txtDataManutenzioneProssima.Valore, out prossima))
+                    centrale.DataManutenzioneProssima = prossima;
                 ModelsManager.SitoModel.SalvaOffline(this, model.ItemCorrente);
             }
             else

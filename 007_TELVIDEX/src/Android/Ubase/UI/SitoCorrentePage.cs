@@ -161,7 +161,7 @@ namespace TELVIDEX.Android.Ubase.UI
                                             (x.Schede != null && x.Schede.FirstOrDefault(s => s.Descrizione != null && s.Descrizione.ToString().IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0) != null) ||
                                             (x.Schede != null && x.Schede.FirstOrDefault(s => s.Ricevente != null && s.Ricevente.CodiceRicevitore != null && s.Ricevente.CodiceRicevitore.ToString().IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0) != null) ||
                                             (x.Schede != null && x.Schede.FirstOrDefault(s => s.Ricevente != null && s.TipoMappatura.ToString().IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0) != null) ||
-                                            (x.Schede != null && x.Schede.FirstOrDefault(s => s.Ricevente != null && s.Ricevente.Telecomandi != null && s.Ricevente.Telecomandi.Count(t => t.Etichetta.IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0) > 0) != null)
+                                            (x.Schede != null && x.Schede.FirstOrDefault(s => s.Ricevente != null && s.Ricevente.Telecomandi != null && s.Ricevente.Telecomandi.Count(t => (t.Etichetta ?? "").IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0) > 0) != null)
                                 ));
                             // The cancel icon is shown only while a filter is applied, so the next
                             // press (box hidden) reads as clearing the search.
@@ -268,7 +268,8 @@ namespace TELVIDEX.Android.Ubase.UI
             this.MostraDettagli();
             this.ImpiantiListView.ItemLongClick += (o, e) =>
             {
-                this.modelImpianto.ItemCorrente = this.modelImpianto.Items[e.Position];
+                // Position indexes the list shown, which after a search is the filtered subset.
+                this.modelImpianto.ItemCorrente = ((ImpiantoAdapter)this.ImpiantiListView.Adapter)[e.Position];
                 // Deleting by long press is allowed only when the cloud rules make the current
                 // user the site's owner.
                 if (CloudAbilitazioneSitoConverter.Convert(model.ItemCorrente, null))
@@ -302,7 +303,7 @@ namespace TELVIDEX.Android.Ubase.UI
                 if (this.navigating)
                     return;
                 this.navigating = true;
-                this.modelImpianto.ItemCorrente = this.modelImpianto.Items[e.Position];
+                this.modelImpianto.ItemCorrente = ((ImpiantoAdapter)this.ImpiantiListView.Adapter)[e.Position];
                 NavigationManager.Naviga(typeof(ImpiantoCorrentePage));
             };
             // Opens the board due for maintenance at the tapped position in the site model's

@@ -72,9 +72,9 @@ namespace TELVIDEX.Android.Ubase.UI
 			layoutclonacodice = FindViewById<LinearLayout>(Resource.Id.layoutClonaTelecomandConCodice);
 			layoutclonamaster = FindViewById<LinearLayout>(Resource.Id.layoutClonaTelecomandoMaster);
 			mainlayer= FindViewById<LinearLayout>(Resource.Id.bottoni);
-			// The whole button area follows the site enable state of the model, read once at load;
-			// a later change is not picked up here.
-			mainlayer.Enabled = CloudAbilitazioneSitoConverter.Convert(model, null);
+			// The whole button area follows the enable state of the current site, if any, read once
+			// at load; a later change is not picked up here.
+			mainlayer.Enabled = ModelsManager.SitoModel.ItemCorrente == null || CloudAbilitazioneSitoConverter.Convert(model, null);
 
 			imgclonacodice = FindViewById<ImageButton>(Resource.Id.imgClonaTelecomandoConCodice);
 			imgclonamaster = FindViewById<ImageButton>(Resource.Id.imgClonamaster);
@@ -85,6 +85,9 @@ namespace TELVIDEX.Android.Ubase.UI
 			testoclonamaster = FindViewById<TextView>(Resource.Id.TestoclonaTelecomandomaster);
 			Labelclonafisso= FindViewById<TextView>(Resource.Id.LabelclonatelecomandoMemoriafissa);
 			testoclonafisso = FindViewById<TextView>(Resource.Id.TestoclonatelecomandoMemoriafissa);
+			// A disabled layout leaves its children enabled, so each entry and its icon follow it.
+			foreach (View voce in new View[] { layoutcerca, imgcerca, layoutleggi, imgleggi, layoutclonacodice, imgclonacodice, layoutclonamaster, imgclonamaster, layoutclonafisso, imgclonafisso })
+				voce.Enabled = mainlayer.Enabled;
 
 
 			// These lookups keep no reference; the views exist in the layout but are not driven by

@@ -248,7 +248,7 @@ namespace TELVIDEX.Ubase.UI.ViewModel
                         // not replaced after a write.
                         RaiseChanged("ItemCorrente");
                         IsWorking = false;
-                    }, (x) => { return !IsWorking; });
+                    }, (x) => { return !IsWorking && ItemCorrente != null; });
 
                 return uprogScriviCommand;
             }

@@ -56,9 +56,9 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                 // The site is re-read from the service after checkout, so the local reference is
                 // replaced and may become null.
                 sito = GetSito(new SitoHeader(sito, CloudStatoSync.Estratto));
-                // Only saved locally when the service answered Eliminato and the re-read site
-                // exists.
-                if (risposta.Tipo == TipoErroreCloud.Eliminato && sito != null)
+                // Saved locally, as Archivia does, unless the service answered Eliminato or the
+                // re-read site is missing.
+                if (risposta.Tipo != TipoErroreCloud.Eliminato && sito != null)
                 {
                     StorageManager.Salva(sito);
                 }

@@ -136,7 +136,8 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
                     if(item.Impianto.Tipo.ToString()=="aaaa")
                     {
                         txtDescrizione.Text=item.Nome;
-                        EditBtn.Tag = position;
+                        // A recycled row may come from one that hid them.
+                        txtDescrizione.Visibility = EditBtn.Visibility = ViewStates.Visible;
                                          
                         Drawable img=null;
                         // The icon and the enabled state reflect this position's stored edit flag.
@@ -152,33 +153,37 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
                             EditBtn.SetCompoundDrawablesWithIntrinsicBounds(img, null, null, null);
                             txtDescrizione.Enabled = true;
                         }
-                        EditBtn.Click += (o, e) =>{
-                            Drawable img0=null;
-                            // The position is read from Tag, so it follows the row's current
-                            // binding and not the captured one.
-                            Int32 pos=(Int32)(o as Button).Tag;
-                            // The first tap copies the text into Nome, saves the plant and then
-                            // enables the field. The second tap only disables it and saves
-                            // nothing.
-                            if(!editable[pos])
-                            {
-                                editable[pos]=true;
-                                img0 = context.Resources.GetDrawable(Resource.Drawable.coneikhm_edit);
-                                EditBtn.SetCompoundDrawablesWithIntrinsicBounds(img0, null, null, null);
-                                item.Nome = txtDescrizione.Text;
-                                StorageManager.Salva(item.Impianto);
-                                txtDescrizione.Enabled = true;
-                            }
-                            else
-                            {
-                                img0 = context.Resources.GetDrawable(Resource.Drawable.coneikhm_uprog);
-                                EditBtn.SetCompoundDrawablesWithIntrinsicBounds(img0, null, null, null);
-                                txtDescrizione.Enabled = false;
-                                editable[pos]=false;
-                            }
-                            if(EditChanged!=null)
-                                EditChanged(this,null);
-                        };
+                        // Added once per row view, as for the central button; it acts on the
+                        // button and the field of its own row.
+                        if (EditBtn.Tag == null)
+                            EditBtn.Click += (o, e) =>{
+                                Drawable img0=null;
+                                EditText txt = view.FindViewById<EditText>(Resource.Id.Descrizione);
+                                // The position is read from Tag, so it follows the row's current
+                                // binding and not the captured one.
+                                Int32 pos=(Int32)(o as Button).Tag;
+                                // The first tap enables the field. The second disables it, copies
+                                // the text into Nome and saves the plant.
+                                if(!editable[pos])
+                                {
+                                    editable[pos]=true;
+                                    img0 = context.Resources.GetDrawable(Resource.Drawable.coneikhm_edit);
+                                    (o as Button).SetCompoundDrawablesWithIntrinsicBounds(img0, null, null, null);
+                                    txt.Enabled = true;
+                                }
+                                else
+                                {
+                                    img0 = context.Resources.GetDrawable(Resource.Drawable.coneikhm_uprog);
+                                    (o as Button).SetCompoundDrawablesWithIntrinsicBounds(img0, null, null, null);
+                                    txt.Enabled = false;
+                                    editable[pos]=false;
+                                    this[pos].Nome = txt.Text;
+                                    StorageManager.Salva(this[pos].Impianto);
+                                }
+                                if(EditChanged!=null)
+                                    EditChanged(this,null);
+                            };
+                        EditBtn.Tag = position;
                     }
                     else
                     {
@@ -190,14 +195,16 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
             page_title.Text =context.Resources.GetString(Resource.String.SistemaAbilitato)+":"
                              +(item.IsAccesa ? context.Resources.GetString(Resource.String.Si) 
                              : context.Resources.GetString(Resource.String.No));
-            // Times are shown only for enabled boards. A DateTime.MinValue time leaves its text as
-            // it was, so a recycled row can show another item's time.
+            // Times are shown only for enabled boards. A DateTime.MinValue time leaves its text
+            // empty, as a recycled row may hold another item's time.
             if (!item.IsAccesa)
             {
                 (view.FindViewById<LinearLayout>(Resource.Id.Lastupdate)).Visibility = ViewStates.Gone;
             }
             else
             {
+                (view.FindViewById<LinearLayout>(Resource.Id.Lastupdate)).Visibility = ViewStates.Visible;
+                (view.FindViewById<TextView>(Resource.Id.LastScan)).Text = (view.FindViewById<TextView>(Resource.Id.LastUpdate)).Text = "";
                 if (item.SysUltimaLettura > DateTime.MinValue)
                 {
                     (view.FindViewById<TextView>(Resource.Id.LastScan)).Text = context.Resources.GetString(Resource.String.UltimaLettura) + " " + item.SysUltimaLettura;

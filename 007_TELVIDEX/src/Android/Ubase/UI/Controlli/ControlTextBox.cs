@@ -49,8 +49,9 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
                 if (ammessi != null)
                 {
                     // Returns the translated caption shown in the list, not the enum name. ammessi
-                    // is non-null only for Combo controls.
-                    return ammessi[spn.SelectedItemPosition];
+                    // is non-null only for Combo controls; with nothing selected (an empty list
+                    // gives position -1) there is no caption.
+                    return spn.SelectedItemPosition < 0 ? null : ammessi[spn.SelectedItemPosition];
                 }
                 else
                 {
@@ -266,6 +267,9 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
                 txt.Visibility = ViewStates.Gone;
                 lbl.Visibility = ViewStates.Gone;
             }
+            // A combo shows its spinner, not txt.
+            if (spn != null)
+                spn.Visibility = txt.Visibility;
         }
 
         public bool IsPassword
