@@ -308,14 +308,16 @@ namespace TELVIDEX.Android.Ubase.UI
             };
 
             // Skips a tick while the previous plot is still running. System.Timers can raise
-            // Elapsed again before the last handler has returned.
+            // Elapsed again before the last handler has returned, so the plot itself also takes
+            // the lock that the clear button holds while it empties the lists.
             bool isPlotting = false;
             timerGrafico.Elapsed += delegate
             {
                 if (!isPlotting)
                 {
                     isPlotting = true;
-                    this.MostraGrafico();
+                    lock (valoriM1)
+                        this.MostraGrafico();
                     isPlotting = false;
                 }
             };
@@ -519,11 +521,13 @@ namespace TELVIDEX.Android.Ubase.UI
 
             btnClearDiagnostica.Click += delegate
             {
-                valoriM1.Clear();
-                valoriM2.Clear();
-                this.ClearGrafici();
-                this.MostraGrafico();
-
+                lock (valoriM1)
+                {
+                    valoriM1.Clear();
+                    valoriM2.Clear();
+                    this.ClearGrafici();
+                    this.MostraGrafico();
+                }
             };
 
         }

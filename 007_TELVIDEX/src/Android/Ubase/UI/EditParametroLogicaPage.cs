@@ -40,6 +40,13 @@ namespace TELVIDEX.Android.Ubase.UI
         private Button piuButton;
         private Timers.Timer timer = new Timers.Timer(200);
 
+        protected override void OnDestroy()
+        {
+            // Leaving with Back while editing never ends the edit, so the timer stops here.
+            timer.Stop();
+            base.OnDestroy();
+        }
+
         public override void OnLoad()
         {
             parametro = model.ParametroLogica;

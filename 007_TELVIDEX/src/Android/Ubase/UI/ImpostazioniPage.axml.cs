@@ -339,7 +339,7 @@ namespace TELVIDEX.Android.Ubase.UI
                 totalHeight += 85;
             }
             ViewGroup.LayoutParams paraMetros = listView.LayoutParameters;
-            paraMetros.Height = totalHeight + (listView.DividerHeight * (listAdapter.Count - 1));
+            paraMetros.Height = totalHeight + (listView.DividerHeight * Math.Max(listAdapter.Count - 1, 0));
             listView.LayoutParameters = paraMetros;
         }
 

@@ -95,6 +95,9 @@ namespace TELVIDEX.Android.Ubase.UI
 
                 finaleComboBox.SetSelection(0);
 
+                // In count mode the count list follows the start index too.
+                if (numeroRadioButton != null && numeroRadioButton.Checked)
+                    numeroComboBox.Adapter = new StringAdapter(this, GetNumeroFinale(GetValoreIniziale(), true));
             };
 
             // Reassigning the same value fires ValueChanged once so the end-index list is filled

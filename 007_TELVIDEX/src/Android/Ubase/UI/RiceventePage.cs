@@ -365,8 +365,9 @@ namespace TELVIDEX.Android.Ubase.UI
                     counter = 0;
                     myProgressBar.Visibility = ViewStates.Gone;
                     progressbarTimer.Stop();
+                    // Enabled again only as far as the cloud permission allows, as on load.
                     leggiButton.Enabled =
-                        scriviButton.Enabled = true;
+                        scriviButton.Enabled = CloudAbilitazioneSitoConverter.Convert(model.ItemCorrente, null);
                     MostraDettagli();
 
                     ModelsManager.DiscoveryModel.CommandBusy = false;

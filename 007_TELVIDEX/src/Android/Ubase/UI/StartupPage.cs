@@ -397,6 +397,8 @@ namespace TELVIDEX.Android.Ubase.UI
 				model.Conferma();
 				txtCodice.Visible(false);
 				txtCodiceComunita.Visible(false);
+				// The boxes come back once when the repeat button shows.
+				once = true;
 			};
 			ripetiButton.Click += (o, e) =>
 			{

@@ -64,10 +64,10 @@ namespace TELVIDEX.Ubase.UI.ViewModel
                 if (leggiAllarmiCommand == null)
                     leggiAllarmiCommand = new RelayCommand(x =>
                     {
-                        // IsWorking is set before the null check, so a null Scheda leaves it stuck
-                        // at true and the command stays disabled.
-                        IsWorking = true;
+                        // The null check comes before IsWorking is set, so a null Scheda does not
+                        // leave the command disabled.
                         if (Scheda == null) return;
+                        IsWorking = true;
                         SchedaManager.GetAllarmi(Scheda);
                         RaiseChanged("Allarmi");
                         IsWorking = false;
@@ -134,8 +134,8 @@ namespace TELVIDEX.Ubase.UI.ViewModel
             IsWorking = true;
             ItemCorrente = SchedaManager.GetDiagnostica(Scheda);
             if (ItemCorrente == null) { IsWorking = false; return false; }
-            SalvaValore(ItemCorrente.Motore1, codaM1);
-            SalvaValore(ItemCorrente.Motore2, codaM2);
+            SalvaValore(ItemCorrente.Motore1, codaM1, ref ugualiM1);
+            SalvaValore(ItemCorrente.Motore2, codaM2, ref ugualiM2);
 
             // The existing items are updated by name instead of being replaced, so bound views
             // keep the same objects. Names missing from the new reading keep their old state.
@@ -167,7 +167,7 @@ namespace TELVIDEX.Ubase.UI.ViewModel
         /// repeat count. For example, eight readings of 100 in a row queue 100, 100, 100 ... seven
         /// more after the first.
         /// </summary>
-        private void SalvaValore(DiagnosticaMotore mot, Queue<DiagnosticaMotore> coda)
+        private void SalvaValore(DiagnosticaMotore mot, Queue<DiagnosticaMotore> coda, ref int uguali)
         {
             if (coda.Count == 0) coda.Enqueue(mot);
             else
@@ -193,9 +193,9 @@ namespace TELVIDEX.Ubase.UI.ViewModel
                 }
         }
         /// <summary>
-        /// A single counter is shared by both motors, so readings from one motor reset or advance
-        /// the count for the other.
+        /// One repeat counter per motor, so readings from one motor do not reset or advance the
+        /// count for the other.
         /// </summary>
-        int uguali = 0;
+        int ugualiM1 = 0, ugualiM2 = 0;
     }
 }

@@ -178,7 +178,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 
 						if (ItemCorrente.Impianti == null)
 							ItemCorrente.Impianti = new List<Impianto>();
-						var impiantiTrovati = GetImpianti();
+						var impiantiTrovati = GetImpianti().ToList();
 
 						var connettori = ConnectorManager.GetAll();
 						foreach (var conector in connettori)
@@ -200,6 +200,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 										x = item;
 										x.Sito = ItemCorrente;
 										ItemCorrente.Impianti.Add(x);
+										impiantiTrovati.Add(x);
 									}
 									// Connection details and power state always come from the
 									// scan, so a stored system reflects where it answers now.

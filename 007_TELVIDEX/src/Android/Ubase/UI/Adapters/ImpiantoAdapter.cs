@@ -57,6 +57,10 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
             ImageView imgPreview=view.FindViewById<ImageView>(Resource.Id.imgPreview);
             ImageView imgRic=view.FindViewById<ImageView>(Resource.Id.imgRicevente);
             ImageView imgCon=view.FindViewById<ImageView>(Resource.Id.imgConnessione);
+            // A recycled row may hold another site's images.
+            imgPreview.SetImageResource(0);
+            imgRic.SetImageResource(0);
+            imgCon.SetImageResource(0);
             // Every row reads Schede[0], so each site needs at least one board.
             if (item.Schede[0].Ricevente != null)
             {              
@@ -65,7 +69,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
                 imgRic.SetImageResource(new ImmagineControl(context, item.Schede[0].Ricevente).idImmagine);
             }
             // When both parts exist, this runs last and its preview image replaces the receiver
-            // one. If neither exists, a recycled row keeps its old images.
+            // one. If neither exists, the row shows no images.
             if (item.Schede[0].Centrale!=null)
             { 
                 imgPreview.SetImageResource(new ImmagineControl(context,item).idImmagine);

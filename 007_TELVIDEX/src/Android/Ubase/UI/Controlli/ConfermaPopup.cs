@@ -90,7 +90,7 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
                     break;
                 case PopupTipo.ImpiantoElimina:
                     TELVIDEX.Ubase.Entita.Impianto impiantoCorrente = (oggetto as TELVIDEX.Ubase.Entita.Impianto);
-                    Dialog.SetTitle(Costanti.NomeApplicazione + " " + context.GetString(Resource.String.Sito));
+                    Dialog.SetTitle(Costanti.NomeApplicazione + " " + context.GetString(Resource.String.Impianto));
                     txt_titolo.Text = Testi.Elimina + " " + context.GetString(Resource.String.Impianto);
                     m_text_msg_info1.Text = "\t " + impiantoCorrente.Nome;
                     // Requires the system to have at least one board, otherwise indexing Schede[0]

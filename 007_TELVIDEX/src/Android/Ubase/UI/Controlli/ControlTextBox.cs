@@ -281,7 +281,7 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
             set
             {
                 isPwd = value;
-                txt.TransformationMethod = PasswordTransformationMethod.Instance;
+                txt.TransformationMethod = value ? PasswordTransformationMethod.Instance : null;
             }
         }
 

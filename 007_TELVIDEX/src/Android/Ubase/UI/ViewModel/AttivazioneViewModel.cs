@@ -49,7 +49,7 @@ namespace TELVIDEX.Android.Ubase.UI.ViewModel
                             // IsConnesso false, which is reported as a connector error.
                             IsConnesso = ConnectorManager.Attivo != null && ConnectorManager.Attivo.IsFunzionante;
                         }
-                        catch { }
+                        catch { IsConnesso = false; }
                         if (IsConnesso)
                         {
                             // The cloud is pinged only once the connector works, so the two

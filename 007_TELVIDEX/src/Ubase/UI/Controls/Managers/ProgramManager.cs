@@ -42,10 +42,12 @@ namespace TELVIDEX.Ubase.UI.Controls.Managers
                   {
                       var d = ProgressCorrente;
                       // The dialog is rebuilt when it is missing, hidden or owned by an older
-                      // activity, so it never shows over a finished activity.
+                      // activity, so it never shows over a finished activity. A hidden one of this
+                      // activity is dismissed, so its window does not stay with the activity.
                       if (d == null || !d.IsShowing || d.OwnerActivity != ActivityCorrente)
                       {
-                          if (d != null) d.Hide();
+                          if (d != null && d.OwnerActivity == ActivityCorrente) d.Dismiss();
+                          else if (d != null) d.Hide();
                           d = new ProgressDialog(ActivityCorrente);
                           d.OwnerActivity = ActivityCorrente;
                           ProgressCorrente = d;
