@@ -53,28 +53,24 @@ namespace TELVIDEX.Ubase.Manager
             GetAll();
             if (!disponibili.Any(x => x.Tipo == i.TipoConnettore))
                 return null;
-            if (string.IsNullOrEmpty(tipoagg) || !attivi.ContainsKey(tipoagg))
+            // The check, the add and the read take one lock, so two threads asking for the same
+            // site get the same connector.
+            lock (attivi)
             {
-                // A new instance of the prototype's type, so the prototypes in disponibili are
-                // never handed out for a site.
-                IImpiantoConnector nuovo = (IImpiantoConnector)Activator.CreateInstance(disponibili.FirstOrDefault(x => x.Tipo == i.TipoConnettore).GetType());
-                // Progress from every site connector is raised again on whichever connector is
-                // active when the event fires.
-                nuovo.Progress += delegate(Impianto impianto, int val, int max, string str) { Attivo.RaiseProgress(impianto, val, max, str); };
-
-                lock (attivi)
+                if (string.IsNullOrEmpty(tipoagg) || !attivi.ContainsKey(tipoagg))
                 {
-                    // Checked again under the lock because another thread may have added the key
-                    // since the first check; the assignment below then replaces that entry with
-                    // this instance.
-                    if (!attivi.ContainsKey(tipoagg))
-                        attivi.Add(tipoagg, nuovo);
+                    // A new instance of the prototype's type, so the prototypes in disponibili are
+                    // never handed out for a site.
+                    IImpiantoConnector nuovo = (IImpiantoConnector)Activator.CreateInstance(disponibili.FirstOrDefault(x => x.Tipo == i.TipoConnettore).GetType());
+                    // Progress from every site connector is raised again on whichever connector is
+                    // active when the event fires.
+                    nuovo.Progress += delegate(Impianto impianto, int val, int max, string str) { Attivo.RaiseProgress(impianto, val, max, str); };
 
                     attivi[tipoagg] = nuovo;
                 }
-            }
 
-            return attivi[tipoagg];
+                return attivi[tipoagg];
+            }
         }
 
         /// <summary>
@@ -172,10 +168,13 @@ namespace TELVIDEX.Ubase.Manager
 
             // Must build the key exactly as Get does, or the entry is never found.
             string chiave = string.Concat(impianto.Uri, "-", impianto.TipoConnettore);
-            if (attivi.ContainsKey(chiave))
+            lock (attivi)
             {
-                attivi[chiave] = null;
-                attivi.Remove(chiave);
+                if (attivi.ContainsKey(chiave))
+                {
+                    attivi[chiave] = null;
+                    attivi.Remove(chiave);
+                }
             }
         }
 
