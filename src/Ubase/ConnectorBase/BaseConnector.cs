@@ -27,7 +27,7 @@ namespace TELVIDEX.Ubase.ConnectorBase
         /// dell'app.
         /// 
         /// Dal momento che la session è superiore all'impianto, che a sua volta contiene le schede, l'id dovrebbe essere 
-        /// univoco anche per ogni singolo dispositivo su qualsiasi deviceed. 
+        /// univoco anche per ogni singolo dispositivo su qualsiasi device. 
         /// </summary>
         public Guid ID { get; set; }
 
@@ -361,8 +361,7 @@ namespace TELVIDEX.Ubase.ConnectorBase
 
             Scheda s = this.GetAccessPoint(impianto);
 
-            RispostaDispositivo r = null;
-            r = this.GetRisposta(s, Comando.IDImpianto);
+            RispostaDispositivo r = this.GetRisposta(s, Comando.IDImpianto);
 
             long ret = 0;
             if (r == null || !r.Ok)
@@ -431,7 +430,7 @@ namespace TELVIDEX.Ubase.ConnectorBase
                     ret.Ricevente.Descrizione = Testi.Ricevente;
                 }
 
-                // Se c'è run la centrale cerco di leggere il descrittivo delle centrali
+                // Se c'è la centrale cerco di leggere il descrittivo delle centrali
                 if (ret.Schema.Centrale != null)
                 {
                     try
@@ -517,14 +516,12 @@ namespace TELVIDEX.Ubase.ConnectorBase
                     break;
             }
 
-            Ricevente r = new Ricevente();
             if (ric && s.Ricevente != null)
             {
                 this.GetEepromRicevente(s, eeprom);
                 s.Ricevente = this.parser.GetRicevente(s, eeprom.ToString());
             }
 
-            Centrale c = new Centrale();
             if (cen && s.Schema.Centrale != null)
             {
                 this.GetEepromCentrale(s, eeprom);
@@ -613,8 +610,6 @@ namespace TELVIDEX.Ubase.ConnectorBase
                 s.EepromBefore = eeprom.ToString();
             }
             EEpromSchema e = s.Schema;
-            int myInizio;
-            int myFine;
 
             bool ric = false;
             bool cen = false;
@@ -643,9 +638,7 @@ namespace TELVIDEX.Ubase.ConnectorBase
             {
                 this.RaiseProgress(s.Impianto, s.Impianto + "-" + s.IDEsteso + "  " + Testi.Scrittura + " " + Testi.Ricevente);
 
-                myInizio = s.Schema.Ricevente.Range.Inizio;
-                myFine = s.Schema.Ricevente.Range.Fine;
-                this.ScriviEeprom(s, eep, new EEpromRange(myInizio, myFine));
+                this.ScriviEeprom(s, eep, new EEpromRange(s.Schema.Ricevente.Range.Inizio, s.Schema.Ricevente.Range.Fine));
             }
 
             if (cen && e.Centrale != null)
@@ -714,7 +707,7 @@ namespace TELVIDEX.Ubase.ConnectorBase
         public void AnnullaOperazione()
         {
             annulla = true;
-            RaiseProgress(new Impianto(), 0, -1, new Exception(Testi.ExceptionAnnulla).Message);
+            RaiseProgress(new Impianto(), 0, -1, Testi.ExceptionAnnulla);
         }
 
         protected void CheckAnnulla()
@@ -909,7 +902,6 @@ namespace TELVIDEX.Ubase.ConnectorBase
             int passo = len;
             int errori = 0;
             string prec = string.Empty;
-            string cont = string.Empty;
 
             for (int i = range.Inizio; i < range.Fine; i += passo)
             {
@@ -917,7 +909,7 @@ namespace TELVIDEX.Ubase.ConnectorBase
 
                 // A reply of all F's, (len + 1) * 2 characters, resets the duplicate check so that
                 // blank EEPROM areas in a row are not taken as stale repeats.
-                if (r.Valore == cont.PadLeft((len + 1) * 2, 'F'))
+                if (r.Valore == new string('F', (len + 1) * 2))
                 {
                     prec = string.Empty;
                 }
@@ -969,9 +961,9 @@ namespace TELVIDEX.Ubase.ConnectorBase
             {
                 string myOldEep = s.EepromBefore.Substring(i * 2, passo * 2);
                 string myNewEep = eeprom.Substring(i * 2, passo * 2);
-                if (s.EepromBefore.Substring(i * 2, passo * 2) != eeprom.Substring(i * 2, passo * 2))
+                if (myOldEep != myNewEep)
                 {
-                    RispostaDispositivo r = this.GetRisposta(s, Comando.Scrittura, i.ToString(), eeprom.Substring(i * 2, passo * 2));
+                    RispostaDispositivo r = this.GetRisposta(s, Comando.Scrittura, i.ToString(), myNewEep);
 
                     // A write counts only when the device echoes back the same data. Otherwise the
                     // same block is retried until Ritenta failures in a row.
@@ -1025,8 +1017,7 @@ namespace TELVIDEX.Ubase.ConnectorBase
             string val = this.LeggiEeprom(s, range, true, 63);
 
             index *= 2;
-            string tmp = val;
-            foreach (char c in tmp)
+            foreach (char c in val)
             {
                 eeprom[index++] = c;
             }
@@ -1106,7 +1097,7 @@ namespace TELVIDEX.Ubase.ConnectorBase
             bool nascondi = comando == Comando.Login;
             Console.WriteLine("inviareDec:->" + comando + (nascondi ? "***" : parametro + "/" + parametro2));
             Console.WriteLine("inviareDec:->" + (nascondi ? "***" : stringaDaInviare));
-            string inArray = "";
+            string ricevuto = "";
             RispostaDispositivo res = null;
             this.buffer.Clear();
             Encoding enc = Encoding.GetEncoding(28591);
@@ -1133,16 +1124,16 @@ namespace TELVIDEX.Ubase.ConnectorBase
                 this.buffer = this.client.leggiStream(stream);//legge lo stream che arriva prima
 
                 var byteArr = this.buffer.ToArray();
-                inArray = enc.GetString(byteArr, 0, byteArr.Length);
-                if (inArray.Contains("ÿÿÿÿÿÿÿÿÿ") || inArray == null || inArray == string.Empty)
+                ricevuto = enc.GetString(byteArr, 0, byteArr.Length);
+                if (ricevuto.Contains("ÿÿÿÿÿÿÿÿÿ") || ricevuto == null || ricevuto == string.Empty)
                 {
                     Console.WriteLine("asdasdasdasdasdas");
                 }
 
-                string inviareDec = this.client.DecodeAES(inArray, s.Impianto.PwsUri, false, s.Impianto.Tipo);
-                res = ProtocolloManager.GetRispostaValida(s, comando, inviareDec);
+                string ricevutoDec = this.client.DecodeAES(ricevuto, s.Impianto.PwsUri, false, s.Impianto.Tipo);
+                res = ProtocolloManager.GetRispostaValida(s, comando, ricevutoDec);
                 Console.WriteLine("RicevutoDec:->" + res.Valore);
-                LogManager.Write("[" + s.Impianto.ID + "] Received after  rides <=" + inArray, true);
+                LogManager.Write("[" + s.Impianto.ID + "] Received after  rides <=" + ricevuto, true);
             }
             catch (Exception e)
             {
