@@ -289,9 +289,6 @@ namespace TELVIDEX.Ubase.Cloud.Client
             isWorking = true;
             s.CloudStato = CloudStatoSync.locking;
             
-            CloudServiceReference.CloudRisposta
-                risposta = new CloudServiceReference.CloudRisposta();
-            
             try
             {
                 // chiama l'archivias lato server
@@ -447,11 +444,11 @@ namespace TELVIDEX.Ubase.Cloud.Client
         {
             bool
                 success,
-                retry;
+                specified;
 
-            // Not wrapped in try, so connection errors reach the caller. The retry output and the
-            // op argument are not used.
-            Client.CheckOperazioneMobile(Token, out success, out retry);
+            // Not wrapped in try, so connection errors reach the caller. The specified output and
+            // the op argument are not used.
+            Client.CheckOperazioneMobile(Token, out success, out specified);
             return success;
 
         }
