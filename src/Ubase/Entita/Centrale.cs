@@ -61,7 +61,7 @@ namespace TELVIDEX.Ubase.Entita
             {
                 // Compares dates only, so the time of day is ignored; the result is negative once
                 // the next maintenance date has passed.
-                return ((TimeSpan)(DataManutenzioneProssima.Date - DateTime.Now.Date)).Days;
+                return (DataManutenzioneProssima.Date - DateTime.Now.Date).Days;
             }
         }
 
