@@ -541,8 +541,7 @@ namespace TELVIDEX.Ubase.IConnector
         /// </summary>
         private string GetTelecomandoStringa(Telecomando t)
         {
-            string valore = "";
-            valore = t.IsNonCancellabile ? "2" : "0";
+            string valore = t.IsNonCancellabile ? "2" : "0";
 
             valore += t.SerialNumber.Substring(0, 1);
             valore += t.SerialNumber.Substring(3, 2);
@@ -675,7 +674,7 @@ namespace TELVIDEX.Ubase.IConnector
             IList<ParametroLogica> lista = this.GetParametri2010(offset, tipo);
             foreach (ParametroLogica p in lista)
             {
-                string dato = this.GetValore(eeprom, (int)p.Locazione, (double)p.NumeroBytes);
+                string dato = this.GetValore(eeprom, p.Locazione, p.NumeroBytes);
                 // A parameter whose bytes are all erased (FF or FFFF) is hidden, and its value is
                 // stored as the text "FFFF" and not as a number.
                 p.Nascondi = (dato == "FF" || dato == "FFFF");

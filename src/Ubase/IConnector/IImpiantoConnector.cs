@@ -133,7 +133,7 @@ namespace TELVIDEX.Ubase.IConnector
         /// <returns></returns>
         void Disconnetti();
         void Disconnetti(bool skipMessaggio);
-        void Disconnetti(bool skipMessaggio, Impianto impainto);
+        void Disconnetti(bool skipMessaggio, Impianto impianto);
         Scheda GetInfoScheda(Impianto impianto, int idScheda);
         long GetImpiantoID(Impianto item);
         Diagnostica GetDiagnostica(Scheda s);

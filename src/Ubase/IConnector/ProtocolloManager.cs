@@ -204,7 +204,7 @@ namespace TELVIDEX.Ubase.IConnector
                     Value = GetComandoScriviEXT(s, l, parametro2);
                     break;
                 case Comando.InfoScheda:
-                    Value = "0D" + GetIdImpianto(s) + s.ID.ToString("X2"); ;
+                    Value = "0D" + GetIdImpianto(s) + s.ID.ToString("X2");
                     break;
                 case Comando.DiscoveryRete:
                     Value = GetComandoDiscoveryRete(s, int.Parse(parametro));
@@ -356,10 +356,10 @@ namespace TELVIDEX.Ubase.IConnector
         {
             string[] split = t.Etichetta.Split('.');
             int Progressivo = int.Parse(split[0]);
-            int NrFisiso = int.Parse(split[1]);
+            int NrFisico = int.Parse(split[1]);
             int GroupNr = int.Parse(split[2]);
             if (GroupNr == 0) GroupNr = 100;
-            int sNumber = 700 * Progressivo + 7 * (GroupNr - 1) + NrFisiso;
+            int sNumber = 700 * Progressivo + 7 * (GroupNr - 1) + NrFisico;
             string S1 = (sNumber / 65536).ToString("X1");
             string S2 = (sNumber / 256).ToString("X2");
             S2 = S2.Substring(S2.Length - 2, 2);
