@@ -27,14 +27,14 @@ namespace TELVIDEX.Android.Managers
         public TELVIDEX.Ubase.Entita.Connettore Connettore { get; set; }
         public string Stato { get; set; }
 
-        private System.TimeSpan _timeToLive = new System.TimeSpan(0, 1, 0);
+        private System.TimeSpan _senzaInternet = new System.TimeSpan(0, 1, 0);
         /// <summary>
         /// The TimeSpan is excluded here and persisted through the string attribute below as an ISO
         /// 8601 duration. For example, one minute is written as "PT1M".
         /// </summary>
         [System.Xml.Serialization.XmlIgnore()]
 
-        public System.TimeSpan SenzaInternet { get { return _timeToLive; } set { _timeToLive = value; } }
+        public System.TimeSpan SenzaInternet { get { return _senzaInternet; } set { _senzaInternet = value; } }
         /// <summary>
         /// When the attribute is absent, the field keeps its one-minute initializer.
         /// </summary>
@@ -42,8 +42,8 @@ namespace TELVIDEX.Android.Managers
         [System.ComponentModel.DefaultValue("PT0M")]
         public string SenzaInternetXML
         {
-            get { return System.Xml.XmlConvert.ToString(_timeToLive); }
-            set { _timeToLive = System.Xml.XmlConvert.ToTimeSpan(value); }
+            get { return System.Xml.XmlConvert.ToString(_senzaInternet); }
+            set { _senzaInternet = System.Xml.XmlConvert.ToTimeSpan(value); }
         }
 
         /// <summary>

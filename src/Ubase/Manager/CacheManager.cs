@@ -37,10 +37,9 @@ namespace TELVIDEX.Ubase.Manager
 
         static TELVIDEX.Ubase.Entita.OggettoBase Cerca(TELVIDEX.Ubase.Entita.OggettoBase item)
         {
-            TELVIDEX.Ubase.Entita.OggettoBase l = null;
             // Matching uses the short type name and the ID, so same-named types in different
             // namespaces collide.
-            l = oggetti.FirstOrDefault(x => x.GetType().Name == item.GetType().Name && x.ID == item.ID);
+            TELVIDEX.Ubase.Entita.OggettoBase l = oggetti.FirstOrDefault(x => x.GetType().Name == item.GetType().Name && x.ID == item.ID);
 
             // Scheda entries are also keyed by the Impianto ID. If Impianto is null, the exception
             // is swallowed and the type-plus-ID match is returned.

@@ -98,8 +98,8 @@ namespace TELVIDEX.Ubase.Manager {
                 // digits + HHmm; for example, on 5 March at 14:07 with 42 this is "0503421407". A
                 // leading 0 becomes 9 ("9503421407"), so the number keeps ten digits when parsed.
                 if(impianto.ID == 0 && battezza) {
-                    int rndLength = rnd.Next(10, 99);
-                    var name = DateTime.Now.ToString("ddMM") + rndLength + DateTime.Now.ToString("HHmm");
+                    int casuale = rnd.Next(10, 99);
+                    var name = DateTime.Now.ToString("ddMM") + casuale + DateTime.Now.ToString("HHmm");
                     if(name[0] == '0') {
                         name = "9" + name.Substring(1);
                     }

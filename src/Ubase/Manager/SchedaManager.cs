@@ -159,13 +159,13 @@ namespace TELVIDEX.Ubase.Manager
                 }
             }
 
-            // reset the device to aply the changes
+            // reset the device to apply the changes
             if (ok)
             {
-                // Wait 5 s, then send Comando0x14 so the board picks up the new values. The call
+                // Wait 5 s, then send Reset so the board picks up the new values. The call
                 // blocks the calling thread for that time.
                 System.Threading.Thread.Sleep(5000);
-                SchedaManager.EseguiComando(s, Ubase.IConnector.Comando.Comando0x14);
+                SchedaManager.EseguiComando(s, Ubase.IConnector.Comando.Reset);
             }
 
             return ok;
@@ -220,22 +220,22 @@ namespace TELVIDEX.Ubase.Manager
         /// </summary>
         public static int AggiungiTelecomandi(Ricevente ricevente, IEnumerable<Telecomando> telecomandi)
         {
-            int index = 0;
+            int aggiunti = 0;
             if (telecomandi == null || telecomandi.Count() <= 0)
-                return index;
+                return aggiunti;
             foreach (var item in telecomandi)
             {
                 try
                 {
                     if (AggiungiTelecomandi(ricevente, item.Etichetta, 1, item, item.Indice))
-                        index++;
+                        aggiunti++;
                 }
                 catch (Exception exc)
                 {
                     Ubase.Utility.LogManager.Write("ERRORE AggiungiTelecomandi " + item.Etichetta + " - " + exc, true);
                 }
             }
-            return index;
+            return aggiunti;
         }
 
         /// <summary>
@@ -559,11 +559,11 @@ namespace TELVIDEX.Ubase.Manager
             if (connector != null)
             {
                 ok = connector.ScriviEeprom(scheda, valore, range);
-                // reset the device to aply the changes
+                // reset the device to apply the changes
                 if (ok)
                 {
                     System.Threading.Thread.Sleep(5000);
-                    connector.Esegui(scheda, Ubase.IConnector.Comando.Comando0x14);
+                    connector.Esegui(scheda, Ubase.IConnector.Comando.Reset);
                 }
             }
             return ok;
@@ -571,13 +571,13 @@ namespace TELVIDEX.Ubase.Manager
 
         public static string Leggi(Scheda scheda, TELVIDEX.Ubase.Entita.EEpromRange range)
         {
-            string ok = string.Empty;
+            string eeprom = string.Empty;
             var connector = ConnectorManager.Get(scheda);
             if (connector != null)
             {
-                ok = connector.LeggiEeprom(scheda, range);
+                eeprom = connector.LeggiEeprom(scheda, range);
             }
-            return ok;
+            return eeprom;
         }
 
         public static System.Collections.Generic.List<ParametroLogica> GetParametri(Scheda scheda)

@@ -175,8 +175,7 @@ namespace TELVIDEX.Ubase.Manager
             var files = GetFilesImpianti();
             foreach (var file in files)
             {
-                Sito sito;
-                sito = XmlManager.Get<Sito>(file);
+                Sito sito = XmlManager.Get<Sito>(file);
                 if (sito != null)
                 {
                     list.Add(sito);
@@ -311,13 +310,13 @@ namespace TELVIDEX.Ubase.Manager
             Impianto impianto = CercaImpianto(scheda.Impianto, rileggi);
             if (impianto == null || impianto.Schede == null) return;
 
-            Scheda z = impianto.Schede.FirstOrDefault(x => x.ID == scheda.ID);
-            if (z == null) return;
+            Scheda salvata = impianto.Schede.FirstOrDefault(x => x.ID == scheda.ID);
+            if (salvata == null) return;
 
             string pi = scheda.Impianto.PasswordIndice;
             bool accesa = scheda.IsAccesa;
             DateTime sdll = scheda.SysUltimaLettura;
-            Funzioni.CloneProperties(z, scheda);
+            Funzioni.CloneProperties(salvata, scheda);
             scheda.SysUltimaLettura = sdll;
             scheda.Impianto.PasswordIndice = pi;
             scheda.IsAccesa = accesa;

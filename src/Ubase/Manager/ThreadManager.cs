@@ -23,7 +23,6 @@ namespace TELVIDEX.Ubase.Manager
                 {
                     var item = threads.ElementAt(i);
                     var thread = item.Key;
-                    var date = item.Value;
                     if (thread.ManagedThreadId != Thread.CurrentThread.ManagedThreadId)
                     {
                         try

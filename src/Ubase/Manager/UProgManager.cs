@@ -148,8 +148,7 @@ namespace TELVIDEX.Ubase.Manager {
         /// <param name="ricevente">Ricevente.</param>
         /// <returns>True, se Ok.</returns>
         public bool Leggi(Ricevente ricevente) {
-            bool ok;
-            ok = this.Connetti(ricevente);
+            bool ok = this.Connetti(ricevente);
 
             // The receiver is dereferenced only after Connetti, so a null receiver fails here and
             // not inside Connetti.
@@ -184,8 +183,7 @@ namespace TELVIDEX.Ubase.Manager {
         /// <param name="ricevente">Ricevente.</param>
         /// <returns>True, se Ok.</returns>
         public bool Scrivi(Ricevente ricevente) {
-            bool ok;
-            ok = this.Connetti(ricevente);
+            bool ok = this.Connetti(ricevente);
             Scheda scheda = ricevente.Scheda;
             if(!ok) {
                 return ok;
@@ -195,7 +193,7 @@ namespace TELVIDEX.Ubase.Manager {
             try {
                 // The control unit is cleared so that its ID is not written to the receiver.
                 scheda.Centrale = null; // Caso 16293 - Non scrive IdCentrale
-                ok = SchedaManager.Scrivi(scheda, TipoLetturaScrittura.Scrittura);
+                ok = SchedaManager.Scrivi(scheda, TipoLetturaScrittura.SoloRiceventeInScrittura);
             }
             catch(Exception ex) {
                 ErroreManager.Errore(ex);
