@@ -179,9 +179,9 @@ namespace TELVIDEX.Ubase.UI.ViewModel
                         if (Items != null)
                             Items.Clear();
 
-                        var sdp = ImpiantoManager.GetDisponibili(TipoImpianto.System);
-                        if (sdp!=null)
-                            Items = sdp.ToList();
+                        var disponibili = ImpiantoManager.GetDisponibili(TipoImpianto.System);
+                        if (disponibili!=null)
+                            Items = disponibili.ToList();
 
                         // The cache is cleared after each discovery so that data from earlier
                         // installations is not reused.
@@ -232,24 +232,24 @@ namespace TELVIDEX.Ubase.UI.ViewModel
             }
         }
 
-        internal bool SalvaOffline(Activity contextl)
+        internal bool SalvaOffline(Activity context)
         {
-            return SalvaOffline(contextl, ItemCorrente);
+            return SalvaOffline(context, ItemCorrente);
         }
-        internal bool SalvaOffline(Activity contextl, Impianto item)
+        internal bool SalvaOffline(Activity context, Impianto item)
         {
 
             // Returns the validation result, but nothing is saved in demo mode.
             Boolean rit = Ubase.Manager.ValidazioneManager.Valida(item);
-            var isvalido = Valida(item, contextl);
+            var isvalido = Valida(item, context);
             if (isvalido && !ProgramManager.IsDemo)
                 StorageManager.Salva(item);
             return rit;
         }
 
-        internal bool SalvaOffline(Activity contextl, Scheda scheda)
+        internal bool SalvaOffline(Activity context, Scheda scheda)
         {
-            var isvalido = Valida(scheda.Impianto, contextl);
+            var isvalido = Valida(scheda.Impianto, context);
             if (isvalido)
             {
                 // Marks the board as modified, so SalvaCommand will later write it to the device.
@@ -264,11 +264,11 @@ namespace TELVIDEX.Ubase.UI.ViewModel
             return isvalido;
         }
 
-        public Boolean Valida(Activity contextl)
+        public Boolean Valida(Activity context)
         {
-            return Valida(ItemCorrente, contextl);
+            return Valida(ItemCorrente, context);
         }
-        public Boolean Valida(Impianto i, Activity contextl)
+        public Boolean Valida(Impianto i, Activity context)
         {
             return TELVIDEX.Ubase.Manager.ValidazioneManager.Valida(i);
         }

@@ -84,8 +84,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
         }
         public static Boolean CheckOpearazione(TipoOperazione tipo) { return WsCloud.CheckOperazione(tipo); }
         public static CloudRisposta Salva(Sito s) {
-            CloudRisposta eer = new CloudRisposta();
-            if (s == null) return eer;
+            if (s == null) return new CloudRisposta();
             return WsCloud.Salva(s); }
         public static Boolean Ping() { return WsCloud.Ping(); }
         public static Sito GetSito(SitoHeader h)

@@ -181,13 +181,13 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 						var impiantiTrovati = GetImpianti().ToList();
 
 						var connettori = ConnectorManager.GetAll();
-						foreach (var conector in connettori)
+						foreach (var connettore in connettori)
 						{
 							// Only connectors that pass the settings checks are scanned. Each one
 							// becomes ConnectorManager.Attivo while its systems are listed.
-							if (IsConnettoreAttivo(conector))
+							if (IsConnettoreAttivo(connettore))
 							{
-								ConnectorManager.Attivo = conector;
+								ConnectorManager.Attivo = connettore;
 								foreach (var item in ImpiantoManager.GetDisponibili(TipoImpianto.Generico, true))
 								{
 									// Found systems are matched by ID against the systems of every
@@ -327,18 +327,18 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 				foreach (var item in imp)
 				{
 					if (item != null)
-						foreach (var imps in item)
+						foreach (var impianto in item)
 						{
-							ImpiantoManager.Disconnetti(imps);
-							imps.IsAcceso = false;
-							foreach (var sch in imps.Schede)
+							ImpiantoManager.Disconnetti(impianto);
+							impianto.IsAcceso = false;
+							foreach (var sch in impianto.Schede)
 							{
 								sch.IsAccesa = false;
 							}
 						}
 				}
 			}
-			catch (Exception textEx)
+			catch (Exception)
 			{
 			}
 		}
@@ -360,19 +360,19 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 		#endregion
 
 		#region SalvaOffline
-		public bool SalvaOffline(Activity contextl)
+		public bool SalvaOffline(Activity context)
 		{
-			return SalvaOffline(contextl, this.ItemCorrente);
+			return SalvaOffline(context, this.ItemCorrente);
 		}
 
-		public bool SalvaOffline(Activity contextl, Sito item)
+		public bool SalvaOffline(Activity context, Sito item)
 		{
 			// The returned value comes from ValidazioneManager and is computed before saving,
 			// while saving itself depends on Valida over all systems of the site; the two can
 			// differ.
 			bool valido = ValidazioneManager.Valida(item);
 			item.SysUltimaModifica = System.DateTime.Now;
-			if (this.Valida(item, contextl))
+			if (this.Valida(item, context))
 			{
 				// In demo mode nothing is written to storage, but validation and timestamps still
 				// run.
@@ -381,16 +381,16 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 				if (item.Impianti != null)
 				{
 					foreach (var i in item.Impianti)
-						this.SalvaOffline(contextl, i);
+						this.SalvaOffline(context, i);
 				}
 			}
 			return valido;
 		}
 
-		internal bool SalvaOffline(Activity contextl, Impianto item)
+		internal bool SalvaOffline(Activity context, Impianto item)
 		{
 			bool valido = ValidazioneManager.Valida(item);
-			if (this.Valida(item, contextl))
+			if (this.Valida(item, context))
 			{
 				if (!ProgramManager.IsDemo)
 					StorageManager.Salva(item);
@@ -399,9 +399,9 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 			return valido;
 		}
 
-		internal bool SalvaOffline(Activity contextl, Scheda scheda)
+		internal bool SalvaOffline(Activity context, Scheda scheda)
 		{
-			bool valido = Valida(scheda.Impianto, contextl);
+			bool valido = Valida(scheda.Impianto, context);
 			if (valido)
 			{
 				// Boards marked NonAggiornareDataModifica keep their modification time, so saving
@@ -446,7 +446,6 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 		#region Metodi
 		public void AssociaImpianto()
 		{
-			var imp = this.impiantoModel.ItemCorrente.Sito;
 			this.impiantoModel.ItemCorrente.Sito = ItemCorrente;
 			if (ItemCorrente.Impianti == null)
 				ItemCorrente.Impianti = new List<Impianto>();
@@ -542,7 +541,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 					impianto.TipoConnettore = impianto.Connettore.Tipo;
 			}
 
-			EEpromParser iimp = new TELVIDEX.Ubase.IConnector.EEpromParser(TipoProtocollo.Legacy);
+			EEpromParser parser = new TELVIDEX.Ubase.IConnector.EEpromParser(TipoProtocollo.Legacy);
 			var scheda = new Scheda(impianto);
 			scheda.TipoMappatura = scelta.Tipo;
 			scheda.Ricevente = new Ricevente(scheda);
@@ -551,10 +550,10 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 			// before the EEPROM image is built.
 			scheda.Ricevente.CodiceComunita = "00";
 			scheda.Ricevente.CodiceRicevitore = "FFFFFFFF";
-			scheda.Schema = iimp.GetEepromSchema(scheda);
+			scheda.Schema = parser.GetEepromSchema(scheda);
 			scheda.Ricevente.TelecomandiNumero = scheda.Schema.Ricevente.TelecomandiNumero;
 			scheda.Ricevente.TelecomandiMax = scheda.Schema.Ricevente.TelecomandiMax;
-			scheda.Eeprom = iimp.GetEEPROM(string.Empty, scheda).ToString();
+			scheda.Eeprom = parser.GetEEPROM(string.Empty, scheda).ToString();
 
 			impianto.Schede = new List<Scheda>();
 			impianto.Schede.Add(scheda);

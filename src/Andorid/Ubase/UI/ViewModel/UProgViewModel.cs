@@ -528,7 +528,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
             {
                 if (OperazioneInCorso != null && OperazioneInCorso.Tipo == Android.Ubase.UI.UProgPage.TipoOperazione.LeggiTelecomandoVeloce)
                 {
-                    Manager.Esegui("00");
+                    Manager.Esegui(UProgManager.FS_RD__ATTESA_COMANDI);
                 }
             }
             catch { }
@@ -635,28 +635,28 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                 return;
             }
 
-            string risposta = feedback.Substring(0, 2);
+            string codice = feedback.Substring(0, 2);
             bool aggImmagine = true;
             switch (OperazioneInCorso.Tipo)
             {
                 case Android.Ubase.UI.UProgPage.TipoOperazione.ClonaRadio:
                 case Android.Ubase.UI.UProgPage.TipoOperazione.ClonaConCodice:
-                    ConReplay = feedback != "XA";
+                    ConReplay = feedback != UProgManager.FS_ClonaCodice;
                     break;
                 case Android.Ubase.UI.UProgPage.TipoOperazione.AggiuntaRadio:
                     // Adding a remote: codes "65" and "67" show the repeat option together with
                     // the "32" picture, and the picture for the code itself is skipped.
-                    MostraRipeti = risposta == "65" || risposta == "67";
+                    MostraRipeti = codice == UProgManager.FS_RD__TIPO_TX_STANDARD || codice == UProgManager.FS_RD__TIPO_TX_CLONIX_PART;
                     aggImmagine = !MostraRipeti;
                     if (MostraRipeti)
                     {
-                        Immagine = UProgManager.GetImmagine("32");
+                        Immagine = UProgManager.GetImmagine(UProgManager.FS_RD__PROGR_RADIOCOMANDO_OK);
                     }
 
                     break;
                 case Android.Ubase.UI.UProgPage.TipoOperazione.SostituzioneRadio:
                 case Android.Ubase.UI.UProgPage.TipoOperazione.SostituzioneFilo:
-                    if (risposta == "32")
+                    if (codice == UProgManager.FS_RD__PROGR_RADIOCOMANDO_OK)
                     {
                         MostraRipeti = false;
                     }
@@ -665,14 +665,12 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                 case Android.Ubase.UI.UProgPage.TipoOperazione.ClonaMaster:
                     break;
                 default:
-                    MostraRipeti = risposta == "32";
+                    MostraRipeti = codice == UProgManager.FS_RD__PROGR_RADIOCOMANDO_OK;
                     break;
             }
 
 
-            string s = UProgManager.GetTesto(feedback, MostraRipeti);
-
-            Messaggio = s;
+            Messaggio = UProgManager.GetTesto(feedback, MostraRipeti);
 
             if (aggImmagine)
             {
@@ -813,8 +811,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
             // settings before the ping.
             Manager = null;
             Manager.Tipo = TipoConnettore.Bluetooth;
-            bool ret = Manager.Ping();
-            IsConnesso = ret;
+            IsConnesso = Manager.Ping();
             IsWorking = false;
         }
 
@@ -845,7 +842,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 
             if (!restart)
             {
-                MostraMessaggio("XN");
+                MostraMessaggio(UProgManager.FS_CavoRadio);
                 AttendiConferma();
 
                 RiceventeCorrente = new Ricevente();
@@ -863,7 +860,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
             {
                 // This branch runs only when `cavo` is false, so the "XR" picture is always
                 // chosen.
-                Immagine = UProgManager.GetImmagine(cavo ? "XC" : "XR");
+                Immagine = UProgManager.GetImmagine(cavo ? UProgManager.FS_CollegaCavo : UProgManager.FS_ClonaRadio);
                 Messaggio = Messaggio + "\r\n\r\n" + ComandiUProg.ClonaMasterTelecomandoDestinazioneRadio;
                 AttendiConferma();
             }
@@ -885,7 +882,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
             MostraRipeti = false;
             MostraDatiRicevente = true;
 
-            MostraMessaggio("XA");
+            MostraMessaggio(UProgManager.FS_ClonaCodice);
 
             if (!restart)
             {
@@ -926,14 +923,14 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 
             if (cavo)
             {
-                MostraMessaggio(daMaster ? "XO" : "XC");
+                MostraMessaggio(daMaster ? UProgManager.FS_CollegaClone : UProgManager.FS_CollegaCavo);
                 AttendiConferma();
 
-                risposta = Manager.Esegui("05");
+                risposta = Manager.Esegui(UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_CAVO);
             }
             else
             {
-                risposta = Manager.Esegui("0A");
+                risposta = Manager.Esegui(UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_RADIO);
             }
 
             // Polling loop: the command "FF" fetches the unit's current state until a terminal
@@ -949,8 +946,8 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                 // which disconnects and stops. Only LeggiTelecomandoVeloce skips empty replies.
                 switch (feedback.Substring(0, 2))
                 {
-                    case "65":
-                    case "67":
+                    case UProgManager.FS_RD__TIPO_TX_STANDARD:
+                    case UProgManager.FS_RD__TIPO_TX_CLONIX_PART:
                         FillInfo(t, feedback);
                         // The receiver code is reversed in 2-character steps to form the seed:
                         // "11223344" becomes "44332211". The receiver code must hold at least 8
@@ -965,10 +962,10 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                             seed = t.Seed;
                         }
 
-                        string comando = "23";
+                        string comando = UProgManager.FS_RD__ATTIVA_PROGR_RADIOCOMANDO_VIA_RADIO;
                         if (cavo)
                         {
-                            comando = "1E";
+                            comando = UProgManager.FS_RD__ATTIVA_PROGR_RADIOCOMANDO_VIA_CAVO;
                         }
 
                         Thread.Sleep(attesa);
@@ -977,21 +974,21 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                         risposta = Manager.Esegui(comando, parametro);
                         Thread.Sleep(attesa);
                         break;
-                    case "66":
-                    case "64":
-                    case "68":
-                    case "69":
-                    case "6A":
-                    case "6B":
-                    case "6C":
-                    case "6D":
+                    case UProgManager.FS_RD__TIPO_TX_INTRIC_PERS:
+                    case UProgManager.FS_RD__TIPO_TX_NON_TELVIDEX:
+                    case UProgManager.FS_RD__ERR_SEED_NON_RX:
+                    case UProgManager.FS_RD__ERR_T1_NON_RX:
+                    case UProgManager.FS_RD__ERR_VERIFICA_NON_RX:
+                    case UProgManager.FS_RD__ERR_VERIFICA_SN:
+                    case UProgManager.FS_RD__ERR_VERIFICA_DECODE:
+                    case UProgManager.FS_RD__ERR_3_PRESSIONI_NON_FATTE:
                         // Every terminal code other than "32" sends "00" and stops without saving
                         // the remote.
-                        risposta = Manager.Esegui("00");
+                        risposta = Manager.Esegui(UProgManager.FS_RD__ATTESA_COMANDI);
                         fine = true;
                         break;
-                    case "32":
-                        risposta = Manager.Esegui("00");
+                    case UProgManager.FS_RD__PROGR_RADIOCOMANDO_OK:
+                        risposta = Manager.Esegui(UProgManager.FS_RD__ATTESA_COMANDI);
                         if (aggiungiCorrente)
                         {
                             AggiungiTelecomando(t);
@@ -1002,27 +999,27 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                         break;
                     // Code "28" over radio waits for the installer to confirm before sending "2D"
                     // to continue. Over cable the code is ignored.
-                    case "28":
+                    case UProgManager.FS_RD__PROGR_RADIOCOMANDO_3_PRESSIONI_TASTI:
                         if (!cavo)
                         {
                             MostraMessaggio(feedback);
                             AttendiConferma();
-                            risposta = Manager.Esegui("2D");
+                            risposta = Manager.Esegui(UProgManager.FS_RD__PROGR_RADIOCOMANDO_IN_CORSO);
                         }
 
                         break;
 
-                    case "0A":
+                    case UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_RADIO:
                     break;
-                    case "05":
+                    case UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_CAVO:
                     break;
-                    case "0F":
+                    case UProgManager.FS_RD__ATTESA_RX_SEED_IN_CORSO:
                     break;
-                    case "14":
+                    case UProgManager.FS_RD__ATTESA_RILASCIO_SEED:
                     break;
-                    case "19":
+                    case UProgManager.FS_RD__ATTESA_RX_T1_IN_CORSO:
                     break;
-                    case "2D":
+                    case UProgManager.FS_RD__PROGR_RADIOCOMANDO_IN_CORSO:
                     break;
                 }
 
@@ -1044,14 +1041,14 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
             ConReplay = !cavo && OperazioneInCorso.Tipo != Android.Ubase.UI.UProgPage.TipoOperazione.ClonaMasterCavo && OperazioneInCorso.Tipo != Android.Ubase.UI.UProgPage.TipoOperazione.ClonaAggiunta;
             if (cavo)
             {
-                MostraMessaggio(codiceFisso ? "XO" : "XC");
+                MostraMessaggio(codiceFisso ? UProgManager.FS_CollegaClone : UProgManager.FS_CollegaCavo);
                 AttendiConferma();
 
-                risposta = Manager.Esegui("05");
+                risposta = Manager.Esegui(UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_CAVO);
             }
             else
             {
-                risposta = Manager.Esegui("0A");
+                risposta = Manager.Esegui(UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_RADIO);
             }
 
             // Fixed-code replacement shows the repeat option from the start, while rolling
@@ -1065,8 +1062,8 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 
                 switch (feedback.Substring(0, 2))
                 {
-                    case "65":
-                    case "67":
+                    case UProgManager.FS_RD__TIPO_TX_STANDARD:
+                    case UProgManager.FS_RD__TIPO_TX_CLONIX_PART:
                         seed = UltimoSeed;
                         if (!codiceFisso)
                         {
@@ -1087,26 +1084,26 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                         string parametro = GetParametroComando(codiceRicevitore, TelecomandoCorrente.SerialNumber);
                         if (cavo)
                         {
-                            risposta = Manager.Esegui("1E", parametro);
+                            risposta = Manager.Esegui(UProgManager.FS_RD__ATTIVA_PROGR_RADIOCOMANDO_VIA_CAVO, parametro);
                             Thread.Sleep(attesa);
                         }
                         else
                         {
-                            risposta = Manager.Esegui("23", parametro);
+                            risposta = Manager.Esegui(UProgManager.FS_RD__ATTIVA_PROGR_RADIOCOMANDO_VIA_RADIO, parametro);
                         }
                         break;
-                    case "66":
-                    case "64":
-                    case "68":
-                    case "69":
-                    case "6A":
-                    case "6B":
-                    case "6C":
-                    case "6D":
-                        risposta = Manager.Esegui("00");
+                    case UProgManager.FS_RD__TIPO_TX_INTRIC_PERS:
+                    case UProgManager.FS_RD__TIPO_TX_NON_TELVIDEX:
+                    case UProgManager.FS_RD__ERR_SEED_NON_RX:
+                    case UProgManager.FS_RD__ERR_T1_NON_RX:
+                    case UProgManager.FS_RD__ERR_VERIFICA_NON_RX:
+                    case UProgManager.FS_RD__ERR_VERIFICA_SN:
+                    case UProgManager.FS_RD__ERR_VERIFICA_DECODE:
+                    case UProgManager.FS_RD__ERR_3_PRESSIONI_NON_FATTE:
+                        risposta = Manager.Esegui(UProgManager.FS_RD__ATTESA_COMANDI);
                         fine = true;
                         break;
-                    case "32":
+                    case UProgManager.FS_RD__PROGR_RADIOCOMANDO_OK:
                         if (!codiceFisso)
                         {
                             TelecomandoCorrente.Seed = tempSeed;
@@ -1124,28 +1121,28 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 
                         // The replaced remote is saved at its own index.
                         SchedaManager.AggiungiTelecomandi(RiceventeCorrente, TelecomandoCorrente.Etichetta, 1, TelecomandoCorrente, TelecomandoCorrente.Indice);
-                        risposta = Manager.Esegui("00");
+                        risposta = Manager.Esegui(UProgManager.FS_RD__ATTESA_COMANDI);
                         fine = true;
                         break;
-                    case "28":
+                    case UProgManager.FS_RD__PROGR_RADIOCOMANDO_3_PRESSIONI_TASTI:
                         if (!cavo)
                         {
                             MostraMessaggio(feedback);
                             AttendiConferma();
-                            risposta = Manager.Esegui("2D");
+                            risposta = Manager.Esegui(UProgManager.FS_RD__PROGR_RADIOCOMANDO_IN_CORSO);
                         }
 
                         break;
 
-                    case "0A":
+                    case UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_RADIO:
                     break;
-                    case "0F":
+                    case UProgManager.FS_RD__ATTESA_RX_SEED_IN_CORSO:
                     break;
-                    case "14":
+                    case UProgManager.FS_RD__ATTESA_RILASCIO_SEED:
                     break;
-                    case "19":
+                    case UProgManager.FS_RD__ATTESA_RX_T1_IN_CORSO:
                     break;
-                    case "2D":
+                    case UProgManager.FS_RD__PROGR_RADIOCOMANDO_IN_CORSO:
                     break;
                 }
 
@@ -1162,7 +1159,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                 return;
             }
 
-            risposta = Manager.Esegui("0A");
+            risposta = Manager.Esegui(UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_RADIO);
 
             while (!fine)
             {
@@ -1172,41 +1169,41 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 
                 switch (feedback.Substring(0, 2))
                 {
-                    case "65":
-                    case "67":
+                    case UProgManager.FS_RD__TIPO_TX_STANDARD:
+                    case UProgManager.FS_RD__TIPO_TX_CLONIX_PART:
                         FillInfo(t, feedback);
                         // The output is set from the key character at offset 16 of the reply.
                         SetTasto(t, uscita, Telecomando.GetTasto(feedback.Substring(16, 1)));
                         SchedaManager.AggiungiTelecomandi(RiceventeCorrente, t.Etichetta, 1, t, 0);
 
                         Thread.Sleep(attesa);
-                        risposta = Manager.Esegui("00");
+                        risposta = Manager.Esegui(UProgManager.FS_RD__ATTESA_COMANDI);
                         fine = true;
                         break;
-                    case "66":
-                    case "64":
-                    case "68":
-                    case "69":
-                    case "6A":
-                    case "6B":
-                    case "6C":
-                    case "6D":
-                        risposta = Manager.Esegui("00");
+                    case UProgManager.FS_RD__TIPO_TX_INTRIC_PERS:
+                    case UProgManager.FS_RD__TIPO_TX_NON_TELVIDEX:
+                    case UProgManager.FS_RD__ERR_SEED_NON_RX:
+                    case UProgManager.FS_RD__ERR_T1_NON_RX:
+                    case UProgManager.FS_RD__ERR_VERIFICA_NON_RX:
+                    case UProgManager.FS_RD__ERR_VERIFICA_SN:
+                    case UProgManager.FS_RD__ERR_VERIFICA_DECODE:
+                    case UProgManager.FS_RD__ERR_3_PRESSIONI_NON_FATTE:
+                        risposta = Manager.Esegui(UProgManager.FS_RD__ATTESA_COMANDI);
                         fine = true;
                         break;
-                    case "32":
-                        risposta = Manager.Esegui("00");
+                    case UProgManager.FS_RD__PROGR_RADIOCOMANDO_OK:
+                        risposta = Manager.Esegui(UProgManager.FS_RD__ATTESA_COMANDI);
                         fine = true;
                         break;
-                    case "0A":
+                    case UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_RADIO:
                     break;
-                    case "0F":
+                    case UProgManager.FS_RD__ATTESA_RX_SEED_IN_CORSO:
                     break;
-                    case "14":
+                    case UProgManager.FS_RD__ATTESA_RILASCIO_SEED:
                     break;
-                    case "19":
+                    case UProgManager.FS_RD__ATTESA_RX_T1_IN_CORSO:
                     break;
-                    case "2D":
+                    case UProgManager.FS_RD__PROGR_RADIOCOMANDO_IN_CORSO:
                     break;
                     default:
                     break;
@@ -1229,7 +1226,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                 return t;
             }
 
-            risposta = Manager.Esegui("0A");
+            risposta = Manager.Esegui(UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_RADIO);
 
             bool letto = false;
             while (!fine)
@@ -1239,8 +1236,8 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                 feedback = risposta.Valore;
                 switch (feedback.Substring(0, 2))
                 {
-                    case "65":
-                    case "67":
+                    case UProgManager.FS_RD__TIPO_TX_STANDARD:
+                    case UProgManager.FS_RD__TIPO_TX_CLONIX_PART:
                         FillInfo(t, feedback);
                         MostraMessaggio(t);
                         CodiceComunita = GetCodiceComunita(feedback);
@@ -1260,30 +1257,30 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                         letto = true;
                         fine = true;
                         break;
-                    case "66":
-                    case "64":
-                    case "68":
-                    case "69":
-                    case "6A":
-                    case "6B":
-                    case "6C":
-                    case "6D":
-                        risposta = Manager.Esegui("00");
+                    case UProgManager.FS_RD__TIPO_TX_INTRIC_PERS:
+                    case UProgManager.FS_RD__TIPO_TX_NON_TELVIDEX:
+                    case UProgManager.FS_RD__ERR_SEED_NON_RX:
+                    case UProgManager.FS_RD__ERR_T1_NON_RX:
+                    case UProgManager.FS_RD__ERR_VERIFICA_NON_RX:
+                    case UProgManager.FS_RD__ERR_VERIFICA_SN:
+                    case UProgManager.FS_RD__ERR_VERIFICA_DECODE:
+                    case UProgManager.FS_RD__ERR_3_PRESSIONI_NON_FATTE:
+                        risposta = Manager.Esegui(UProgManager.FS_RD__ATTESA_COMANDI);
                         fine = true;
                         break;
-                    case "32":
-                        risposta = Manager.Esegui("00");
+                    case UProgManager.FS_RD__PROGR_RADIOCOMANDO_OK:
+                        risposta = Manager.Esegui(UProgManager.FS_RD__ATTESA_COMANDI);
                         fine = true;
                         break;
-                    case "0A":
+                    case UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_RADIO:
                     break;
-                    case "0F":
+                    case UProgManager.FS_RD__ATTESA_RX_SEED_IN_CORSO:
                     break;
-                    case "14":
+                    case UProgManager.FS_RD__ATTESA_RILASCIO_SEED:
                     break;
-                    case "19":
+                    case UProgManager.FS_RD__ATTESA_RX_T1_IN_CORSO:
                     break;
-                    case "2D":
+                    case UProgManager.FS_RD__PROGR_RADIOCOMANDO_IN_CORSO:
                     break;
                     default:
                     break;
@@ -1312,7 +1309,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
                 return t;
             }
 
-            risposta = Manager.Esegui("3C");
+            risposta = Manager.Esegui(UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_RADIO_TASTOQUALSIASI);
 
             bool letto = false;
             // The fast read keeps running after the first read. Each code from "6E" to "71" shows
@@ -1333,36 +1330,36 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 
                 switch (feedback.Substring(0, 2))
                 {
-                    case "0A":
+                    case UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_RADIO:
                     break;
-                    case "0F":
+                    case UProgManager.FS_RD__ATTESA_RX_SEED_IN_CORSO:
                     break;
-                    case "14":
+                    case UProgManager.FS_RD__ATTESA_RILASCIO_SEED:
                     break;
-                    case "19":
+                    case UProgManager.FS_RD__ATTESA_RX_T1_IN_CORSO:
                     break;
-                    case "2D":
+                    case UProgManager.FS_RD__PROGR_RADIOCOMANDO_IN_CORSO:
                     break;
-                    case "65":
-                    case "67":
-                    case "41":
-                    case "66":
-                    case "64":
-                    case "68":
-                    case "69":
-                    case "6A":
-                    case "6B":
-                    case "6C":
-                    case "6D":
-                    case "32":
+                    case UProgManager.FS_RD__TIPO_TX_STANDARD:
+                    case UProgManager.FS_RD__TIPO_TX_CLONIX_PART:
+                    case UProgManager.FS_RD__ATTESA_TASTO_QUALSIASI:
+                    case UProgManager.FS_RD__TIPO_TX_INTRIC_PERS:
+                    case UProgManager.FS_RD__TIPO_TX_NON_TELVIDEX:
+                    case UProgManager.FS_RD__ERR_SEED_NON_RX:
+                    case UProgManager.FS_RD__ERR_T1_NON_RX:
+                    case UProgManager.FS_RD__ERR_VERIFICA_NON_RX:
+                    case UProgManager.FS_RD__ERR_VERIFICA_SN:
+                    case UProgManager.FS_RD__ERR_VERIFICA_DECODE:
+                    case UProgManager.FS_RD__ERR_3_PRESSIONI_NON_FATTE:
+                    case UProgManager.FS_RD__PROGR_RADIOCOMANDO_OK:
                     break;
-                    case "6E":
-                    case "6F":
-                    case "70":
-                    case "71":
+                    case UProgManager.FS_RD__RICEVUTO_TASTO1:
+                    case UProgManager.FS_RD__RICEVUTO_TASTO2:
+                    case UProgManager.FS_RD__RICEVUTO_TASTO3:
+                    case UProgManager.FS_RD__RICEVUTO_TASTO4:
                         FillInfo(t, feedback);
                         MostraMessaggio(t);
-                        Immagine = UProgManager.GetImmagine("6E");
+                        Immagine = UProgManager.GetImmagine(UProgManager.FS_RD__RICEVUTO_TASTO1);
                         first = true;
                         letto = true;
                         break;
@@ -1382,7 +1379,7 @@ namespace TELVIDEX.Andorid.Ubase.UI.ViewModel
 
                 if (first)
                 {
-                    risposta = Manager.Esegui("3C");
+                    risposta = Manager.Esegui(UProgManager.FS_RD__ATTIVA_RICON_RADIOCOMANDO_VIA_RADIO_TASTOQUALSIASI);
                     first = false;
                 }
             }

@@ -221,17 +221,17 @@ namespace TELVIDEX.Ubase.UI.Controls.Managers
         {
             // GetCallingAssembly returns the assembly of the caller, so resources come from the
             // assembly that calls this method, not from this one.
-            var currentAssembly = Assembly.GetCallingAssembly();
-            return currentAssembly.GetManifestResourceNames();
+            var assemblyChiamante = Assembly.GetCallingAssembly();
+            return assemblyChiamante.GetManifestResourceNames();
         }
 
         public static Stream GetRisorse(String nome)
         {
-            var currentAssembly = Assembly.GetCallingAssembly();
+            var assemblyChiamante = Assembly.GetCallingAssembly();
             // The name is matched by suffix. The first match wins, and First throws when no
             // resource ends with the given name.
-            var x = currentAssembly.GetManifestResourceNames().First(ax => ax.EndsWith(nome));
-            return currentAssembly.GetManifestResourceStream(x);
+            var nomeRisorsa = assemblyChiamante.GetManifestResourceNames().First(ax => ax.EndsWith(nome));
+            return assemblyChiamante.GetManifestResourceStream(nomeRisorsa);
         }
 
         static EditViewModel editModel;
