@@ -177,7 +177,7 @@ namespace TELVIDEX.Android.Ubase.UI
             pickDate = FindViewById<Button>(Resource.Id.pickDate);
             txtDataManutenzioneProssima = new ControlTextBox(this, Resource.Id.txtDataManutenzioneProssima, GetString(Resource.String.lblDataManutenzioneProssima), null, ControlTextBox.TipoTextBox.Data);
 
-            // Imposta immaine Centrale
+            // Imposta immagine Centrale
             ImgCentrale.SetImageResource(new ImmagineControl(this, centrale).idImmagine);            
 
             /* text, current date default */
@@ -220,7 +220,7 @@ namespace TELVIDEX.Android.Ubase.UI
                 RunOnUiThread(new Action(() =>
                 {
                     if (myProgressBar != null)
-                        myProgressBar.Progress = (counter);
+                        myProgressBar.Progress = counter;
 
                 }));
             };
@@ -536,16 +536,16 @@ namespace TELVIDEX.Android.Ubase.UI
         {
             // One default sample per direction, so both charts are redrawn as a blank series. The
             // bitmaps are nulled first so Genera starts from none.
-            List<DiagnosticaMotore> delete = new List<DiagnosticaMotore>();
-            delete.Add(new DiagnosticaMotore());
-            delete.Add(new DiagnosticaMotore() { Ritorno = true });
+            List<DiagnosticaMotore> valoriVuoti = new List<DiagnosticaMotore>();
+            valoriVuoti.Add(new DiagnosticaMotore());
+            valoriVuoti.Add(new DiagnosticaMotore() { Ritorno = true });
 
             imgAndata = null;
-            GraficoDiagnostica.Genera(ref imgAndata, delete, imgGraficoAndata.Width, imgGraficoAndata.Height);
+            GraficoDiagnostica.Genera(ref imgAndata, valoriVuoti, imgGraficoAndata.Width, imgGraficoAndata.Height);
             imgGraficoAndata.SetImageBitmap(imgAndata);
 
             imgRitorno = null;
-            GraficoDiagnostica.Genera(ref imgRitorno, delete, imgGraficoRitorno.Width, imgGraficoRitorno.Height);
+            GraficoDiagnostica.Genera(ref imgRitorno, valoriVuoti, imgGraficoRitorno.Width, imgGraficoRitorno.Height);
             imgGraficoRitorno.SetImageBitmap(imgRitorno);
         }
 
@@ -747,13 +747,13 @@ namespace TELVIDEX.Android.Ubase.UI
             this.StopDiagnostica();
 
             // Attesa lampo
-            int counter = 0;
+            int tentativi = 0;
             // Waits at most 10 x 100 ms = 1 s for an in-flight diagnostic read to end, blocking
             // the calling thread. If it is still busy, the command is not sent and IsWorking is
             // forced back to false.
-            while (modelDiagnostica.IsWorking && counter < 10)
+            while (modelDiagnostica.IsWorking && tentativi < 10)
             {
-                counter++;
+                tentativi++;
                 Java.Lang.Thread.Sleep(100);
             }
 

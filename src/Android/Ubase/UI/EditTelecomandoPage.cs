@@ -57,7 +57,7 @@ public class EditTelecomandoPage : BaseForm
 
     EditViewModel model = ProgramManager.EditViewModel;
         SchedaViewModel modelscheda = ModelsManager.SitoModel.ImpiantoModel.SchedaModel;
-        UProgViewModel modelUporg = ModelsManager.UProgModel;
+        UProgViewModel modelUprog = ModelsManager.UProgModel;
 
     // Override this method to implement the form initialization.  This method is called by FormActivity at the end of the onCreate() method.
     public override void OnLoad()
@@ -82,7 +82,7 @@ public class EditTelecomandoPage : BaseForm
         sostituisciButton = FindViewById<Button> (Resource.Id.sostituisciButton);
             // Replacing needs a connected programmer, so the button appears only when one is
             // connected at load time.
-            sostituisciButton.Visibility = modelUporg.IsConnesso ? ViewStates.Visible : ViewStates.Gone;
+            sostituisciButton.Visibility = modelUprog.IsConnesso ? ViewStates.Visible : ViewStates.Gone;
             // Delete starts hidden and is shown only in edit mode.
             deleteButton.Visibility = ViewStates.Gone;
 
@@ -109,7 +109,7 @@ public class EditTelecomandoPage : BaseForm
                 {
                     // The programmer's current receiver must point at this remote before
                     // navigating, so the replace operation acts on it.
-                    modelUporg.RiceventeCorrente.TelecomandoCorrente = telecomando;
+                    modelUprog.RiceventeCorrente.TelecomandoCorrente = telecomando;
                         RadioButton rb = oo as RadioButton;
                         // The popup passes the chosen radio button as sender; without a tagged
                         // choice nothing happens.

@@ -108,7 +108,6 @@ namespace TELVIDEX.Android.Ubase.UI
             ricordaCheckBox = FindViewById<CheckBox>(Resource.Id.ricordaCheckBox);
             logInButton = FindViewById<Button>(Resource.Id.butLoginCloud);
             logOutButton = FindViewById<Button>(Resource.Id.butLogOutCloud);
-            usernameTextBox = FindViewById<EditText>(Resource.Id.usernameText);
 
             var prodotto = FindViewById<TextView>(Resource.Id.textproduttore);
             prodotto.Text += "\r\n" + impostazioni.Connettore.MAC;
@@ -167,7 +166,7 @@ namespace TELVIDEX.Android.Ubase.UI
                 ConnectorManager.Attivo = ConnectorManager.BlueTooth;
                 connettoreimpostazioni = ConnectorManager.Attivo.Impostazioni;
                 MostraIPListView(ConnectorManager.Attivo.Impostazioni.RangeItems);
-                lbldesc.Text = connettoreimpostazioni.DescrizioneEstesa.ToString();                
+                lbldesc.Text = connettoreimpostazioni.DescrizioneEstesa;                
             };
             chkBT.Click += delegate
             {
@@ -299,14 +298,13 @@ namespace TELVIDEX.Android.Ubase.UI
         {
             if (selectedFromList != null)
             {
-                var selez = selectedFromList;
-                if (selez == null)
+                if (selectedFromList == null)
                     return;
 
-                string[] ipp = selez.Split(':');
+                string[] ipp = selectedFromList.Split(':');
                 ipTextBox.Text = ipp[0];
                 ipPortaTextBox.Text = ipp[1];
-                var IPdel = ConnectorManager.Attivo.Impostazioni.RangeItems.FirstOrDefault(x => x.Ip == selez);
+                var IPdel = ConnectorManager.Attivo.Impostazioni.RangeItems.FirstOrDefault(x => x.Ip == selectedFromList);
                 if (ConnectorManager.Attivo.Impostazioni.RangeItems != null && IPdel != null)
                     ConnectorManager.Attivo.Impostazioni.RangeItems.Remove(IPdel);
 
@@ -338,9 +336,9 @@ namespace TELVIDEX.Android.Ubase.UI
                 listItem.Measure(0, 0);
                 totalHeight += 85;
             }
-            ViewGroup.LayoutParams paraMetros = listView.LayoutParameters;
-            paraMetros.Height = totalHeight + (listView.DividerHeight * Math.Max(listAdapter.Count - 1, 0));
-            listView.LayoutParameters = paraMetros;
+            ViewGroup.LayoutParams parametri = listView.LayoutParameters;
+            parametri.Height = totalHeight + (listView.DividerHeight * Math.Max(listAdapter.Count - 1, 0));
+            listView.LayoutParameters = parametri;
         }
 
         private void GeneraTabs(ControlTabItem TabSelected)

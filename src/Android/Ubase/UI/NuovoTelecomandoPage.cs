@@ -184,31 +184,31 @@ namespace TELVIDEX.Android.Ubase.UI
             {
                 int IndiceIniziale = GetValoreIniziale();
 
-                int IndiceFnale = Converter.ToInt32(finaleComboBox.SelectedItem);
+                int IndiceFinale = Converter.ToInt32(finaleComboBox.SelectedItem);
 
                 // Index 0 stands for 100 here, e.g. start 00, end 00 gives 100 to 100, one
                 // control; start 95, end 00 gives 6.
-                if (IndiceFnale == 0)
+                if (IndiceFinale == 0)
                 {
-                    IndiceFnale = 100;
+                    IndiceFinale = 100;
                     if (IndiceIniziale == 0)
                     {
                         IndiceIniziale = 100;
                     }
                 }
 
-                numero = IndiceFnale - IndiceIniziale + 1;
+                numero = IndiceFinale - IndiceIniziale + 1;
 
             }
 
             if (numero > 0 && ValidaDati())
             {
-                Telecomando ras = new Telecomando();
+                Telecomando matrice = new Telecomando();
 
-                ras.Uscita1 = (TipoTasto)txtUscita1.ValorePosizione;
-                ras.Uscita2 = (TipoTasto)txtUscita2.ValorePosizione;
-                ras.Uscita3 = (TipoTasto)txtUscita3.ValorePosizione;
-                ras.Uscita4 = (TipoTasto)txtUscita4.ValorePosizione;
+                matrice.Uscita1 = (TipoTasto)txtUscita1.ValorePosizione;
+                matrice.Uscita2 = (TipoTasto)txtUscita2.ValorePosizione;
+                matrice.Uscita3 = (TipoTasto)txtUscita3.ValorePosizione;
+                matrice.Uscita4 = (TipoTasto)txtUscita4.ValorePosizione;
 
                 // If the highest index is past the receiver capacity, adding restarts from 0.
                 if (conto > ricevente.TelecomandiNumero)
@@ -216,7 +216,7 @@ namespace TELVIDEX.Android.Ubase.UI
                     conto = 0;
                 }
 
-                SchedaManager.AggiungiTelecomandi(ricevente, inizialeTextBox.Valore, numero,ras,conto);
+                SchedaManager.AggiungiTelecomandi(ricevente, inizialeTextBox.Valore, numero,matrice,conto);
 
                 NavigationManager.Azione = "Conferma";
 
@@ -251,7 +251,7 @@ namespace TELVIDEX.Android.Ubase.UI
             // with 10 free gives 97, 98, 99, 100.
             for (int i = 0; i < ricevente.TelecomandiDisponibili; i++)
             {
-                int indice = inizio + (i);
+                int indice = inizio + i;
 
                 if (indice < 100)
                 {

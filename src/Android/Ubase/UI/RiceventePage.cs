@@ -29,7 +29,7 @@ namespace TELVIDEX.Android.Ubase.UI
     public class RiceventePage : BaseForm
     {
         private TELVIDEX.Ubase.UI.ViewModel.SchedaViewModel model = ModelsManager.SitoModel.ImpiantoModel.SchedaModel;
-        private UProgViewModel modelUporg = ModelsManager.UProgModel;
+        private UProgViewModel modelUprog = ModelsManager.UProgModel;
         private Ricevente ricevente;
         private static Timer refreshIconaUprog = new Timer(5000);
         private ElapsedEventHandler refreshIcona;
@@ -182,7 +182,7 @@ namespace TELVIDEX.Android.Ubase.UI
                 RunOnUiThread(() =>
                 {
                     if (myProgressBar != null)
-                        myProgressBar.Progress = (counter);
+                        myProgressBar.Progress = counter;
                 });
             };
 
@@ -192,22 +192,22 @@ namespace TELVIDEX.Android.Ubase.UI
             ImgRicevente.SetImageResource(new ImmagineControl(this, ricevente).idImmagine);
 
             //carico automaticamente i dati se non ci sono già in cache
-            bool dovvaCaricare = (!model.ItemCorrente.IsLetta) && model.ItemCorrente.IsAccesa && model.ItemCorrente.Impianto.IsLogged;
+            bool deveCaricare = (!model.ItemCorrente.IsLetta) && model.ItemCorrente.IsAccesa && model.ItemCorrente.Impianto.IsLogged;
             // "LEGGI" forces a read even if the data is already cached, but the checks below on
             // IsWorking, site type, back navigation and cache still apply.
             if (NavigationManager.Parametro == "LEGGI")
-                dovvaCaricare = true;
+                deveCaricare = true;
             // "SCRIVI" starts a write straight away and suppresses any automatic read on the same
             // load.
             if (NavigationManager.Parametro == "SCRIVI")
             {
-                dovvaCaricare = false;
+                deveCaricare = false;
                 ScriviRicevente();
             }
             // tipo is set by mostraIconaUprog, which has already run above. Moving this check
             // before that call would test the default TipoSito value instead of the site's real
             // type.
-            if ((dovvaCaricare) &&
+            if ((deveCaricare) &&
                     (!model.IsWorking) &&
                     (tipo != TipoSito.LOCALE) &&
                     !NavigationManager.IsBack &&
@@ -291,9 +291,9 @@ namespace TELVIDEX.Android.Ubase.UI
             {
                 // Removal matches by Etichetta and takes the first match, so each selected label
                 // removes one remote even when several share that label.
-                foreach (string codice in telAdapter.Selezionati)
+                foreach (string etichetta in telAdapter.Selezionati)
                 {
-                    Telecomando telecomandoToRemove = ricevente.Telecomandi.FirstOrDefault(x => x.Etichetta == codice);
+                    Telecomando telecomandoToRemove = ricevente.Telecomandi.FirstOrDefault(x => x.Etichetta == etichetta);
                     if (telecomandoToRemove != null)
                         ricevente.Telecomandi.Remove(telecomandoToRemove);
                 }
@@ -538,7 +538,6 @@ namespace TELVIDEX.Android.Ubase.UI
                 ControlTabItem tab = o as ControlTabItem;
                 bool visibile = (tab == tabTelecomandi);
                 nuovoButton.Visibility = visibile ? ViewStates.Visible : ViewStates.Gone;
-                visibile = (tab == tabGenerale);
                 AbilitaModifica(false);
             };
 
@@ -607,21 +606,20 @@ namespace TELVIDEX.Android.Ubase.UI
         {
             int num;
             Color colore = Color.Green;
-            int CodiceCapicity;
             // The warning band starts five below capacity. For example, with capacity 100 and thus
             // a threshold of 95: fewer than 95 remotes shows green, exactly 100 shows red, and 95
             // to 99 shows blue. With capacity 5 or less, the colour stays green whatever the
             // count.
-            CodiceCapicity = model.ItemCorrente.Ricevente.TelecomandiNumero - 5;
+            int soglia = model.ItemCorrente.Ricevente.TelecomandiNumero - 5;
 
             if (model.ItemCorrente.Ricevente.Telecomandi == null)
                 num = 0;
             else
                 num = model.ItemCorrente.Ricevente.Telecomandi.Count;
 
-            if (CodiceCapicity > 0)
+            if (soglia > 0)
             {
-                if (num < (CodiceCapicity))
+                if (num < soglia)
                 {
                     colore = Color.Green;
                 }

@@ -34,7 +34,7 @@ namespace TELVIDEX.Android.Ubase.UI
         /// model swapped there takes effect on the next refresh.
         /// </summary>
         SitoViewModel model = ModelsManager.SitoModel;
-        UProgViewModel modelUporg = ModelsManager.UProgModel;
+        UProgViewModel modelUprog = ModelsManager.UProgModel;
 
         #region Variabili
 
@@ -427,8 +427,7 @@ namespace TELVIDEX.Android.Ubase.UI
                 else
                 {
                     img = Resources.GetDrawable(Resource.Drawable.icona_wifi_48);
-                    var temp = FindViewById<ImageButton>(Resource.Id.Notifiche);
-                    temp.Visibility = ViewStates.Gone;
+                    FindViewById<ImageButton>(Resource.Id.Notifiche).Visibility = ViewStates.Gone;
 
                 }
                 DiscoveryUprogButton.SetCompoundDrawablesWithIntrinsicBounds(img, null, null, null);
@@ -462,16 +461,16 @@ namespace TELVIDEX.Android.Ubase.UI
         /// <summary>
         /// Rebuilds the adapter on every call, so the list always reflects the given collection.
         /// </summary>
-        void MostraSiti(IEnumerable<Sito> sito)
+        void MostraSiti(IEnumerable<Sito> siti)
         {
-            sitoadapter = new SitoAdapter(this, sito);
+            sitoadapter = new SitoAdapter(this, siti);
             sitoadapter.NotifyDataSetChanged();
             sitiListView.Adapter = sitoadapter;
             sitiListView.FocusableInTouchMode = true;
             titoloBenvenuto.RequestFocus();
             ProgramManager.NascondiTastiera();
-            if (sito != null)
-                titoloLabel.Text = GetString(Resource.String.ListaDeiSiti) + ": " + sito.Count();
+            if (siti != null)
+                titoloLabel.Text = GetString(Resource.String.ListaDeiSiti) + ": " + siti.Count();
         }
         void MostraSiticerca(IEnumerable<Sito> siti)
         {

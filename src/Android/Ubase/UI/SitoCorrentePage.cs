@@ -158,8 +158,8 @@ namespace TELVIDEX.Android.Ubase.UI
                                     x =>
                                             (x.Nome ?? "").IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0 ||
                                             (x.Descrizione ?? "").IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0 ||
-                                            (x.Schede != null && x.Schede.FirstOrDefault(s => s.Descrizione != null && s.Descrizione.ToString().IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0) != null) ||
-                                            (x.Schede != null && x.Schede.FirstOrDefault(s => s.Ricevente != null && s.Ricevente.CodiceRicevitore != null && s.Ricevente.CodiceRicevitore.ToString().IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0) != null) ||
+                                            (x.Schede != null && x.Schede.FirstOrDefault(s => s.Descrizione != null && s.Descrizione.IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0) != null) ||
+                                            (x.Schede != null && x.Schede.FirstOrDefault(s => s.Ricevente != null && s.Ricevente.CodiceRicevitore != null && s.Ricevente.CodiceRicevitore.IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0) != null) ||
                                             (x.Schede != null && x.Schede.FirstOrDefault(s => s.Ricevente != null && s.TipoMappatura.ToString().IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0) != null) ||
                                             (x.Schede != null && x.Schede.FirstOrDefault(s => s.Ricevente != null && s.Ricevente.Telecomandi != null && s.Ricevente.Telecomandi.Count(t => (t.Etichetta ?? "").IndexOf(txt, StringComparison.OrdinalIgnoreCase) >= 0) > 0) != null)
                                 ));
@@ -189,7 +189,6 @@ namespace TELVIDEX.Android.Ubase.UI
                 // update are posted back to it.
                 ThreadManager.Start(() =>
                 {
-                    var sito = this.model.ItemCorrente;
                     CloudManager.Estrai(this.model.ItemCorrente);
                     // Re-read the installation model after the cloud call, since the page holds
                     // its own reference and would otherwise show the previous list.
@@ -207,7 +206,6 @@ namespace TELVIDEX.Android.Ubase.UI
                  var Dialog = ProgressDialog.Show(this, "", "Loading...", false);
                  ThreadManager.Start(() =>
                  {
-                     var sito = this.model.ItemCorrente;
                      CloudManager.Archivia(this.model.ItemCorrente);
                      // Same re-read as for extraction; only the buttons are refreshed here, not
                      // the details.
@@ -236,7 +234,7 @@ namespace TELVIDEX.Android.Ubase.UI
                     };
                 popup.EventoOk += (oo, ee) => { };
             };
-            this.discoveryButton.Click += (returnO, e) =>
+            this.discoveryButton.Click += (o, e) =>
             {
                 progressbarTimer.Start();
                 myProgressBar.Visibility = ViewStates.Visible;
@@ -317,11 +315,11 @@ namespace TELVIDEX.Android.Ubase.UI
                 };
         }
 
-        private void EnableDisableCtrl(bool tipo)
+        private void EnableDisableCtrl(bool abilita)
         {
-            this.ImpiantiListView.Enabled = tipo;
-            this.nuovoButton.Enabled = tipo;
-            this.discoveryButton.Enabled = tipo;
+            this.ImpiantiListView.Enabled = abilita;
+            this.nuovoButton.Enabled = abilita;
+            this.discoveryButton.Enabled = abilita;
         }
 
         private void GeneraTabs()

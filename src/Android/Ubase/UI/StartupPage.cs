@@ -120,7 +120,7 @@ namespace TELVIDEX.Android.Ubase.UI
 		{
 			// Below API 23 permissions are granted at install time, so there is nothing to request
 			// at runtime.
-			if ((int)Build.VERSION.SdkInt < 23)
+			if (Build.VERSION.SdkInt < BuildVersionCodes.M)
 			{
 				return true;
 			}
@@ -134,13 +134,13 @@ namespace TELVIDEX.Android.Ubase.UI
 					//Permission is not granted and must be requested.
 
 					//Finally, request permissions.
-					string[] PermissionsLocation =
+					string[] permessi =
 					{
 						global::Android.Manifest.Permission.ReadExternalStorage,
 						global::Android.Manifest.Permission.WriteExternalStorage
 					};
 
-					RequestPermissions(PermissionsLocation, REQUEST_READWRITE_EXTERNAL_STORAGE);
+					RequestPermissions(permessi, REQUEST_READWRITE_EXTERNAL_STORAGE);
 					// Returning false leaves the timer stopped; OnRequestPermissionsResult starts
 					// it once the user answers.
 					return false;
@@ -351,8 +351,7 @@ namespace TELVIDEX.Android.Ubase.UI
 			labelmsg = FindViewById<TextView>(Resource.Id.labelmsg);
 			labeltitolo = FindViewById<TextView>(Resource.Id.labeltitolo);
 			ImgUprog = FindViewById<ImageView>(Resource.Id.imgUprog);
-			((View)labelreplay).Visibility = model.ConReplay ? ViewStates.Visible : ViewStates.Gone;
-			var labTitolo = FindViewById<TextView>(Resource.Id.labeltitolo);
+			labelreplay.Visibility = model.ConReplay ? ViewStates.Visible : ViewStates.Gone;
 			riceventiListView = FindViewById<ListView>(Resource.Id.riceventiListView);
 
 			// The receiver code is limited to 8 digits and the community code to 2; the defaults
@@ -366,7 +365,7 @@ namespace TELVIDEX.Android.Ubase.UI
 			txtCodiceComunita.Valore = "00";
 			mostraUprogPage(operazione);
 
-			labTitolo.Text = operazione.traduzione;
+			labeltitolo.Text = operazione.traduzione;
 			labelmsg.Text = model.Messaggio;
 			ripetiButton.Visibility = model.MostraRipetiView ? ViewStates.Visible : ViewStates.Gone;
 
@@ -408,7 +407,7 @@ namespace TELVIDEX.Android.Ubase.UI
 			{
 				// The list position indexes RiceventiTrovate directly, so it matches only while
 				// the adapter shows that same sequence in the same order.
-				var riceventePrescelta = model.RiceventiTrovate.Cast<Ricevente>().ToList()[e.Position];
+				var riceventePrescelta = model.RiceventiTrovate.ToList()[e.Position];
 				ModelsManager.SitoModel.ApriScheda(typeof(RiceventePage), riceventePrescelta.Scheda);					
 			};
 		}
@@ -423,7 +422,7 @@ namespace TELVIDEX.Android.Ubase.UI
 			// model.Immagine is looked up by resource name at run time; a name with no matching
 			// resource gives id 0.
 			ImgUprog.SetImageResource(Resources.GetIdentifier(model.Immagine, null, PackageName));
-			((View)labelreplay).Visibility = model.ConReplay ? ViewStates.Visible : ViewStates.Gone;
+			labelreplay.Visibility = model.ConReplay ? ViewStates.Visible : ViewStates.Gone;
 			ripetiButton.Visibility = model.MostraRipetiView ? ViewStates.Visible : ViewStates.Gone;
 			confermaButton.Visibility = model.ConfermaRichiesta ? ViewStates.Visible : ViewStates.Gone;
 			labeltitolo.Text = operazione.traduzione;
