@@ -243,8 +243,7 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
             {
                 SchedaAdapterEventArgs args = new SchedaAdapterEventArgs();
                 args.Tipo = tipoOggetto;
-                // This equals position itself.
-                args.Posizione = Int32.Parse(position.ToString());
+                args.Posizione = position;
                 ItemClick(this, args);
             }
 

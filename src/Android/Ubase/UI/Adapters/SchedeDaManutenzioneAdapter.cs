@@ -41,38 +41,37 @@ namespace TELVIDEX.Android.Ubase.UI.Adapters
 			giorni.Text = item.Centrale.DataManutenzioneGiorni.ToString();
 			// Colour bands by days left: 8–15, 1–7, below 0 overdue, exactly 0 its own colour;
 			// more than 15 stays white.
-			int giorniRestanti = Convert.ToInt32(item.Centrale.DataManutenzioneGiorni.ToString());
-			// The variables are named r, b, g but are passed to Rgb in that order, so b is the
-			// green channel and g the blue; for example 0, 148, 255 is blue.
-			int r = 255, b = 255, g = 255;
+			int giorniRestanti = item.Centrale.DataManutenzioneGiorni;
+			// The colour is given as red, green and blue; for example 0, 148, 255 is blue.
+			int r = 255, g = 255, b = 255;
 			if ((giorniRestanti <= 15) && (giorniRestanti > 7))
 			{
 				r = 255;
-				b = 239;
-				g = 140;
+				g = 239;
+				b = 140;
 			}
 			else
 				if ((giorniRestanti <= 7) && (giorniRestanti >= 1))
 				{
 					r = 255;
-					b = 147;
-					g = 76;
+					g = 147;
+					b = 76;
 				}
 				else
 					if (giorniRestanti < 0)
 					{
 						r = 255;
-						b = 99;
 						g = 99;
+						b = 99;
 					}
 			// Checked separately because 0 falls in none of the earlier bands.
 			if(giorniRestanti == 0)
 			{
 				r = 0;
-				b = 148;
-				g = 255;
+				g = 148;
+				b = 255;
 			}
-			giorni.SetBackgroundColor(Color.Rgb(r, b, g));
+			giorni.SetBackgroundColor(Color.Rgb(r, g, b));
 			return view;
 		}
 	}

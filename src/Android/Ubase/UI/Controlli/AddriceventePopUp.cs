@@ -36,7 +36,6 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
 			Button buttonOk = this.Dialog.FindViewById<Button>(Resource.Id.buttonOk);
 			Button buttonCancel = this.Dialog.FindViewById<Button>(Resource.Id.buttonCancel);
 			TextView text = this.Dialog.FindViewById<TextView>(Resource.Id.text1);
-			TextView title = this.Dialog.FindViewById<TextView>(Resource.Id.customTitle);
 			ImageView img = this.Dialog.FindViewById<ImageView>(Resource.Id.image);
 			// The icon is looked up by name at run time; if the drawable is missing GetIdentifier
 			// returns 0 and no image is set.

@@ -35,7 +35,6 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
                 Button m_btn_ok = Dialog.FindViewById<Button>(Resource.Id.m_btn_ok);
                 Button m_btn_cancel = Dialog.FindViewById<Button>(Resource.Id.m_btn_cancel);
                 TextView m_text_msg_info1 = Dialog.FindViewById<TextView>(Resource.Id.m_text_msg_info1);
-                TextView m_text_msg_info2 = Dialog.FindViewById<TextView>(Resource.Id.m_text_msg_info2);
                 ImageView m_image_msg_info1 = Dialog.FindViewById<ImageView>(Resource.Id.m_image_msg_info1);
                 m_image_msg_info1.SetImageResource(context.Resources.GetIdentifier("drawable/telecomando", null, context.PackageName));
                 Dialog.SetTitle(Costanti.NomeApplicazione + ": " + context.GetString(Resource.String.ComboMenuAddTelecomando));

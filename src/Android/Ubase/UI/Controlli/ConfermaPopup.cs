@@ -48,11 +48,6 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
             Dialog.SetContentView(Resource.Layout.TemplatePopUp);
             Dialog.SetCancelable(true);
 
-            // Reads the current site, system and board from the models and discards the values.
-            _ = ModelsManager.SitoModel.ItemCorrente;
-            _ = ModelsManager.SitoModel.ImpiantoModel.ItemCorrente;
-            _ = ModelsManager.SitoModel.ImpiantoModel.SchedaModel.ItemCorrente;
-
             //Recupero elementi del layout
             Button m_btn_ok = Dialog.FindViewById<Button>(Resource.Id.m_btn_ok);
             Button m_btn_cancel = Dialog.FindViewById<Button>(Resource.Id.m_btn_cancel);

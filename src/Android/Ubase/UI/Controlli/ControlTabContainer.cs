@@ -27,12 +27,12 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
             LinearLayout holder = context.FindViewById<LinearLayout>(placeHolder);
 
             view = new LinearLayout(context);
-            view.LayoutParameters = new LinearLayout.LayoutParams(-1, -2);
+            view.LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 
             view.SetPadding(3, 3, 3, 0);
 
             HorizontalScrollView layout = new HorizontalScrollView(context);
-            layout.LayoutParameters = new FrameLayout.LayoutParams(-1, -1);
+            layout.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
             layout.AddView(view);
             holder.AddView(layout);
            
@@ -68,9 +68,9 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
             return result;
         }
 
-        public void Remove(int item)
+        public void Remove(int indice)
         {
-            Remove(tabs.ElementAt(item));
+            Remove(tabs.ElementAt(indice));
         }
 
         public void Remove(ControlTabItem item)
@@ -107,7 +107,7 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
                 button.SetSingleLine();
                 button.Click += item_Click;
 
-                LinearLayout.LayoutParams pars = new LinearLayout.LayoutParams(-1, -1);
+                LinearLayout.LayoutParams pars = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
                 pars.SetMargins(3, 3, 3, 0);
 
                 button.LayoutParameters = pars;

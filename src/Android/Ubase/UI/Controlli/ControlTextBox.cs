@@ -199,7 +199,7 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
                                 {
                                     if (r.Scheda.TipoMappatura == TipoMappatura.AntiAggressione)
                                     {
-                                        if (item.ToString() != "ControlloAccessi")
+                                        if (item != "ControlloAccessi")
                                         {
                                             ammessi.Add(TraduzioniManager.Traduci(item));
                                         }
@@ -210,7 +210,7 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
                                     }
                                     else
                                     {
-                                        if (item.ToString() != "ControlloAccessi" && item.ToString() != "Antiaggressione")
+                                        if (item != "ControlloAccessi" && item != "Antiaggressione")
                                         {
                                             ammessi.Add(TraduzioniManager.Traduci(item));
                                         }

@@ -39,13 +39,11 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
 			Button buttonOk = this.Dialog.FindViewById<Button>(Resource.Id.buttonOk);
 			Button buttonCancel = this.Dialog.FindViewById<Button>(Resource.Id.buttonCancel);
 			TextView text = this.Dialog.FindViewById<TextView>(Resource.Id.text1);
-			TextView title = this.Dialog.FindViewById<TextView>(Resource.Id.customTitle);
 			ImageView img = this.Dialog.FindViewById<ImageView>(Resource.Id.image);
 			img.SetImageResource(context.Resources.GetIdentifier("drawable/Uprog", null, context.PackageName));
 			this.Dialog.SetTitle(Costanti.NomeApplicazione + ": " + context.GetString(Resource.String.MainMenu_uProg));
 			text.Text = "\n\t" + context.GetString(Resource.String.MainMenu_uProg) + " U-Prog";
 			RadioButton rb;
-			int index = 0;
 			// An empty Items list leaves the group without buttons, so OK can only report a null
 			// selection.
 			foreach (var v in elencoUprog.Items)
@@ -55,7 +53,6 @@ namespace TELVIDEX.Android.Ubase.UI.Controlli
 				// The tag holds the unit's Uri rather than an index, so the handler gets the
 				// address straight from the checked button.
 				rb.Tag = v.Uri;
-				index++;
 				// Overwrites the text set just above, adding the Uri on a second line beneath the
 				// name.
 				rb.Text = v.Nome + " \t\n " + v.Uri;

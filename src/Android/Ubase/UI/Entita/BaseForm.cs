@@ -17,7 +17,6 @@ using TELVIDEX.Ubase.Traduzioni;
 using TELVIDEX.Ubase.Utility;
 using TELVIDEX.Android.Traduzioni;
 using TELVIDEX.Ubase.UI.Controls.Managers;
-using TELVIDEX.Andorid.Ubase.UI.ViewModel;
 using TELVIDEX.Android.BlueTooth;
 using CloudStatoSync = TELVIDEX.Ubase.Entita.CloudStatoSync;
 
@@ -29,7 +28,7 @@ namespace TELVIDEX.Android.Ubase.UI.Entita
     {
         ImageButton connectUprog;
         TextView tempoRimanenteOffline;
-        private UProgViewModel modelUporg = ModelsManager.UProgModel;
+        private UProgViewModel modelUprog = ModelsManager.UProgModel;
         public new abstract TipoOggetto Tipo { get; }
         /// <summary>
         /// Static, so one 15-minute timer (900000 ms) is shared by all screens; its Elapsed
@@ -140,8 +139,7 @@ namespace TELVIDEX.Android.Ubase.UI.Entita
                     // popup/dialog
                  var itemsave = dropDownSettings.Menu.FindItem(Resource.Id.menu_main_save);
                  var itemimpostazioni = dropDownSettings.Menu.FindItem(Resource.Id.menu_main_settings);
-                 var itemesci = dropDownSettings.Menu.FindItem(Resource.Id.menu_main_logout);
-                 var itemclud = dropDownSettings.Menu.FindItem(Resource.Id.menu_main_cloud);
+                 var itemcloud = dropDownSettings.Menu.FindItem(Resource.Id.menu_main_cloud);
                 string logoCloud = "";
 
                 // In portrait the cloud username is cut to 7 characters plus "..." so the menu
@@ -161,15 +159,15 @@ namespace TELVIDEX.Android.Ubase.UI.Entita
 
                 // visibility
                     itemsave.SetVisible(!ProgramManager.IsDemo);
-                    itemclud.SetTitle(GetString(Resource.String.menu_main_cloud) + " " + logoCloud);
-                itemclud.SetVisible(ImpostazioniManager.Impostazioni.Cloud);
+                    itemcloud.SetTitle(GetString(Resource.String.menu_main_cloud) + " " + logoCloud);
+                itemcloud.SetVisible(ImpostazioniManager.Impostazioni.Cloud);
 
                 //esci
                 if (Tipo == TipoOggetto.Login || Tipo == TipoOggetto.Settings || Tipo == TipoOggetto.CloudLogin || Tipo == TipoOggetto.CloudImporta)
                 {
                     itemsave.SetVisible(false);
                     itemimpostazioni.SetVisible(false);
-                    itemclud.SetVisible(false);
+                    itemcloud.SetVisible(false);
                 }
 
                     dropDownSettings.Show();             
@@ -222,14 +220,14 @@ namespace TELVIDEX.Android.Ubase.UI.Entita
             var display = this.WindowManager.DefaultDisplay;
 
             display.GetMetrics(metrics);
-            float widthInDp = ((float)metrics.WidthPixels) / metrics.Density;
-            float heightInDp = ((float)metrics.HeightPixels) / metrics.Density;
+            float widthInDp = metrics.WidthPixels / metrics.Density;
+            float heightInDp = metrics.HeightPixels / metrics.Density;
 
             float screenSizeMin = 1150;
 
-            double screenInches = Math.Sqrt(Math.Pow(widthInDp, 2) + Math.Pow(heightInDp, 2));
+            double diagonaleDp = Math.Sqrt(Math.Pow(widthInDp, 2) + Math.Pow(heightInDp, 2));
 
-            return screenInches < screenSizeMin;
+            return diagonaleDp < screenSizeMin;
         }
 
         public override void OnBackPressed()
@@ -275,7 +273,7 @@ namespace TELVIDEX.Android.Ubase.UI.Entita
      
         public void mostraUprog()
         {
-            if (modelUporg.IsConnesso)
+            if (modelUprog.IsConnesso)
             {
                 connectUprog.Visibility = (ViewStates.Visible);
             }

@@ -21,8 +21,8 @@ namespace TELVIDEX.Android.Ubase.UI.Entita
             var canvas = new Canvas(output);
             // Scales 0..100 onto the bitmap; 100.01 keeps 100 just inside, for example a 400 px
             // width gives about 3.9996 px per unit.
-            var deltaY = (float)height / 100.01f;
-            var deltax = (float)width / 100.01f;
+            var deltaY = height / 100.01f;
+            var deltax = width / 100.01f;
             GeneraAssi(width, height, canvas, deltax, deltaY);
 
             var paint = new Paint();
@@ -31,13 +31,13 @@ namespace TELVIDEX.Android.Ubase.UI.Entita
             var lastPosizione = item.Posizione;
             var lastCorrente = item.Corrente;
             var lastSoglia = item.Soglia;
-            foreach (var scuola in valori)
+            foreach (var valore in valori)
             {
-                DisegnaPunto(lastPosizione, scuola.Posizione, lastCorrente, scuola.Corrente, Color.Red, canvas, deltax, deltaY, paint);
-                DisegnaPunto(lastPosizione, scuola.Posizione, lastSoglia, scuola.Soglia, Color.DarkBlue, canvas, deltax, deltaY, paint);
-                lastPosizione = scuola.Posizione;
-                lastCorrente = scuola.Corrente;
-                lastSoglia = scuola.Soglia;
+                DisegnaPunto(lastPosizione, valore.Posizione, lastCorrente, valore.Corrente, Color.Red, canvas, deltax, deltaY, paint);
+                DisegnaPunto(lastPosizione, valore.Posizione, lastSoglia, valore.Soglia, Color.DarkBlue, canvas, deltax, deltaY, paint);
+                lastPosizione = valore.Posizione;
+                lastCorrente = valore.Corrente;
+                lastSoglia = valore.Soglia;
             }
         }
 

@@ -49,10 +49,10 @@ namespace TELVIDEX.Android.Ubase.UI.Managers
             }
             if (value is TELVIDEX.Ubase.Entita.Centrale)
             {
-                var scheda = value as TELVIDEX.Ubase.Entita.Centrale;
-                if (scheda.Scheda != null && scheda.Scheda.Impianto != null)
+                var centrale = value as TELVIDEX.Ubase.Entita.Centrale;
+                if (centrale.Scheda != null && centrale.Scheda.Impianto != null)
                 {
-                    item = scheda.Scheda.Impianto.Sito;
+                    item = centrale.Scheda.Impianto.Sito;
                 }
                 else
                 {                    

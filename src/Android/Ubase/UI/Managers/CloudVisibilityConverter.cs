@@ -15,8 +15,6 @@ namespace TELVIDEX.Android.Ubase.UI.Managers
         {
             var result = ViewStates.Gone;
 
-            bool cloudOperative = false;
-
             // A null value always gives Gone, even with "Nega".
             if (value == null)
             {
@@ -25,7 +23,7 @@ namespace TELVIDEX.Android.Ubase.UI.Managers
 
             var impostazioni = ImpostazioniManager.Impostazioni;
 
-            cloudOperative = impostazioni != null && impostazioni.Cloud;
+            bool cloudOperative = impostazioni != null && impostazioni.Cloud;
 
          
 
@@ -67,9 +65,8 @@ namespace TELVIDEX.Android.Ubase.UI.Managers
                 cloudOperative = !cloudOperative;
             }
             
-            var stato = (cloudOperative) ? ViewStates.Visible : ViewStates.Gone;
-            result = stato;
-            return stato;
+            result = (cloudOperative) ? ViewStates.Visible : ViewStates.Gone;
+            return result;
 
         }
 
