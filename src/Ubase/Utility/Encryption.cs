@@ -55,7 +55,7 @@ namespace TELVIDEX.Ubase.Utility
                 crypt.FlushFinalBlock();
                 Byte[] outputBytes = outputStream.ToArray();
                 String returnValue = UTF8Encoding.UTF8.GetString(outputBytes, 0, outputBytes.Length);
-                return UTF8Encoding.UTF8.GetString(outputBytes, 0, outputBytes.Length);
+                return returnValue;
             }
             catch
             {

@@ -17,16 +17,16 @@ namespace TELVIDEX.Ubase.Utility
         /// </summary>
         public static T Get<T>(string path) where T : class, new()
         {
-            var lista = new T();
+            var oggetto = new T();
             try 
             {   
-                lista = Get<T>(File.ReadAllText(path), true);
+                oggetto = Get<T>(File.ReadAllText(path), true);
             }
             catch(Exception ex)
             {
                 ErrorList.Instance.AddError(new ErrorWrapper { Metodo = "Get<T>(string path)", Classe = nameof(XmlManager), Errore = ex.ToString() });
             }
-            return lista;
+            return oggetto;
         }
         /// <summary>
         /// Deserializza il type dalla stringa xml
@@ -34,8 +34,7 @@ namespace TELVIDEX.Ubase.Utility
         /// <param name="leggiStringa">Indica se trattasi di stringa xml e non di file path da leggere</param>
         public static T Get<T>(string xml, bool leggiStringa) where T : class, new()
         {
-            T tipo = null;
-            tipo = default(T);
+            T oggetto = null;
             try
             {
                 byte[] bytes;
@@ -49,31 +48,31 @@ namespace TELVIDEX.Ubase.Utility
                 }
                 MemoryStream stream = new MemoryStream(bytes);
                 XmlSerializer xser = new XmlSerializer(typeof(T));
-                tipo = (T)xser.Deserialize(stream);
+                oggetto = (T)xser.Deserialize(stream);
             }
             catch
             {
-                tipo = new T();
+                oggetto = new T();
             }
-            return tipo;
+            return oggetto;
         }
 
         /// <summary>
         /// Salva la lista passata al percorso indicato
         /// </summary>
-        public static void Save<T>(string FullPath, object lista)
+        public static void Save<T>(string FullPath, object oggetto)
         {
-            var xml = GetXml(lista);
+            var xml = GetXml(oggetto);
             File.WriteAllText(FullPath, xml);
         }
 
-        public static string GetXml(object lista)
+        public static string GetXml(object oggetto)
         {
             var res = string.Empty;
-            XmlSerializer xser = new XmlSerializer(lista.GetType());
+            XmlSerializer xser = new XmlSerializer(oggetto.GetType());
             using (MemoryStream stream = new MemoryStream())
             {
-                xser.Serialize(stream, lista);
+                xser.Serialize(stream, oggetto);
                 byte[] bytes = stream.ToArray();
                 if (!NonCriptare)
                 {
